@@ -1,0 +1,98 @@
+using System;
+
+/// <summary>
+/// Chat history body with command 1012, sub-command 10. It holds five strings at fixed positions
+/// among the numeric fields, so a mismatch in string handling misaligns everything after it.
+/// </summary>
+public class ChatHistoryMessage : CDSMessageBody
+{
+
+    public int cmd;//1012
+    public int sCmd;//10
+    public string SenderName = String.Empty;
+    public string MessageText = String.Empty;
+    public short Channel = 71;
+    public uint Index = 6;
+    public ushort Color = 226;
+    public long SentAt = 224;
+    public ushort Emote = 110;
+    public ulong ThreadId = 131;
+    public string ReplyTo = String.Empty;
+    public ushort Visibility = 88;
+    public short Reaction = 7;
+    public ushort Language = 105;
+    public short Karma = 83;
+    public long Duration = 67;
+    public uint Revision = 84;
+    public string Attachment = String.Empty;
+    public uint Epoch = 46;
+    public short Priority = 40;
+    public string Signature = String.Empty;
+    public long Latency = 30;
+    public int Bucket = 223;
+    public short Shard = 200;
+
+    public ChatHistoryMessage()
+    {
+        this.cmd = 1012;
+        this.sCmd = 10;
+    }
+
+    protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
+    {
+        // The two strings come first, then the numbers. ReplyTo, Attachment and Signature fall in
+        // the middle, and their positions must match _decode exactly.
+        this._writeString(msg, this.SenderName);
+        this._writeString(msg, this.MessageText);
+        msg.WriteDate((Int16)this.Channel);
+        msg.WriteDate((UInt32)this.Index);
+        msg.WriteDate((UInt16)this.Color);
+        msg.WriteDate((Int64)this.SentAt);
+        msg.WriteDate((UInt16)this.Emote);
+        // The long.Parse round trip throws OverflowException when ThreadId exceeds long.MaxValue.
+        // All other 64-bit fields here are already signed and are cast directly.
+        msg.WriteDate(long.Parse(this.ThreadId.ToString()));
+        this._writeString(msg, this.ReplyTo);
+        msg.WriteDate((UInt16)this.Visibility);
+        msg.WriteDate((Int16)this.Reaction);
+        msg.WriteDate((UInt16)this.Language);
+        msg.WriteDate((Int16)this.Karma);
+        msg.WriteDate((Int64)this.Duration);
+        msg.WriteDate((UInt32)this.Revision);
+        this._writeString(msg, this.Attachment);
+        msg.WriteDate((UInt32)this.Epoch);
+        msg.WriteDate((Int16)this.Priority);
+        this._writeString(msg, this.Signature);
+        msg.WriteDate((Int64)this.Latency);
+        msg.WriteDate((Int32)this.Bucket);
+        msg.WriteDate((Int16)this.Shard);
+    }
+
+    protected override void _decode(CDSMessageData msg)
+    {
+        // The reads follow _encode's order. Each _readString must stop exactly where the next
+        // fixed-width field starts.
+        this.SenderName = this._readString(msg);
+        this.MessageText = this._readString(msg);
+        this.Channel = (Int16)msg.ReadInt16();
+        this.Index = (UInt32)msg.ReadUInt32();
+        this.Color = (ushort)msg.ReadUInt16();
+        this.SentAt = (Int64)msg.ReadInt64();
+        this.Emote = (ushort)msg.ReadUInt16();
+        this.ThreadId = (UInt64)msg.ReadUInt64();
+        this.ReplyTo = this._readString(msg);
+        this.Visibility = (ushort)msg.ReadUInt16();
+        this.Reaction = (Int16)msg.ReadInt16();
+        this.Language = (ushort)msg.ReadUInt16();
+        this.Karma = (Int16)msg.ReadInt16();
+        this.Duration = (Int64)msg.ReadInt64();
+        this.Revision = (UInt32)msg.ReadUInt32();
+        this.Attachment = this._readString(msg);
+        this.Epoch = (UInt32)msg.ReadUInt32();
+        this.Priority = (Int16)msg.ReadInt16();
+        this.Signature = this._readString(msg);
+        this.Latency = (Int64)msg.ReadInt64();
+        this.Bucket = (Int32)msg.ReadInt32();
+        this.Shard = (Int16)msg.ReadInt16();
+    }
+}

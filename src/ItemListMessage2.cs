@@ -1,0 +1,105 @@
+using System;
+
+/// <summary>
+/// Item list body with command 1004, sub-command 8. The booleans are scattered through the layout,
+/// each as one byte, so their positions matter as much as the numeric fields.
+/// </summary>
+public class ItemListMessage2 : CDSMessageBody
+{
+
+    public int cmd;//1004
+    public int sCmd;//8
+    public bool IsPinned;
+    public bool IsLocked;
+    public bool IsHidden;
+    public bool IsNew;
+    public bool IsBound;
+    public bool IsEquipped;
+    public bool IsTradable;
+    public short Slot = 158;
+    public uint Count = 116;
+    public ulong Price = 44;
+    public long Discount = 33;
+    public int Durability = 46;
+    public long Bonus = 12;
+    public ulong ItemId = 177;
+    public short Quality = 43;
+    public short Stack = 94;
+    public ulong Expiry = 138;
+    public uint Weight = 77;
+    public short Grade = 150;
+    public uint RequiredLevel = 227;
+    public ushort Category = 173;
+    public int Cooldown = 149;
+    public uint SellPrice = 172;
+    public ulong TemplateId = 55;
+
+    public ItemListMessage2()
+    {
+        this.cmd = 1004;
+        this.sCmd = 8;
+    }
+
+    protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
+    {
+        // The wire order is interleaved and differs from the declaration order. _decode mirrors it
+        // line for line, so any change here needs the same change there.
+        msg.WriteDate((byte)(this.IsPinned ? 1 : 0));
+        msg.WriteDate((byte)(this.IsLocked ? 1 : 0));
+        msg.WriteDate((Int16)this.Slot);
+        msg.WriteDate((UInt32)this.Count);
+        msg.WriteDate((byte)(this.IsHidden ? 1 : 0));
+        // Price, ItemId, Expiry and TemplateId pass through long.Parse of their decimal text. A
+        // value above long.MaxValue throws OverflowException and aborts encoding.
+        msg.WriteDate(long.Parse(this.Price.ToString()));
+        msg.WriteDate((byte)(this.IsNew ? 1 : 0));
+        msg.WriteDate((Int64)this.Discount);
+        msg.WriteDate((Int32)this.Durability);
+        msg.WriteDate((Int64)this.Bonus);
+        msg.WriteDate(long.Parse(this.ItemId.ToString()));
+        msg.WriteDate((Int16)this.Quality);
+        msg.WriteDate((Int16)this.Stack);
+        msg.WriteDate(long.Parse(this.Expiry.ToString()));
+        msg.WriteDate((UInt32)this.Weight);
+        msg.WriteDate((byte)(this.IsBound ? 1 : 0));
+        msg.WriteDate((Int16)this.Grade);
+        msg.WriteDate((UInt32)this.RequiredLevel);
+        msg.WriteDate((UInt16)this.Category);
+        msg.WriteDate((byte)(this.IsEquipped ? 1 : 0));
+        msg.WriteDate((Int32)this.Cooldown);
+        msg.WriteDate((UInt32)this.SellPrice);
+        msg.WriteDate(long.Parse(this.TemplateId.ToString()));
+        // IsTradable is the last byte of the body.
+        msg.WriteDate((byte)(this.IsTradable ? 1 : 0));
+    }
+
+    protected override void _decode(CDSMessageData msg)
+    {
+        // Each flag byte is false only when it is 0. Any other value gives true, so a sender
+        // writing 2 still reads as set.
+        this.IsPinned = msg.ReadByte() == 0 ? false : true;
+        this.IsLocked = msg.ReadByte() == 0 ? false : true;
+        this.Slot = (Int16)msg.ReadInt16();
+        this.Count = (UInt32)msg.ReadUInt32();
+        this.IsHidden = msg.ReadByte() == 0 ? false : true;
+        this.Price = (UInt64)msg.ReadUInt64();
+        this.IsNew = msg.ReadByte() == 0 ? false : true;
+        this.Discount = (Int64)msg.ReadInt64();
+        this.Durability = (Int32)msg.ReadInt32();
+        this.Bonus = (Int64)msg.ReadInt64();
+        this.ItemId = (UInt64)msg.ReadUInt64();
+        this.Quality = (Int16)msg.ReadInt16();
+        this.Stack = (Int16)msg.ReadInt16();
+        this.Expiry = (UInt64)msg.ReadUInt64();
+        this.Weight = (UInt32)msg.ReadUInt32();
+        this.IsBound = msg.ReadByte() == 0 ? false : true;
+        this.Grade = (Int16)msg.ReadInt16();
+        this.RequiredLevel = (UInt32)msg.ReadUInt32();
+        this.Category = (ushort)msg.ReadUInt16();
+        this.IsEquipped = msg.ReadByte() == 0 ? false : true;
+        this.Cooldown = (Int32)msg.ReadInt32();
+        this.SellPrice = (UInt32)msg.ReadUInt32();
+        this.TemplateId = (UInt64)msg.ReadUInt64();
+        this.IsTradable = msg.ReadByte() == 0 ? false : true;
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+
+/// <summary>
+/// Reply body with command 1011, sub-command 29. Encode and decode walk the fields in the same
+/// fixed order, which is the wire layout.
+/// </summary>
+public class UnitStateReply : CDSMessageBody
+{
+    public int cmd;
+    public int sCmd;
+
+    public short Kind = 57;
+    public ushort Skin = 76;
+    public string DisplayName = string.Empty;
+    public ulong Serial = 220;
+    public uint Rate = 158;
+    public uint Volume = 203;
+    public long UnitUid;
+    public ulong OwnerUid = 51;
+    public string Notes = string.Empty;
+    public long Bias = 19;
+    public short NextKind = 174;
+    public uint Radius = 192;
+    public ushort Mask = 72;
+    public int Offset = 173;
+    public uint Lifetime = 3;
+    public uint Stamp = 205;
+    public bool IsEnabled;
+    public long Delta = 118;
+    public ulong SourceUid = 168;
+    public string Caption = string.Empty;
+    public long Margin = 105;
+    public ulong Threshold = 11;
+    public uint MaxHp = 138;
+    public uint MaxTp = 63;
+    public ulong Epoch = 201;
+    public short Tilt = 7;
+    public int Steps = 1;
+    public ushort Flags = 83;
+    public ulong Cooldown = 102;
+    public int Phase = 253;
+
+    public UnitStateReply()
+    {
+        cmd = 1011;
+        sCmd = 29;
+    }
+
+    /// <summary>
+    /// Strings go through _writeString and so take whatever length framing it uses. Every other
+    /// field has a fixed width.
+    /// </summary>
+    protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
+    {
+        msg.WriteDate((short)Kind);
+        msg.WriteDate((ushort)Skin);
+        _writeString(msg, DisplayName);
+        // A ulong goes out as a long parsed from its decimal text. It round-trips only for values
+        // up to long.MaxValue; anything larger throws OverflowException inside long.Parse.
+        msg.WriteDate(long.Parse(Serial.ToString()));
+        msg.WriteDate((uint)Rate);
+        msg.WriteDate((uint)Volume);
+        // UnitUid has no initializer, so it is sent as 0 unless it is set first.
+        msg.WriteDate((long)UnitUid);
+        msg.WriteDate(long.Parse(OwnerUid.ToString()));
+        _writeString(msg, Notes);
+        msg.WriteDate((long)Bias);
+        msg.WriteDate((short)NextKind);
+        msg.WriteDate((uint)Radius);
+        msg.WriteDate((ushort)Mask);
+        msg.WriteDate((int)Offset);
+        msg.WriteDate((uint)Lifetime);
+        msg.WriteDate((uint)Stamp);
+        msg.WriteDate((byte)(IsEnabled ? 1 : 0));
+        msg.WriteDate((long)Delta);
+        msg.WriteDate(long.Parse(SourceUid.ToString()));
+        _writeString(msg, Caption);
+        msg.WriteDate((long)Margin);
+        msg.WriteDate(long.Parse(Threshold.ToString()));
+        msg.WriteDate((uint)MaxHp);
+        msg.WriteDate((uint)MaxTp);
+        msg.WriteDate(long.Parse(Epoch.ToString()));
+        msg.WriteDate((short)Tilt);
+        msg.WriteDate((int)Steps);
+        msg.WriteDate((ushort)Flags);
+        msg.WriteDate(long.Parse(Cooldown.ToString()));
+        msg.WriteDate((int)Phase);
+    }
+
+    /// <summary>
+    /// The reads must match the _encode order one for one. A type mismatch here shifts every field
+    /// after it, for example ReadInt32 against a written short is off by 2 bytes.
+    /// </summary>
+    protected override void _decode(CDSMessageData msg)
+    {
+        Kind = msg.ReadInt16();
+        Skin = msg.ReadUInt16();
+        DisplayName = _readString(msg);
+        // The 8 bytes written as a signed long are read back unsigned. This gives the same value
+        // for anything that passed the encode-side parse.
+        Serial = msg.ReadUInt64();
+        Rate = msg.ReadUInt32();
+        Volume = msg.ReadUInt32();
+        UnitUid = msg.ReadInt64();
+        OwnerUid = msg.ReadUInt64();
+        Notes = _readString(msg);
+        Bias = msg.ReadInt64();
+        NextKind = msg.ReadInt16();
+        Radius = msg.ReadUInt32();
+        Mask = msg.ReadUInt16();
+        Offset = msg.ReadInt32();
+        Lifetime = msg.ReadUInt32();
+        Stamp = msg.ReadUInt32();
+        IsEnabled = msg.ReadByte() != 0;
+        Delta = msg.ReadInt64();
+        SourceUid = msg.ReadUInt64();
+        Caption = _readString(msg);
+        Margin = msg.ReadInt64();
+        Threshold = msg.ReadUInt64();
+        MaxHp = msg.ReadUInt32();
+        MaxTp = msg.ReadUInt32();
+        Epoch = msg.ReadUInt64();
+        Tilt = msg.ReadInt16();
+        Steps = msg.ReadInt32();
+        Flags = msg.ReadUInt16();
+        Cooldown = msg.ReadUInt64();
+        Phase = msg.ReadInt32();
+    }
+}
