@@ -120,10 +120,8 @@ public class CDSMessageData
             MessageOrder = (ushort)BitConverter.ToUInt16(data, 4);
             MessageCmd = (ushort)BitConverter.ToUInt16(data, 6);
             MessageSCmd = (ushort)BitConverter.ToUInt16(data, 8);
-            // Only two bytes are read at offsets 10 and 14, although the header reserves four
-            // bytes for each of these fields.
-            MessageUid = (ushort)BitConverter.ToUInt16(data, 10);
-            MessageToken = (ushort)BitConverter.ToUInt16(data, 14);
+            MessageUid = BitConverter.ToInt32(data, 10);
+            MessageToken = BitConverter.ToInt32(data, 14);
             MessageCheck = data[18];
             MessageEnd = data[19];
 
@@ -146,14 +144,12 @@ public class CDSMessageData
     /// <returns></returns>
     public bool MessageHead2Byte(byte[] data, int dataIndex)
     {
-        // Only the length is checked; dataIndex is never used and the header is always written at
-        // offset 0.
-        if (data.Length < HeadSize)
+        if (data.Length < dataIndex + HeadSize)
         {
             return false;
         }
         //数据起始字节
-        int start = 0;
+        int start = dataIndex;
         data[start] = HeadPad;
         //第二个字节
         start += 1;
@@ -524,9 +520,8 @@ public class CDSMessageData
     {
         if (ReadIndex + len <= MessageSize)
         {
-            // This produces BitConverter's hex-with-dashes text, which runs from ReadIndex to the
-            // end of the buffer, not for len bytes; the cursor still moves by len.
-            date = (string)System.BitConverter.ToString(MessageValue, (int)ReadIndex);
+            // This produces BitConverter's hex-with-dashes text of the len bytes at ReadIndex.
+            date = (string)System.BitConverter.ToString(MessageValue, (int)ReadIndex, len);
             ReadIndex += (ushort)len;
             return len;
         }

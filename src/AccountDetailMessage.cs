@@ -1,12 +1,12 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-#region AccountInfoMessage
+#region AccountDetailMessage
 /// <summary>
 /// Account details for command 1002, sub-command 18. There are 20 fields, so one read out of step
 /// corrupts everything after it.
 /// </summary>
-public class AccountInfoMessage : CDSMessageBody
+public class AccountDetailMessage : CDSMessageBody
 {
 	public int cmd;
 	public int sCmd;
@@ -31,7 +31,7 @@ public class AccountInfoMessage : CDSMessageBody
 	public short AccountAvatarId =14;
 	public long AccountLastSeenTime =94;
 	
-	public AccountInfoMessage()
+	public AccountDetailMessage()
     {
         cmd = 1002;
         sCmd = 18;
@@ -93,4 +93,4 @@ public class AccountInfoMessage : CDSMessageBody
 	AccountLastSeenTime = msg.ReadInt64();
 	}
 }
-#endregion AccountInfoMessage..cs
+#endregion AccountDetailMessage.cs

@@ -1,0 +1,104 @@
+// The host's input, as the engine would pass it on:
+//   click <Component> <Method> [n]  calls the public handler that a button's prefab wires, on the n-th
+//                                   (from 0) active component of that type
+//   key <KeyCode>                   a key press (Escape) for the next frame
+//   type <object> <text>            typed text into the active UIInput on the object of that name
+//   screen                          prints the visible screens and their labels
+//   wait <seconds>                  runs frames for that long
+//   quit                            Application.Quit
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+public static class HostInput
+{
+    public static void Run(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#"))
+        {
+            return;
+        }
+        Console.WriteLine("> " + line.Trim());
+        switch (words[0])
+        {
+            case "click":
+                Click(words[1], words.Length > 2 ? words[2] : "OnClick");
+                break;
+            case "key":
+                Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+                Engine.Frame();
+                break;
+            case "type":
+                UIInput input = UnityEngine.Object.FindObjectsOfType<UIInput>().FirstOrDefault(i => i.gameObject.name == words[1]);
+                if (input == null)
+                {
+                    Console.WriteLine("no input " + words[1]);
+                    return;
+                }
+                input.value = words.Length > 2 ? words[2] : "";
+                break;
+            case "screen":
+                Console.Write(Screen());
+                break;
+            case "wait":
+                DateTime until = DateTime.Now.AddSeconds(float.Parse(words[1]));
+                while (DateTime.Now < until && !Engine.QuitRequested)
+                {
+                    Engine.Frame();
+                    Thread.Sleep(20);
+                }
+                break;
+            case "quit":
+                Application.Quit();
+                break;
+            default:
+                Console.WriteLine("unknown command " + words[0]);
+                break;
+        }
+    }
+
+    static void Click(string typeName, string rest)
+    {
+        string[] args = rest.Split(' ');
+        int index = args.Length > 1 ? int.Parse(args[1]) : 0;
+        MonoBehaviour[] found = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(c => c.GetType().Name == typeName).ToArray();
+        if (found.Length <= index)
+        {
+            Console.WriteLine("no visible " + typeName);
+            return;
+        }
+        MonoBehaviour target = found[index];
+        MethodInfo method = target.GetType().GetMethod(args[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        if (method == null)
+        {
+            Console.WriteLine(typeName + " has no " + args[0]);
+            return;
+        }
+        method.Invoke(target, method.GetParameters().Select(p => p.ParameterType == typeof(GameObject) ? (object)target.gameObject : null).ToArray());
+        Engine.Frame();
+    }
+
+    /// <summary>
+    /// The visible screens (active UIFrmBase forms) with the texts of their active labels.
+    /// </summary>
+    public static string Screen()
+    {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        foreach (UIFrmBase frm in UnityEngine.Object.FindObjectsOfType<UIFrmBase>())
+        {
+            sb.Append("[" + frm.GetType().Name + "]");
+            foreach (UILabel label in frm.GetComponentsInChildren<UILabel>())
+            {
+                if (!string.IsNullOrEmpty(label.text))
+                {
+                    sb.Append(" " + label.gameObject.name + "=\"" + label.text + "\"");
+                }
+            }
+            sb.AppendLine();
+        }
+        return sb.ToString();
+    }
+}
