@@ -1,0 +1,32 @@
+// Stands in for UnityEngine.Camera and UnityEngine.Shader: a camera (its scripts get OnPreRender each
+// frame) that keeps the replacement shader it is given; a shader is a named asset.
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public Shader replacementShader { get; private set; }
+        public string replacementTag { get; private set; }
+
+        public void SetReplacementShader(Shader shader, string replacementTag)
+        {
+            replacementShader = shader;
+            this.replacementTag = replacementTag;
+        }
+
+        public void ResetReplacementShader()
+        {
+            replacementShader = null;
+            replacementTag = null;
+        }
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name)
+        {
+            Shader s = new Shader();
+            s.name = name;
+            return s;
+        }
+    }
+}

@@ -1,0 +1,89 @@
+// Stands in for UnityEngine.Component and UnityEngine.Behaviour: a part of a GameObject;
+// a Behaviour can be enabled and disabled (OnEnable/OnDisable).
+using System;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject go;
+
+        public GameObject gameObject
+        {
+            get { return go; }
+        }
+
+        public Transform transform
+        {
+            get { return go == null ? null : go.transform; }
+        }
+
+        public override string name
+        {
+            get { return go == null ? "" : go.name; }
+            set { if (go != null) go.name = value; }
+        }
+
+        public T GetComponent<T>()
+        {
+            return go.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return go.GetComponent(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return go.GetComponents<T>();
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return go.GetComponentInChildren<T>();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return go.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return go.GetComponentsInChildren<T>();
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return go.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return go.GetComponentInParent<T>();
+        }
+
+        public void SendMessage(string methodName)
+        {
+            go.SendMessage(methodName);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool isEnabled = true;
+        internal bool awoken, started, enableSent;
+
+        public bool enabled
+        {
+            get { return isEnabled; }
+            set { Engine.SetEnabled(this, value); }
+        }
+
+        public bool isActiveAndEnabled
+        {
+            get { return isEnabled && !destroyed && go != null && go.activeInHierarchy; }
+        }
+    }
+}

@@ -1,0 +1,76 @@
+// Stands in for UnityEngine.Debug: messages go to the console and never throw.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        static void Write(string kind, object message)
+        {
+            try
+            {
+                Console.WriteLine(kind + (message == null ? "Null" : message.ToString()));
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public static void Log(object message)
+        {
+            Write("", message);
+        }
+
+        public static void Log(object message, Object context)
+        {
+            Write("", message);
+        }
+
+        public static void LogWarning(object message)
+        {
+            Write("Warning: ", message);
+        }
+
+        public static void LogError(object message)
+        {
+            Write("Error: ", message);
+        }
+
+        public static void LogError(object message, Object context)
+        {
+            Write("Error: ", message);
+        }
+
+        public static void LogException(Exception exception)
+        {
+            Write("Exception: ", exception);
+        }
+
+        public static void LogFormat(string format, params object[] args)
+        {
+            Write("", SafeFormat(format, args));
+        }
+
+        public static void LogWarningFormat(string format, params object[] args)
+        {
+            Write("Warning: ", SafeFormat(format, args));
+        }
+
+        public static void LogErrorFormat(string format, params object[] args)
+        {
+            Write("Error: ", SafeFormat(format, args));
+        }
+
+        static string SafeFormat(string format, object[] args)
+        {
+            try
+            {
+                return string.Format(format, args);
+            }
+            catch (FormatException)
+            {
+                return format;
+            }
+        }
+    }
+}

@@ -1,0 +1,106 @@
+// Stands in for UnityEngine.Object: the base of every engine object, with Unity's null semantics
+// (a destroyed object equals null), Instantiate (deep clone) and Destroy (at the end of the frame).
+using System;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextId;
+        int id = ++nextId;
+        string objName = "";
+        internal bool destroyed;
+
+        public virtual string name
+        {
+            get { return objName; }
+            set { objName = value; }
+        }
+
+        public int GetInstanceID()
+        {
+            return id;
+        }
+
+        static bool IsNull(Object o)
+        {
+            return (object)o == null || o.destroyed;
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            if (an || bn) return an && bn;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public static implicit operator bool(Object o)
+        {
+            return !IsNull(o);
+        }
+
+        public override bool Equals(object other)
+        {
+            if (other == null) return destroyed;
+            return other is Object o && this == o;
+        }
+
+        public override int GetHashCode()
+        {
+            return id;
+        }
+
+        public override string ToString()
+        {
+            return name + " (" + GetType().FullName + ")";
+        }
+
+        internal Object ShallowCopy()
+        {
+            Object copy = (Object)MemberwiseClone();
+            copy.id = ++nextId;
+            copy.destroyed = false;
+            return copy;
+        }
+
+        public static Object Instantiate(Object original)
+        {
+            return Serialization.Clone(original, null);
+        }
+
+        public static Object Instantiate(Object original, Transform parent)
+        {
+            return Serialization.Clone(original, parent);
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return (T)Serialization.Clone(original, null);
+        }
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Serialization.Clone(original, parent);
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Engine.QueueDestroy(obj);
+        }
+
+        public static void DestroyImmediate(Object obj)
+        {
+            Engine.DestroyNow(obj);
+        }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            // Loading a scene here never unloads the current one.
+        }
+    }
+}
