@@ -1,0 +1,30 @@
+// Stands in for UnityEngine.Random: random numbers from one shared generator.
+namespace UnityEngine
+{
+    public static class Random
+    {
+        static System.Random rng = new System.Random();
+
+        public static void InitState(int seed)
+        {
+            rng = new System.Random(seed);
+        }
+
+        /// <summary>min..max-1 (max excluded); min when max &lt;= min.</summary>
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : rng.Next(min, max);
+        }
+
+        /// <summary>min..max, both included.</summary>
+        public static float Range(float min, float max)
+        {
+            return min + (float)rng.NextDouble() * (max - min);
+        }
+
+        public static float value
+        {
+            get { return (float)rng.NextDouble(); }
+        }
+    }
+}
