@@ -1,6 +1,8 @@
 // Stands in for Unity's prefab files: reads a prefab view, a text file of one line per GameObject
 // ("name: Type Type.field=value member=value", two spaces of indent per level, a leading ~ for an inactive
 // object, # for comments), builds the asset's objects and components, applies the settings and wires the rest.
+// Values: number, bool, "string" or bare word, enum name, @path (an object's component), [a,b] (array or list),
+// #n (n components wired to children field0..), and for a button's handlers @path:Method.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -211,6 +213,7 @@ namespace UnityEngine
         static object Value(string text, Type type, GameObject owner, GameObject root, Component holder, string member)
         {
             if (text.Length >= 2 && text[0] == '"' && text[text.Length - 1] == '"') text = text.Substring(1, text.Length - 2);
+            if (type == typeof(EventDelegate)) return Handler(text.TrimStart('@'), owner, root);
             if (text.StartsWith("@")) return Reference(text.Substring(1), type, owner, root);
             Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
             if (element != null && (text.StartsWith("[") || text.StartsWith("#")))
@@ -242,6 +245,22 @@ namespace UnityEngine
             if (type == typeof(bool)) return bool.Parse(text);
             if (type.IsEnum) return Enum.Parse(type, text);
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>@path:Method (NGUI's EventDelegate, as a button's onClick): the first script on that object with the method.</summary>
+        static EventDelegate Handler(string text, GameObject owner, GameObject root)
+        {
+            int colon = text.LastIndexOf(':');
+            string method = text.Substring(colon + 1);
+            GameObject g = colon <= 0 ? owner : (GameObject)Reference(text.Substring(0, colon), typeof(GameObject), owner, root);
+            foreach (Component c in g.components)
+            {
+                if (c is MonoBehaviour m && m.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+                {
+                    return new EventDelegate(m, method);
+                }
+            }
+            throw new ArgumentException("no method " + method + " on " + g.name);
         }
 
         /// <summary>@path: the object at path below the owner, else below the root (or the root itself by name).</summary>

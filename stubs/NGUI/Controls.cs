@@ -1,0 +1,125 @@
+// Stands in for NGUI's controls: UIInput (value shown in its label), UIToggle, UISlider (value 0..1),
+// UIButton (runs onClick when clicked), UIScrollView (movement), UIPopupList (items, value, onChange),
+// UIPlayAnimation and UIEventListener (onClick with the clicked object).
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIInput : MonoBehaviour
+{
+    public UILabel label;
+    [SerializeField]
+    string mValue = "";
+
+    /// <summary>The typed text; the label shows it.</summary>
+    public string value
+    {
+        get { return mValue; }
+        set
+        {
+            mValue = value ?? "";
+            if (label != null) label.text = mValue;
+        }
+    }
+}
+
+public class UIToggle : MonoBehaviour
+{
+    [SerializeField]
+    bool mValue;
+
+    public bool value
+    {
+        get { return mValue; }
+        set { mValue = value; }
+    }
+}
+
+public class UISlider : MonoBehaviour
+{
+    [SerializeField]
+    float mValue = 1f;
+
+    public float value
+    {
+        get { return mValue; }
+        set { mValue = Mathf.Clamp01(value); }
+    }
+}
+
+public class UIButton : MonoBehaviour
+{
+    public static UIButton current;
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    void OnClick()
+    {
+        if (!enabled) return;
+        UIButton previous = current;
+        current = this;
+        EventDelegate.Execute(onClick);
+        current = previous;
+    }
+}
+
+public class UIScrollView : MonoBehaviour
+{
+    public enum Movement
+    {
+        Horizontal,
+        Vertical,
+        Unrestricted,
+        Custom,
+    }
+
+    public Movement movement = Movement.Horizontal;
+}
+
+public class UIPopupList : MonoBehaviour
+{
+    /// <summary>The list whose onChange is running.</summary>
+    public static UIPopupList current;
+    public List<string> items = new List<string>();
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    [SerializeField]
+    string mSelectedItem;
+
+    /// <summary>The selected item; a change runs onChange with current set to this list.</summary>
+    public string value
+    {
+        get { return mSelectedItem; }
+        set
+        {
+            if (mSelectedItem == value) return;
+            mSelectedItem = value;
+            if (value == null) return;
+            UIPopupList previous = current;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = previous;
+        }
+    }
+}
+
+public class UIPlayAnimation : MonoBehaviour
+{
+}
+
+public class UIEventListener : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+
+    public VoidDelegate onClick;
+
+    void OnClick()
+    {
+        if (onClick != null) onClick(gameObject);
+    }
+
+    /// <summary>The listener on go, added when it has none.</summary>
+    public static UIEventListener Get(GameObject go)
+    {
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        if (listener == null) listener = go.AddComponent<UIEventListener>();
+        return listener;
+    }
+}
