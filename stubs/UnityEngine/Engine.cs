@@ -199,6 +199,22 @@ namespace UnityEngine
             behaviours.Add(b);
         }
 
+        internal static T[] FindAll<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject g in objects.ToArray())
+            {
+                if (!g.destroyed && g.activeInHierarchy)
+                {
+                    foreach (T c in g.GetComponents<T>())
+                    {
+                        if (!(c is Behaviour b) || b.enabled) found.Add(c);
+                    }
+                }
+            }
+            return found.ToArray();
+        }
+
         internal static GameObject FindObject(string name)
         {
             foreach (GameObject g in objects)

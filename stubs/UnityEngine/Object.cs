@@ -88,6 +88,12 @@ namespace UnityEngine
             return (T)Serialization.Clone(original, parent);
         }
 
+        /// <summary>The active and enabled components of this type, for the host.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.FindAll<T>();
+        }
+
         public static void Destroy(Object obj)
         {
             Engine.QueueDestroy(obj);
