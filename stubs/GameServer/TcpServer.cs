@@ -1,10 +1,150 @@
-// The game protocol part of the server stand-in (CDSMessageData packets over TCP).
+// The game protocol part of the server stand-in (CDSMessageData packets over TCP): the account
+// store and the desks in memory, one TcpSession a connection. Packet numbers and body layouts are
+// MessageLogic's.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
 namespace GameServer
 {
     public static class TcpServer
     {
+        // Every session handles its packets inside this lock, so the store needs no other.
+        public static readonly object Lock = new object();
+        public static Dictionary<string, ServerAccount> Accounts = new Dictionary<string, ServerAccount>();
+        public static List<ServerDesk> Desks = new List<ServerDesk>();
+        static TcpListener listener;
+        static int nextUid = 10001;
+        static int nextDesk = 1;
+        static Random random = new Random();
+
         public static void Start(string host, int port)
         {
+            listener = new TcpListener(IPAddress.Parse(host), port);
+            listener.Start();
+            Thread t = new Thread(AcceptLoop);
+            t.IsBackground = true;
+            t.Start();
+        }
+
+        static void AcceptLoop()
+        {
+            while (true)
+            {
+                Socket s = listener.AcceptSocket();
+                new TcpSession(s).Start();
+            }
+        }
+
+        public static int Now()
+        {
+            return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
+        public static ServerAccount Register(string userid, string pwd, string nick, int sp)
+        {
+            ServerAccount a = new ServerAccount();
+            a.Uid = nextUid++;
+            a.UserId = userid;
+            a.Pwd = pwd;
+            a.Nick = nick.Length > 0 ? nick : "玩家" + a.Uid;
+            a.Sp = sp;
+            Accounts[userid] = a;
+            return a;
+        }
+
+        public static ServerAccount FindByUid(int uid)
+        {
+            foreach (ServerAccount a in Accounts.Values)
+            {
+                if (a.Uid == uid)
+                    return a;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A seat in the room: a private desk by its password, a new private desk when a stake
+        /// multiplier is given, else a public desk with a free seat or a new one. Null when the
+        /// password names no desk with a free seat.
+        /// </summary>
+        public static ServerDesk Sit(ServerAccount a, int roomIndex, int roomId, byte dijingBeiLv, int pwd)
+        {
+            ServerDesk desk = null;
+            if (pwd > 0)
+            {
+                desk = Desks.Find(d => d.Pwd == pwd && d.FreeSite() >= 0);
+                if (desk == null)
+                    return null;
+            }
+            else if (dijingBeiLv == 0)
+            {
+                desk = Desks.Find(d => d.Pwd == 0 && d.RoomIndex == roomIndex && d.FreeSite() >= 0);
+            }
+            if (desk == null)
+            {
+                desk = new ServerDesk();
+                desk.Index = nextDesk++;
+                desk.RoomIndex = roomIndex;
+                desk.RoomId = roomId;
+                desk.DijingBeiLv = dijingBeiLv;
+                if (dijingBeiLv > 0)
+                {
+                    desk.Pwd = random.Next(100000, 1000000);
+                    desk.Owner = a.Uid;
+                }
+                Desks.Add(desk);
+            }
+            a.Site = (byte)desk.FreeSite();
+            desk.Seats[a.Site] = a;
+            a.Desk = desk;
+            return desk;
+        }
+
+        public static void Leave(ServerAccount a)
+        {
+            ServerDesk desk = a.Desk;
+            if (desk == null)
+                return;
+            desk.Seats[a.Site] = null;
+            a.Desk = null;
+            if (desk.IsEmpty())
+                Desks.Remove(desk);
+        }
+
+        /// <summary>
+        /// Sends to everyone seated at the desk but the one given (null: everyone).
+        /// </summary>
+        public static void SendDesk(ServerDesk desk, ServerAccount except, CDSMessageData msg)
+        {
+            foreach (ServerAccount a in desk.Seats)
+            {
+                if (a != null && a != except && a.Session != null)
+                    a.Session.Send(msg);
+            }
+        }
+
+        /// <summary>
+        /// A voice clip uploaded by uid (the web part's upload): 3_11 to the others at its desk.
+        /// </summary>
+        public static void PushVoice(int uid, string url)
+        {
+            lock (Lock)
+            {
+                ServerAccount a = FindByUid(uid);
+                if (a == null || a.Desk == null)
+                    return;
+                CDSMessageData msg = TcpSession.NewMsg(3, 11);
+                msg.WriteDate((int)ChatType.voice);
+                msg.WriteDate(a.Uid);
+                msg.WriteDate((int)a.Site);
+                msg.WriteDate((byte)1);
+                MessageLogic.WriteString(msg, a.Nick);
+                MessageLogic.WriteString(msg, url);
+                SendDesk(a.Desk, a, msg);
+            }
         }
     }
 }

@@ -1,0 +1,9 @@
+/// <summary>
+/// 当前所在房间, roomIndex 为 -1 表示不在房间
+/// </summary>
+public class CurrRoomInfo
+{
+    public int roomIndex = -1;
+    public int roomId = 0;
+    public int deskIndex = -1;
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections;
+using LitJson;
+using UnityEngine;
+
+public class GameSDK
+{
+    /// <summary>
+    /// 本机保存的账号: 这里是设置文件里的 UserId 和 UserPwd
+    /// </summary>
+    public static bool GetPlayerInfo(int gameId, ref string userid, ref string pwd, ref int sp)
+    {
+        TextAsset ta = Resources.Load("Config/settings") as TextAsset;
+        if (ta == null)
+            return false;
+        JsonData js = JsonMapper.ToObject(ta.text);
+        if (!((IDictionary)js).Contains("UserId"))
+            return false;
+        userid = (string)js["UserId"];
+        pwd = (string)js["UserPwd"];
+        return userid.Length > 0;
+    }
+
+    /// <summary>
+    /// 当前时间(秒)
+    /// </summary>
+    public static long GetCurrTime()
+    {
+        return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+    }
+
+    public static void ExitApp()
+    {
+        Application.Quit();
+    }
+
+    /// <summary>
+    /// VIP 经验每 100 升一级
+    /// </summary>
+    public static int GetVIPLevel(long coin6)
+    {
+        return (int)(coin6 / 100);
+    }
+
+    /// <summary>
+    /// 每 5 级为一个等级图标
+    /// </summary>
+    public static int GetVipLevelByCoin6(long coin6)
+    {
+        return GetVIPLevel(coin6) / 5;
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the game server's account record: one registered user of the in-memory store.
+namespace GameServer
+{
+    public class ServerAccount
+    {
+        public int Uid;
+        public string UserId;
+        public string Pwd;
+        public string Nick;
+        public int Sp;
+        public int Usex = 1;
+        // 金币 0..7, 新用户送 10000 金币和 10 来豆
+        public long[] Coins = new long[] { 10000, 10, 0, 0, 0, 0, 0, 0 };
+        public int VipPoints;
+        public int LoginDay = 1;
+        public int KingHuKG;
+        public int MeiliLevel;
+        public int WinNum;
+        public int LoseNum;
+        public string Autograph = string.Empty;
+        public int ReliefCount;
+        public bool FirstGameDone;
+        public byte CommState;
+
+        public TcpSession Session;
+        public ServerDesk Desk;
+        public byte Site;
+    }
+}

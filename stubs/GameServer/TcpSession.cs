@@ -1,0 +1,442 @@
+// Stand-in for one client connection of the game server: reads CDSMessageData packets and answers
+// them from the in-memory store (TcpServer).
+using System;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace GameServer
+{
+    public class TcpSession
+    {
+        Socket socket;
+        cirularqueue queue = new cirularqueue(64 * 1024);
+        ServerAccount account;
+
+        public TcpSession(Socket s)
+        {
+            socket = s;
+        }
+
+        public void Start()
+        {
+            Thread t = new Thread(Run);
+            t.IsBackground = true;
+            t.Start();
+        }
+
+        void Run()
+        {
+            byte[] buf = new byte[4096];
+            while (true)
+            {
+                int n = 0;
+                try
+                {
+                    n = socket.Receive(buf);
+                }
+                catch (Exception)
+                {
+                }
+                if (n <= 0)
+                    break;
+                queue.Add2Queue(buf, 0, n);
+                CDSMessageData msg;
+                while ((msg = MessageLogic.TakeMessage(queue)) != null)
+                {
+                    lock (TcpServer.Lock)
+                    {
+                        Handle(msg);
+                    }
+                }
+            }
+            lock (TcpServer.Lock)
+            {
+                if (account != null && account.Session == this)
+                {
+                    TcpServer.Leave(account);
+                    account.Session = null;
+                }
+                account = null;
+            }
+            Close();
+        }
+
+        public static CDSMessageData NewMsg(ushort cmd, ushort scmd)
+        {
+            CDSMessageData msg = new CDSMessageData();
+            msg.InitMessageHead(cmd, scmd, 0, 0);
+            return msg;
+        }
+
+        public void Send(CDSMessageData msg)
+        {
+            byte[] data = MessageLogic.Pack(msg);
+            lock (this)
+            {
+                try
+                {
+                    socket.Send(data);
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        public void Close()
+        {
+            try
+            {
+                socket.Shutdown(SocketShutdown.Both);
+            }
+            catch (Exception)
+            {
+            }
+            socket.Close();
+        }
+
+        /// <summary>
+        /// False once the peer has closed the connection (readable with nothing to read).
+        /// </summary>
+        public bool Alive()
+        {
+            try
+            {
+                return !(socket.Poll(0, SelectMode.SelectRead) && socket.Available == 0);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        void Handle(CDSMessageData msg)
+        {
+            int key = msg.MessageCmd * 1000 + msg.MessageSCmd;
+            if (key == MessageLogic.CMD_LOGIN * 1000 + MessageLogic.SCMD_HALL_LOGIN)
+            {
+                HallLogin(msg);
+                return;
+            }
+            if (key == MessageLogic.CMD_LOGIN * 1000 + MessageLogic.SCMD_GAME_LOGIN)
+            {
+                GameLogin(msg);
+                return;
+            }
+            if (account == null)
+                return;
+            switch (key)
+            {
+                case 2011:
+                    Room(msg);
+                    break;
+                case 2030:
+                    Relief();
+                    break;
+                case 2074:
+                    UseItem(msg);
+                    break;
+                case 2077:
+                    Exchange(msg);
+                    break;
+                case 3001:
+                    account.CommState = msg.ReadByte();
+                    break;
+                case 3007:
+                    Profile(msg);
+                    break;
+                case 3010:
+                    Chat(msg);
+                    break;
+            }
+        }
+
+        void HallLogin(CDSMessageData msg)
+        {
+            msg.ReadInt32();
+            string userid = MessageLogic.ReadString(msg);
+            string pwd = MessageLogic.ReadString(msg);
+            string nick = MessageLogic.ReadString(msg);
+            int sp = msg.ReadInt32();
+            msg.ReadInt32();
+            bool kick = msg.ReadByte() == 1;
+
+            ServerAccount a;
+            if (!TcpServer.Accounts.TryGetValue(userid, out a))
+                a = TcpServer.Register(userid, pwd, nick, sp);
+
+            CDSMessageData reply = NewMsg(MessageLogic.CMD_LOGIN, MessageLogic.SCMD_HALL_LOGIN);
+            if (a.Pwd != pwd)
+            {
+                reply.WriteDate((int)LoginRet.NotChangeHall);
+                MessageLogic.WriteString(reply, "密码错误");
+                Send(reply);
+                return;
+            }
+            TcpSession other = a.Session;
+            if (other != null && other != this && other.Alive())
+            {
+                if (!kick)
+                {
+                    reply.WriteDate((int)LoginRet.UserState);
+                    MessageLogic.WriteString(reply, "账号已在别处登录");
+                    Send(reply);
+                    return;
+                }
+                // The other session is told (2_2) and closed; its seat stays with the account.
+                other.account = null;
+                other.Send(NewMsg(2, 2));
+                other.Close();
+            }
+            a.Session = this;
+            account = a;
+            reply.WriteDate((int)LoginRet.SUCCESS);
+            MessageLogic.WriteString(reply, string.Empty);
+            reply.WriteDate(a.Uid);
+            MessageLogic.WriteString(reply, a.Nick);
+            reply.WriteDate(a.Sp);
+            reply.WriteDate(TcpServer.Now());
+            Send(reply);
+        }
+
+        void GameLogin(CDSMessageData msg)
+        {
+            CDSMessageData reply = NewMsg(MessageLogic.CMD_LOGIN, MessageLogic.SCMD_GAME_LOGIN);
+            if (account == null)
+            {
+                reply.WriteDate((int)LoginRet.NotChangeHall);
+                Send(reply);
+                return;
+            }
+            ServerAccount a = account;
+            reply.WriteDate((int)LoginRet.SUCCESS);
+            reply.WriteDate(a.Uid);
+            MessageLogic.WriteString(reply, a.Nick);
+            reply.WriteDate(a.Sp);
+            reply.WriteDate(a.Site);
+            reply.WriteDate(a.Usex);
+            foreach (long c in a.Coins)
+                reply.WriteDate(c);
+            reply.WriteDate(a.VipPoints);
+            reply.WriteDate(a.LoginDay);
+            reply.WriteDate(a.KingHuKG);
+            reply.WriteDate(0);
+            reply.WriteDate(a.Desk != null ? (byte)1 : (byte)0);
+            Send(reply);
+            // Still seated (the session that held the seat was kicked): reconnect to the desk.
+            if (a.Desk != null)
+                Send(NewMsg(2, 99));
+        }
+
+        CDSMessageData RoomReply(int ret, int opt, ServerDesk desk, string desc)
+        {
+            CDSMessageData reply = NewMsg(2, 11);
+            reply.WriteDate(ret);
+            reply.WriteDate(opt);
+            reply.WriteDate(desk != null ? desk.RoomIndex : -1);
+            reply.WriteDate(desk != null ? desk.RoomId : 0);
+            reply.WriteDate(desk != null ? desk.Index : -1);
+            reply.WriteDate(account.Site);
+            MessageLogic.WriteString(reply, desc);
+            return reply;
+        }
+
+        void Room(CDSMessageData msg)
+        {
+            byte oper = msg.ReadByte();
+            int roomIndex = msg.ReadInt32();
+            int roomId = msg.ReadInt32();
+            msg.ReadByte();
+            msg.ReadByte();
+            msg.ReadInt32();
+            byte dijingBeiLv = msg.ReadByte();
+            int pwd = msg.ReadInt32();
+
+            if (oper == (byte)BeginOper.Leave)
+            {
+                TcpServer.Leave(account);
+                Send(RoomReply(1, oper, null, string.Empty));
+                return;
+            }
+            TcpServer.Leave(account);
+            ServerDesk desk = TcpServer.Sit(account, roomIndex, roomId, dijingBeiLv, pwd);
+            if (desk == null)
+            {
+                Send(DeskMsg(100, 0, 0, "包房不存在或已满"));
+                Send(RoomReply(0, oper, null, "包房不存在或已满"));
+                return;
+            }
+            Send(RoomReply(1, oper, desk, string.Empty));
+            if (desk.Pwd > 0)
+                Send(DeskMsg(1, desk.Pwd, desk.Owner, string.Empty));
+            if (desk.FreeSite() < 0)
+            {
+                // The desk is full: the hand starts. A first hand earns achievement 3's prize.
+                foreach (ServerAccount a in desk.Seats)
+                {
+                    if (!a.FirstGameDone && a.Session != null)
+                    {
+                        a.FirstGameDone = true;
+                        a.Coins[0] += 100;
+                        CDSMessageData prize = NewMsg(2, 50);
+                        prize.WriteDate(3);
+                        prize.WriteDate(1);
+                        prize.WriteDate(0);
+                        prize.WriteDate(100L);
+                        a.Session.Send(prize);
+                    }
+                }
+                CDSMessageData state = NewMsg(2, MessageLogic.SCMD_GAME_STATE);
+                state.WriteDate((int)GameState.GS_DISPATCH_FINISH);
+                TcpServer.SendDesk(desk, null, state);
+            }
+        }
+
+        static CDSMessageData DeskMsg(int type, int pwd, int owner, string desc)
+        {
+            CDSMessageData msg = NewMsg(2, MessageLogic.SCMD_DESK);
+            msg.WriteDate(type);
+            msg.WriteDate(pwd);
+            msg.WriteDate(owner);
+            MessageLogic.WriteString(msg, desc);
+            return msg;
+        }
+
+        /// <summary>
+        /// 低保: under 1000 coins, 2000 coins, three times.
+        /// </summary>
+        void Relief()
+        {
+            CDSMessageData reply = NewMsg(2, 30);
+            reply.WriteDate((byte)1);
+            if (account.ReliefCount >= 3)
+            {
+                reply.WriteDate((byte)2);
+                reply.WriteDate(0L);
+            }
+            else if (account.Coins[0] >= 1000)
+            {
+                reply.WriteDate((byte)1);
+                reply.WriteDate(0L);
+            }
+            else
+            {
+                account.ReliefCount++;
+                account.Coins[0] += 2000;
+                reply.WriteDate((byte)0);
+                reply.WriteDate(2000L);
+            }
+            Send(reply);
+        }
+
+        static readonly string[] ItemNames = { "", "", "", "", "禁言卡", "鲜花", "鸡蛋" };
+
+        /// <summary>
+        /// An item used on a player: the user gets ret 1, the target ret 2 with a line to show.
+        /// A flower adds to the target's charm (coin 3), an egg takes from it.
+        /// </summary>
+        void UseItem(CDSMessageData msg)
+        {
+            int itemid = msg.ReadInt32();
+            int num = msg.ReadInt32();
+            int usetype = msg.ReadInt32();
+            int targetUid = msg.ReadInt32();
+            ServerAccount target = TcpServer.FindByUid(targetUid);
+            if (target == null || target.Session == null)
+            {
+                Send(ItemMsg(0, itemid, num, usetype, targetUid, "玩家不在线"));
+                return;
+            }
+            if (itemid == 5)
+                target.Coins[3] += num;
+            else if (itemid == 6)
+                target.Coins[3] = Math.Max(0, target.Coins[3] - num);
+            string name = itemid < ItemNames.Length ? ItemNames[itemid] : "道具";
+            Send(ItemMsg(1, itemid, num, usetype, targetUid, string.Empty));
+            if (target != account)
+                target.Session.Send(ItemMsg(2, itemid, num, usetype, targetUid, account.Nick + "对你使用了" + name));
+        }
+
+        static CDSMessageData ItemMsg(int ret, int itemid, int num, int usetype, int target, string desc)
+        {
+            CDSMessageData msg = NewMsg(2, 74);
+            msg.WriteDate(ret);
+            msg.WriteDate(itemid);
+            msg.WriteDate(num);
+            msg.WriteDate(usetype);
+            msg.WriteDate(target);
+            MessageLogic.WriteString(msg, desc);
+            return msg;
+        }
+
+        /// <summary>
+        /// 2_77: cointype, coinval, revcointype. 来豆 (coin 1) buys gold (coin 0) at
+        /// HallConfig.DIAMOND_TO_COIN_RATE.
+        /// </summary>
+        void Exchange(CDSMessageData msg)
+        {
+            int cointype = msg.ReadInt32();
+            int coinval = msg.ReadInt32();
+            int revcointype = msg.ReadInt32();
+            int ret = 0;
+            long rev = 0;
+            string desc = "兑换失败";
+            if (cointype == 1 && revcointype == 0 && coinval > 0 && account.Coins[1] >= coinval)
+            {
+                ret = 1;
+                rev = (long)coinval * HallConfig.DIAMOND_TO_COIN_RATE;
+                account.Coins[1] -= coinval;
+                account.Coins[0] += rev;
+                desc = string.Empty;
+            }
+            CDSMessageData reply = NewMsg(2, 77);
+            reply.WriteDate(ret);
+            reply.WriteDate(cointype);
+            reply.WriteDate(coinval);
+            reply.WriteDate(revcointype);
+            reply.WriteDate(rev);
+            reply.WriteDate(System.Text.Encoding.UTF8.GetByteCount(desc));
+            MessageLogic.WriteString(reply, desc);
+            Send(reply);
+        }
+
+        void Profile(CDSMessageData msg)
+        {
+            msg.ReadInt32();
+            int uid = msg.ReadInt32();
+            ServerAccount a = TcpServer.FindByUid(uid);
+            CDSMessageData reply = NewMsg(3, 7);
+            reply.WriteDate(a != null ? 1 : 0);
+            reply.WriteDate(uid);
+            reply.WriteDate(a != null ? a.Coins[0] : 0L);
+            reply.WriteDate(a != null ? a.Coins[3] : 0L);
+            reply.WriteDate(a != null ? a.Coins[6] : 0L);
+            reply.WriteDate(a != null ? a.MeiliLevel : 0);
+            reply.WriteDate(a != null ? a.WinNum : 0);
+            reply.WriteDate(a != null ? a.LoseNum : 0);
+            MessageLogic.WriteString(reply, a != null ? a.Autograph : string.Empty);
+            Send(reply);
+        }
+
+        /// <summary>
+        /// Desk chat: to everyone at the desk, the sender included, with the sender's seat.
+        /// </summary>
+        void Chat(CDSMessageData msg)
+        {
+            byte type = msg.ReadByte();
+            byte type2 = msg.ReadByte();
+            msg.ReadByte();
+            msg.ReadInt32();
+            string text = MessageLogic.ReadString(msg);
+            if (account.Desk == null)
+                return;
+            CDSMessageData chat = NewMsg(3, MessageLogic.SCMD_CHAT);
+            chat.WriteDate((int)type);
+            chat.WriteDate((int)type2);
+            chat.WriteDate((int)account.Site);
+            chat.WriteDate(0);
+            MessageLogic.WriteString(chat, text);
+            TcpServer.SendDesk(account.Desk, null, chat);
+        }
+    }
+}
