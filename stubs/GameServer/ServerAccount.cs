@@ -20,7 +20,6 @@ namespace GameServer
         public string Autograph = string.Empty;
         public int ReliefCount;
         public bool FirstGameDone;
-        public byte CommState;
 
         public TcpSession Session;
         public ServerDesk Desk;

@@ -139,9 +139,6 @@ namespace GameServer
                 case 2077:
                     Exchange(msg);
                     break;
-                case 3001:
-                    account.CommState = msg.ReadByte();
-                    break;
                 case 3007:
                     Profile(msg);
                     break;
