@@ -439,7 +439,7 @@ public class map
 }
 public class BaseJsonObj
 {
-    public string Reserved0;
+    public string arr0;
     public string Reserved1;
     public string result;
     public string msg;

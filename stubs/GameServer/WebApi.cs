@@ -1,10 +1,393 @@
-// The web API part of the server stand-in (HTTP: JSON, XML, images, sound files).
+// The web API part of the server stand-in (HTTP: JSON, XML, images, sound files), on
+// http://host:port/. Paths:
+//   POST api/{com}/{task}       the ApiWWW requests (WebApiAct), signed with chk
+//   GET  ads                    the login ad (JsonAdsInfo)
+//   GET  img/..., ico/...       any image: a blank PNG
+//   POST head/upload, GET head/{name}   the uploaded head image
+//   GET  voice/{name}           a voice clip: a silent WAV, LZMA-compressed
+//   GET  prize/list_{sp}.xml, POST prize/convert, POST prize/userinfo   the prize shop (WebAward)
+//   GET  pay/{sp}.xml           the recharge packages
+//   GET  gamever                the game list
+//   POST task, userprize, useredit, friend   the task, prize, profile and friend requests
+// The state is kept in memory, built from the requests, per uid.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+using LitJson;
+
 namespace GameServer
 {
-    public static class WebApi
+    public static partial class WebApi
     {
+        static readonly object sync = new object();
+        static HttpListener listener;
+
         public static void Start(string host, int port)
         {
+            listener = new HttpListener();
+            listener.Prefixes.Add("http://" + host + ":" + port + "/");
+            listener.Start();
+            Thread t = new Thread(Loop);
+            t.IsBackground = true;
+            t.Start();
+        }
+
+        static void Loop()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try
+                {
+                    ctx = listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                ThreadPool.QueueUserWorkItem(_ => Serve(ctx));
+            }
+        }
+
+        static void Serve(HttpListenerContext ctx)
+        {
+            HttpListenerResponse res = ctx.Response;
+            try
+            {
+                NameValueCollection form = ReadForm(ctx.Request);
+                string path = ctx.Request.Url.AbsolutePath.Trim('/');
+                string root = "http://" + ctx.Request.Url.Authority + "/";
+                byte[] body;
+                string type = "text/plain; charset=utf-8";
+                lock (sync)
+                {
+                    body = Route(path, form, root, ref type);
+                }
+                if (body == null)
+                {
+                    res.StatusCode = 404;
+                    body = new byte[0];
+                }
+                res.ContentType = type;
+                res.ContentLength64 = body.Length;
+                res.OutputStream.Write(body, 0, body.Length);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("WebApi: " + e);
+                res.StatusCode = 500;
+            }
+            res.Close();
+        }
+
+        // The query and the url-encoded body together.
+        static NameValueCollection ReadForm(HttpListenerRequest req)
+        {
+            NameValueCollection form = System.Web.HttpUtility.ParseQueryString(req.Url.Query);
+            if (req.HasEntityBody)
+            {
+                using (StreamReader r = new StreamReader(req.InputStream, Encoding.UTF8))
+                {
+                    form.Add(System.Web.HttpUtility.ParseQueryString(r.ReadToEnd()));
+                }
+            }
+            return form;
+        }
+
+        static byte[] Route(string path, NameValueCollection f, string root, ref string type)
+        {
+            string[] part = path.Split('/');
+            switch (part[0])
+            {
+                case "api":
+                    type = "application/json; charset=utf-8";
+                    return Text(part.Length == 3 ? Api(part[1], part[2], f, root) : null);
+                case "ads":
+                    type = "application/json; charset=utf-8";
+                    return Text(Ads(f, root));
+                case "img":
+                case "ico":
+                    type = "image/png";
+                    return BlankPng;
+                case "head":
+                    if (part.Length == 2 && part[1] == "upload")
+                    {
+                        return Text(UploadHead(f));
+                    }
+                    type = "image/png";
+                    byte[] img;
+                    return part.Length == 2 && heads.TryGetValue(part[1], out img) ? img : null;
+                case "voice":
+                    type = "application/octet-stream";
+                    return Voice();
+                case "prize":
+                    type = "text/xml; charset=utf-8";
+                    return Text(Award(part.Length == 2 ? part[1] : string.Empty, f, root));
+                case "pay":
+                    type = "text/xml; charset=utf-8";
+                    return Text(PayXml(Int(f, "uid")));
+                case "gamever":
+                    type = "text/xml; charset=utf-8";
+                    return Text(GameList());
+                case "task":
+                    return Text(SetTask(f));
+                case "userprize":
+                    return Text(GetPrize(f));
+                case "useredit":
+                    return Text(EditUser(f));
+                case "friend":
+                    return Text(Friend(f));
+            }
+            return null;
+        }
+
+        static byte[] Text(string s)
+        {
+            return s == null ? null : Encoding.UTF8.GetBytes(s);
+        }
+
+        static int Int(NameValueCollection f, string key)
+        {
+            int v;
+            int.TryParse(f[key], out v);
+            return v;
+        }
+
+        static string Str(NameValueCollection f, string key)
+        {
+            return f[key] ?? string.Empty;
+        }
+
+        static string Md5(string s)
+        {
+            return MessageData.PwdMd5(s);
+        }
+
+        static string Result(int result, string desc)
+        {
+            JsonData d = new JsonData();
+            d["result"] = result;
+            d["resultdesc"] = desc;
+            return d.ToJson();
+        }
+
+        // A 1x1 transparent PNG: the art the stand-in serves for every image.
+        static readonly byte[] BlankPng = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+
+        // ---- ads ----
+        static string Ads(NameValueCollection f, string root)
+        {
+            bool ok = Str(f, "arr4") == Md5(Str(f, "arr0") + Str(f, "arr1") + Str(f, "arr2") + Str(f, "arr3"));
+            JsonData data = new JsonData();
+            data["action_flag"] = "0";
+            data["duijiang_flag"] = "0";
+            data["img"] = root + "img/ad_" + Str(f, "arr1") + ".png";
+            data["url"] = root;
+            JsonData d = new JsonData();
+            d["status"] = ok ? "0" : "1";
+            d["info"] = ok ? string.Empty : "校验失败";
+            d["data"] = data;
+            return d.ToJson();
+        }
+
+        // ---- head images ----
+        static Dictionary<string, byte[]> heads = new Dictionary<string, byte[]>();
+
+        static string UploadHead(NameValueCollection f)
+        {
+            byte[] img;
+            try
+            {
+                img = Convert.FromBase64String(Str(f, "img"));
+            }
+            catch (FormatException)
+            {
+                img = new byte[0];
+            }
+            if (Int(f, "uid") <= 0 || img.Length == 0)
+            {
+                return Result(1, "头像上传失败");
+            }
+            string name = Int(f, "uid") + "_" + (heads.Count + 1) + ".png";
+            heads[name] = img;
+            User(Int(f, "uid")).Newhead = name;
+            JsonData d = JsonMapper.ToObject(Result(0, "头像上传成功"));
+            d["filename"] = name;
+            return d.ToJson();
+        }
+
+        // ---- voice: a short silent WAV, compressed as props(5) + size(8, little-endian) + LZMA data ----
+        static byte[] voice;
+
+        static byte[] Voice()
+        {
+            if (voice != null)
+            {
+                return voice;
+            }
+            MemoryStream wav = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(wav);
+            int samples = 800;
+            w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + samples * 2); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+            w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
+            w.Write(Encoding.ASCII.GetBytes("data")); w.Write(samples * 2); w.Write(new byte[samples * 2]);
+            byte[] raw = wav.ToArray();
+
+            MemoryStream packed = new MemoryStream();
+            byte[] props;
+            using (var lz = new SharpCompress.Compressors.LZMA.LzmaStream(new SharpCompress.Compressors.LZMA.LzmaEncoderProperties(), false, packed))
+            {
+                lz.Write(raw, 0, raw.Length);
+                props = lz.Properties;
+            }
+            MemoryStream clip = new MemoryStream();
+            clip.Write(props, 0, props.Length);
+            clip.Write(BitConverter.GetBytes((long)raw.Length), 0, 8);
+            byte[] data = packed.ToArray();
+            clip.Write(data, 0, data.Length);
+            voice = clip.ToArray();
+            return voice;
+        }
+
+        // ---- per-user state ----
+        class UserState
+        {
+            public string Nick = string.Empty;
+            public string Pwd = string.Empty;
+            public string Sign = string.Empty;
+            public string Newhead = string.Empty;
+            public Dictionary<int, int> Tasks = new Dictionary<int, int>();
+            public Dictionary<int, string> Prizes = new Dictionary<int, string>();
+            public List<string> Friends = new List<string>();
+            public Dictionary<int, int> Items = new Dictionary<int, int> { { 1000, 20 }, { 1001, 20 } };
+        }
+
+        static Dictionary<int, UserState> users = new Dictionary<int, UserState>();
+
+        static UserState User(int uid)
+        {
+            UserState u;
+            if (!users.TryGetValue(uid, out u))
+            {
+                u = new UserState();
+                users[uid] = u;
+            }
+            return u;
+        }
+
+        // ---- tasks: a state only moves forward ----
+        static string SetTask(NameValueCollection f)
+        {
+            UserState u = User(Int(f, "uid"));
+            int id = Int(f, "taskid");
+            int state = Int(f, "taskstate");
+            int old;
+            u.Tasks.TryGetValue(id, out old);
+            if (state <= old || state > 2)
+            {
+                return Result(1, "任务状态无效");
+            }
+            u.Tasks[id] = state;
+            return Result(0, "任务已更新");
+        }
+
+        // ---- prizes: each kind once a day ----
+        static string GetPrize(NameValueCollection f)
+        {
+            UserState u = User(Int(f, "uid"));
+            int type = Int(f, "prizetype");
+            string today = DateTime.Now.ToString("yyyyMMdd");
+            string last;
+            if (u.Prizes.TryGetValue(type, out last) && last == today)
+            {
+                return Result(1, "今日奖励已领取");
+            }
+            u.Prizes[type] = today;
+            return Result(0, "领奖成功");
+        }
+
+        // ---- profile edits: 1 password, 2 nick, 3 head, 4 sign ----
+        static string EditUser(NameValueCollection f)
+        {
+            UserState u = User(Int(f, "uid"));
+            string val = Str(f, "editval").Trim();
+            if (val.Length == 0)
+            {
+                return Result(1, "修改内容不能为空");
+            }
+            switch (Int(f, "edittype"))
+            {
+                case 1: u.Pwd = Md5(val); break;
+                case 2: u.Nick = val; break;
+                case 3: u.Newhead = val; break;
+                case 4: u.Sign = val; break;
+                default: return Result(1, "修改类型无效");
+            }
+            return Result(0, "修改成功");
+        }
+
+        // ---- friends: oper 2 adds fuid ----
+        static string Friend(NameValueCollection f)
+        {
+            UserState u = User(Int(f, "uid"));
+            string oper = Str(f, "oper");
+            string fuid = Str(f, "fuid");
+            JsonData d = new JsonData();
+            d["arr0"] = oper;
+            if (oper != "2" || fuid.Length == 0)
+            {
+                d["result"] = "1";
+                d["msg"] = "操作无效";
+            }
+            else if (u.Friends.Contains(fuid))
+            {
+                d["result"] = "1";
+                d["msg"] = "已经是好友";
+            }
+            else
+            {
+                u.Friends.Add(fuid);
+                d["result"] = "0";
+                d["msg"] = "添加好友成功";
+            }
+            return d.ToJson();
+        }
+
+        // ---- the recharge packages (UiFrmPay reads root//list: money, label, imp_p) ----
+        static int[] payRmb = { 6, 30, 98 };
+
+        static string PayXml(int uid)
+        {
+            StringBuilder sb = new StringBuilder("<root><list>");
+            for (int i = 0; i < payRmb.Length; i++)
+            {
+                sb.AppendFormat("<money rmb=\"{0}\" ld=\"{1}\" pic=\"{2}\" vip=\"0\" giftbag=\"\" st=\"\"/>", payRmb[i], payRmb[i] * 10000, i + 1);
+            }
+            sb.Append("<label val=\"充值即送来豆\" val2=\"首充双倍\" bl=\"10000\"/><imp_p>");
+            foreach (int rmb in payRmb)
+            {
+                int n;
+                paid.TryGetValue(uid + "_" + rmb, out n);
+                sb.AppendFormat("<val money=\"{0}\" num=\"{1}\"/>", rmb, n);
+            }
+            sb.Append("</imp_p></list></root>");
+            return sb.ToString();
+        }
+
+        // Paid packages per uid and rmb; the billing stand-in never pays, so nothing adds here.
+        static Dictionary<string, int> paid = new Dictionary<string, int>();
+
+        // ---- the game list (GamelistRoot as XmlSerializer writes it) ----
+        static string GameList()
+        {
+            return "<GamelistRoot><logourl></logourl><logostr>麻将大厅</logostr><Gamelist>"
+                + "<gameid><id>1</id><name>麻将</name><ico>game1.png</ico><num>0</num><state>1</state></gameid>"
+                + "</Gamelist></GamelistRoot>";
         }
     }
 }

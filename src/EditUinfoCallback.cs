@@ -1,0 +1,1 @@
+public delegate void EditUinfoCallback(int result, int uid, int edittype, string editval, string resultdesc);

@@ -1,0 +1,1 @@
+public delegate void GetPrizeCallback(int result, string resultdesc, int prizetype, int daynum);

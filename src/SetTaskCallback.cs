@@ -1,0 +1,1 @@
+public delegate void SetTaskCallback(int result, string resultdesc, int taskid, int taskstate);

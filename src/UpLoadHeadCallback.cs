@@ -1,0 +1,1 @@
+public delegate void UpLoadHeadCallback(int result, string resultdesc, string filename);
