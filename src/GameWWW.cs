@@ -144,7 +144,7 @@ public static class GameWWW
     /// </summary>
     public static Texture GetCoinTexture(int coinType)
     {
-        return Resources.Load("Textures/coin" + coinType) as Texture;
+        return Resources.Load("Icon/coin" + coinType) as Texture;
     }
 
     /// <summary>

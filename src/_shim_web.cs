@@ -19,12 +19,13 @@ public static class GameConfig
     public static string ExchangeImgPath = ImgDataPath;
     public static int GameId = 1, GameCurrSP = 1;
     public static string GameChannel = "0", GameChannelVer = "1";
+    public static SrcItemConfig SrcItemList = new SrcItemConfig();
     public enum enPrizeRetState { enSuccess = 1, enNoUserInfo = 2 }
     public enum enNewAwardCoinType { enCoin1, enCoin2, enCoin3, enCoin4, enCoin5, enCoin6, enCoin7, enCoin8 }
     public enum enNewAwardRslt { enSuccess, enFailCoin1, enFailCoin2, enFailCoin3, enFailCoin4, enFailCoin5, enFailCoin6, enFailCoin7, enFailCoin8, enFailTelMoney, enFailQQ, enFailInfo, enFailUnknow }
 }
 public class MyInifo { public int uid, sp; }
-public class MessageLogic : UnityEngine.MonoBehaviour { public static int Time_Server; public static MyInifo MyGameInfo = new MyInifo(); }
+public partial class MessageLogic : UnityEngine.MonoBehaviour { public static int Time_Server; public static MyInifo MyGameInfo = new MyInifo(); }
 public class PlayerTask
 {
     public Dictionary<int, int> States = new Dictionary<int, int>();
@@ -40,4 +41,4 @@ public class Player
 public static class Desk { public static Player[] Players = { new Player(), new Player(), new Player(), new Player() }; }
 public class CNString { public string strMianFei = "免费", strCoinRank = "a", strVipRank = "b", strMenRank = "c", strCharmRank = "d"; }
 public static class ConstString { public static string[] CoinName = { "金币", "来豆", "c2", "魅力", "c4", "兑换券", "c6", "c7" }; public static CNString Constring = new CNString(); }
-public class ItemSrc { }
+public partial class ItemSrc { }

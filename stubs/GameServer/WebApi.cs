@@ -221,6 +221,17 @@ namespace GameServer
             return d.ToJson();
         }
 
+        /// <summary>
+        /// The head image uid uploaded last, or "" (for the TCP part's Player.Newhead).
+        /// </summary>
+        public static string Newhead(int uid)
+        {
+            lock (sync)
+            {
+                return User(uid).Newhead;
+            }
+        }
+
         // ---- voice: a short silent WAV, compressed as props(5) + size(8, little-endian) + LZMA data ----
         static byte[] voice;
 
