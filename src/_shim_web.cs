@@ -5,7 +5,7 @@ public static class MessageData
 {
     public static string PwdMd5(string s) { return System.Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(s))).ToLower(); }
 }
-public static class GameConfig
+public static partial class GameConfig
 {
     static LitJson.JsonData set = LitJson.JsonMapper.ToObject(System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "Config", "settings.json")));
     public static string URL_Web = "http://" + (string)set["ServerHost"] + ":" + (int)set["WebPort"] + "/";
@@ -19,7 +19,6 @@ public static class GameConfig
     public static string ExchangeImgPath = ImgDataPath;
     public static int GameId = 1, GameCurrSP = 1;
     public static string GameChannel = "0", GameChannelVer = "1";
-    public static SrcItemConfig SrcItemList = new SrcItemConfig();
     public enum enPrizeRetState { enSuccess = 1, enNoUserInfo = 2 }
     public enum enNewAwardCoinType { enCoin1, enCoin2, enCoin3, enCoin4, enCoin5, enCoin6, enCoin7, enCoin8 }
     public enum enNewAwardRslt { enSuccess, enFailCoin1, enFailCoin2, enFailCoin3, enFailCoin4, enFailCoin5, enFailCoin6, enFailCoin7, enFailCoin8, enFailTelMoney, enFailQQ, enFailInfo, enFailUnknow }
