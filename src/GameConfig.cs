@@ -58,6 +58,7 @@ public class GameConfig
 
     //网站
     public static string URL_API;
+    public static string URL_Web;
     public static string URL_GameIco;
     public static string URL_ShopIco;
     public static string Active_adsUrl;
@@ -105,6 +106,7 @@ public class GameConfig
         ServerPort = (int)s["ServerPort"];
 
         URL_API = (string)s["URL_API"];
+        URL_Web = (string)s["URL_Web"];
         URL_GameIco = (string)s["URL_GameIco"];
         URL_ShopIco = (string)s["URL_ShopIco"];
         Active_adsUrl = (string)s["Active_adsUrl"];

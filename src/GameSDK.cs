@@ -6,19 +6,13 @@ using UnityEngine;
 public class GameSDK
 {
     /// <summary>
-    /// 本机保存的账号: 这里是设置文件里的 UserId 和 UserPwd
+    /// 本机保存的账号: 这里是设置文件里的测试账号
     /// </summary>
     public static bool GetPlayerInfo(int gameId, ref string userid, ref string pwd, ref int sp)
     {
-        TextAsset ta = Resources.Load("Config/settings") as TextAsset;
-        if (ta == null)
-            return false;
-        JsonData js = JsonMapper.ToObject(ta.text);
-        if (!((IDictionary)js).Contains("UserId"))
-            return false;
-        userid = (string)js["UserId"];
-        pwd = (string)js["UserPwd"];
-        return userid.Length > 0;
+        userid = GameConfig.TestUserid;
+        pwd = GameConfig.TestPwd;
+        return !string.IsNullOrEmpty(userid);
     }
 
     /// <summary>
