@@ -7,7 +7,7 @@ public class Room
 {
     public static List<RoomType> RoomList = XMlDesSer.XmlDeserialize<List<RoomType>>(HallResHelper.LoadTexgAsset("Config/Room").text);
 
-    public static CurrRoomInfo currRoomInfo = new CurrRoomInfo() { roomIndex = -1 };
+    public static CurrRoomInfo currRoomInfo = new CurrRoomInfo();
 
     /// <summary>
     /// 玩家的金币够进入该房间
