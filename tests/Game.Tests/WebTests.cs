@@ -47,8 +47,7 @@ public class WebTests
     public void AwardListExchangeAndUserInfo()
     {
         Start(7002);
-        MessageLogic.MyGameInfo.uid = 7002;
-        MessageLogic.MyGameInfo.sp = GameConfig.GameCurrSP;
+        MessageLogic.MyGameInfo = new MyInifo() { uid = 7002, sp = GameConfig.GameCurrSP };
         Award.mon = new GameObject("award").AddComponent<Host>();
         Award.mon.StartCoroutine(Award.askAwardXml());
         Assert.True(Engine.RunUntil(() => Award.IsLoadXml));
