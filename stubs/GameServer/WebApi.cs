@@ -4,7 +4,7 @@
 //   GET  ads                    the login ad (JsonAdsInfo)
 //   GET  img/..., ico/...       any image: a blank PNG
 //   POST head/upload, GET head/{name}   the uploaded head image
-//   GET  voice/{name}           a voice clip: a silent WAV, LZMA-compressed
+//   POST voice/upload, GET voice/{name}   a voice clip (LZMA-compressed), told to the desk by 3_11
 //   GET  prize/list_{sp}.xml, POST prize/convert, POST prize/userinfo   the prize shop (WebAward)
 //   GET  pay/{sp}.xml           the recharge packages
 //   GET  gamever                the game list
@@ -122,8 +122,13 @@ namespace GameServer
                     byte[] img;
                     return part.Length == 2 && heads.TryGetValue(part[1], out img) ? img : null;
                 case "voice":
+                    if (part.Length == 2 && part[1] == "upload")
+                    {
+                        return Text(UploadVoice(f, root));
+                    }
                     type = "application/octet-stream";
-                    return Voice();
+                    byte[] clip;
+                    return part.Length == 2 && clips.TryGetValue(part[1], out clip) ? clip : null;
                 case "prize":
                     type = "text/xml; charset=utf-8";
                     return Text(Award(part.Length == 2 ? part[1] : string.Empty, f, root));
@@ -232,15 +237,32 @@ namespace GameServer
             }
         }
 
-        // ---- voice: a short silent WAV, compressed as props(5) + size(8, little-endian) + LZMA data ----
-        static byte[] voice;
+        // ---- voice clips: the uploaded bytes, or when none are sent a short silent WAV, compressed as
+        // props(5) + size(8, little-endian) + LZMA data, as Zip.UnZipDate reads them ----
+        static Dictionary<string, byte[]> clips = new Dictionary<string, byte[]>();
 
-        static byte[] Voice()
+        static string UploadVoice(NameValueCollection f, string root)
         {
-            if (voice != null)
+            int uid = Int(f, "uid");
+            byte[] clip;
+            try
             {
-                return voice;
+                clip = f["clip"] != null ? Convert.FromBase64String(f["clip"]) : SilentClip();
             }
+            catch (FormatException)
+            {
+                return Result(1, "语音上传失败");
+            }
+            string name = uid + "_" + (clips.Count + 1) + ".lz";
+            clips[name] = clip;
+            ThreadPool.QueueUserWorkItem(_ => TcpServer.PushVoice(uid, root + "voice/" + name));
+            JsonData d = JsonMapper.ToObject(Result(0, "语音上传成功"));
+            d["filename"] = name;
+            return d.ToJson();
+        }
+
+        static byte[] SilentClip()
+        {
             MemoryStream wav = new MemoryStream();
             BinaryWriter w = new BinaryWriter(wav);
             int samples = 800;
@@ -261,8 +283,7 @@ namespace GameServer
             clip.Write(BitConverter.GetBytes((long)raw.Length), 0, 8);
             byte[] data = packed.ToArray();
             clip.Write(data, 0, data.Length);
-            voice = clip.ToArray();
-            return voice;
+            return clip.ToArray();
         }
 
         // ---- per-user state ----
