@@ -47,7 +47,7 @@ public class MessageLogic : MonoBehaviour
 
     public static MessageLogic instance;
     public static AccountInfo CurAccount;
-    public static MyInifo MyGameInfo;
+    public static MyInifo MyGameInfo = new MyInifo();
     public static bool IsInGameing = false;
     public static bool IsKick = false;
     public static int Time_Server = 0;
@@ -98,7 +98,7 @@ public class MessageLogic : MonoBehaviour
     {
         instance = this;
         CurAccount = null;
-        MyGameInfo = null;
+        MyGameInfo = new MyInifo();
         IsInGameing = false;
         IsKick = false;
         Time_Server = 0;
@@ -109,6 +109,7 @@ public class MessageLogic : MonoBehaviour
     {
         if (event_beginCheckconfig != null)
             event_beginCheckconfig(0, null);
+        GameConfig.Init();
         accountList = Account.ReadeAccountList(AccountFile);
         if (accountList == null)
             accountList = new AccountListInfo();
@@ -343,7 +344,7 @@ public class MessageLogic : MonoBehaviour
     static CDSMessageData NewMsg(ushort cmd, ushort scmd)
     {
         CDSMessageData msg = new CDSMessageData();
-        msg.InitMessageHead(cmd, scmd, MyGameInfo != null ? MyGameInfo.uid : 0, 0);
+        msg.InitMessageHead(cmd, scmd, MyGameInfo.uid, 0);
         return msg;
     }
 

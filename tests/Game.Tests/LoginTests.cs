@@ -22,7 +22,14 @@ public class LoginTests
     static void StartLogic(int port)
     {
         Engine.Reset();
-        GameConfig.ServerPort = port;
+        // The start-up reads the settings again; the port is set once it has.
+        Event_Arg setPort = null;
+        setPort = (type, arg) =>
+        {
+            GameConfig.ServerPort = port;
+            MessageLogic.event_FinishCheckconfig -= setPort;
+        };
+        MessageLogic.event_FinishCheckconfig += setPort;
         new GameObject("MessageLogic").AddComponent<MessageLogic>();
     }
 
@@ -57,8 +64,8 @@ public class LoginTests
         s.Send(Packet(MessageLogic.CMD_LOGIN, MessageLogic.SCMD_HALL_LOGIN, m =>
         {
             m.WriteDate(HallConfig.Hall_Login_Ver);
-            MessageLogic.WriteString(m, "player1");
-            MessageLogic.WriteString(m, MessageData.PwdMd5("123456"));
+            MessageLogic.WriteString(m, GameConfig.TestUserid);
+            MessageLogic.WriteString(m, MessageData.PwdMd5(GameConfig.TestPwd));
             MessageLogic.WriteString(m, "");
             m.WriteDate(0);
             m.WriteDate(GameConfig.GameId);
@@ -98,8 +105,8 @@ public class LoginTests
         Assert.True(Engine.RunUntil(() => MessageLogic.m_LoginState == 3));
         Assert.True(Desk.Players[0].Uid > 10000);
         Assert.Equal(10000, Desk.Players[0].m_Coin0);
-        Assert.Equal("player1", MessageLogic.CurAccount.userid);
-        Assert.Contains("player1", File.ReadAllText(AccountPath()));
+        Assert.Equal(GameConfig.TestUserid, MessageLogic.CurAccount.userid);
+        Assert.Contains(GameConfig.TestUserid, File.ReadAllText(AccountPath()));
         Assert.True(MessageLogic.Time_Server > 100);
 
         StartLogic(port);
