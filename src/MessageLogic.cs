@@ -422,12 +422,11 @@ public class MessageLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// 玩家数据: uid, nick, sp, (byte)siteid, usex, 金币 0..7 (long), vip 积分, 连续登录天数, 王胡连胜, 状态, (byte)是否重连
+    /// 玩家数据: uid, nick, sp, (byte)siteid, usex, 金币 0..7 (long), vip 积分, 连续登录天数, 王胡连胜, 状态, (byte)是否重连, 上传的头像
     /// </summary>
     static void ReadPlayer(CDSMessageData msg, Player p)
     {
         p.Uid = msg.ReadInt32();
-        p.m_Uid = p.Uid;
         p.Nick = ReadString(msg);
         p.sp = msg.ReadInt32();
         p.Siteid = msg.ReadByte();
@@ -445,6 +444,7 @@ public class MessageLogic : MonoBehaviour
         p.KingHuKG = msg.ReadInt32();
         p.State = msg.ReadInt32();
         p.IsReConnect = msg.ReadByte() == 1;
+        p.Newhead = ReadString(msg);
         p.Enable = true;
     }
     #endregion
@@ -729,7 +729,7 @@ public class MessageLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// 3_7: ret, uid, 金币 0, 魅力 3, vip 经验 6, 魅力等级, 胜, 负, 签名. 写入牌桌上的该玩家.
+    /// 3_7: ret, uid, 金币 0, 魅力 3, vip 经验 6, 魅力等级, 胜, 负, 签名, 上传的头像. 写入牌桌上的该玩家.
     /// </summary>
     void DecodeMsg_3_7(CDSMessageData msg)
     {
@@ -748,7 +748,6 @@ public class MessageLogic : MonoBehaviour
         {
             p = new Player();
             p.Uid = uid;
-            p.m_Uid = uid;
         }
         p.m_Coin0 = msg.ReadInt64();
         p.m_Coin3 = msg.ReadInt64();
@@ -757,6 +756,7 @@ public class MessageLogic : MonoBehaviour
         p.GameWinNum = msg.ReadInt32();
         p.GameLoseNum = msg.ReadInt32();
         p.Autograph = ReadString(msg);
+        p.Newhead = ReadString(msg);
         if (event_DecodeMsg_3_7 != null)
             event_DecodeMsg_3_7(ret, p);
     }

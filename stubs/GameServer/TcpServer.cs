@@ -127,9 +127,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A voice clip uploaded by uid (the web part's upload): 3_11 to the others at its desk.
+        /// A voice clip said by uid at its desk: 3_11 to everyone there (as desk chat is), with the
+        /// clip's URL on the web part (voice/{name}).
         /// </summary>
-        public static void PushVoice(int uid, string url)
+        public static void PushVoice(int uid, string name)
         {
             lock (Lock)
             {
@@ -142,8 +143,8 @@ namespace GameServer
                 msg.WriteDate((int)a.Site);
                 msg.WriteDate((byte)1);
                 MessageLogic.WriteString(msg, a.Nick);
-                MessageLogic.WriteString(msg, url);
-                SendDesk(a.Desk, a, msg);
+                MessageLogic.WriteString(msg, (string)Server.Settings["URL_Web"] + "voice/" + name);
+                SendDesk(a.Desk, null, msg);
             }
         }
     }

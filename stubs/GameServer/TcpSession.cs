@@ -219,6 +219,7 @@ namespace GameServer
             reply.WriteDate(a.KingHuKG);
             reply.WriteDate(0);
             reply.WriteDate(a.Desk != null ? (byte)1 : (byte)0);
+            MessageLogic.WriteString(reply, WebApi.Newhead(a.Uid));
             Send(reply);
             // Still seated (the session that held the seat was kicked): reconnect to the desk.
             if (a.Desk != null)
@@ -412,6 +413,7 @@ namespace GameServer
             reply.WriteDate(a != null ? a.WinNum : 0);
             reply.WriteDate(a != null ? a.LoseNum : 0);
             MessageLogic.WriteString(reply, a != null ? a.Autograph : string.Empty);
+            MessageLogic.WriteString(reply, a != null ? WebApi.Newhead(uid) : string.Empty);
             Send(reply);
         }
 
