@@ -109,6 +109,7 @@ public class MessageLogic : MonoBehaviour
     {
         if (event_beginCheckconfig != null)
             event_beginCheckconfig(0, null);
+        Debug.Log("MessageLogic: 检查配置");
         GameConfig.Init();
         accountList = Account.ReadeAccountList(AccountFile);
         if (accountList == null)
@@ -214,6 +215,7 @@ public class MessageLogic : MonoBehaviour
         {
             socket = s;
         }
+        Debug.Log("MessageLogic: 连接服务器 " + GameConfig.ServerHost + ":" + GameConfig.ServerPort);
         Thread t = new Thread(RecvThread);
         t.IsBackground = true;
         t.Start(s);
@@ -397,6 +399,7 @@ public class MessageLogic : MonoBehaviour
 
     static void SendLogin()
     {
+        Debug.Log("MessageLogic: 登录 " + loginUserid);
         CDSMessageData msg = NewMsg(CMD_LOGIN, SCMD_HALL_LOGIN);
         msg.WriteDate(HallConfig.Hall_Login_Ver);
         WriteString(msg, loginUserid);
@@ -693,6 +696,7 @@ public class MessageLogic : MonoBehaviour
             m_LoginState = 3;
             IsKick = false;
             Account.SaveAccountList(AccountFile, accountList, MyGameInfo);
+            Debug.Log("MessageLogic: 登录成功 " + p.Nick + " 金币 " + p.m_Coin0);
         }
         if (event_LoginGame != null)
             event_LoginGame(ret, Desk.Players[0]);

@@ -68,10 +68,13 @@ namespace GameServer
         /// <summary>
         /// A seat in the room: a private desk by its password, a new private desk when a stake
         /// multiplier is given, else a public desk with a free seat or a new one. Null when the
-        /// password names no desk with a free seat.
+        /// password names no desk with a free seat (the player then keeps the seat it had).
         /// </summary>
         public static ServerDesk Sit(ServerAccount a, int roomIndex, int roomId, byte dijingBeiLv, int pwd)
         {
+            if (pwd > 0 && Desks.Find(d => d.Pwd == pwd && d.FreeSite() >= 0) == null)
+                return null;
+            Leave(a);
             ServerDesk desk = null;
             if (pwd > 0)
             {

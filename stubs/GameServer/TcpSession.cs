@@ -256,7 +256,6 @@ namespace GameServer
                 Send(RoomReply(1, oper, null, string.Empty));
                 return;
             }
-            TcpServer.Leave(account);
             ServerDesk desk = TcpServer.Sit(account, roomIndex, roomId, dijingBeiLv, pwd);
             if (desk == null)
             {
