@@ -68,10 +68,13 @@ namespace GameServer
         /// <summary>
         /// A seat in the room: a private desk by its password, a new private desk when a stake
         /// multiplier is given, else a public desk with a free seat or a new one. Null when the
-        /// password names no desk with a free seat.
+        /// password names no desk with a free seat (the player then keeps the seat it had).
         /// </summary>
         public static ServerDesk Sit(ServerAccount a, int roomIndex, int roomId, byte dijingBeiLv, int pwd)
         {
+            if (pwd > 0 && Desks.Find(d => d.Pwd == pwd && d.FreeSite() >= 0) == null)
+                return null;
+            Leave(a);
             ServerDesk desk = null;
             if (pwd > 0)
             {
@@ -127,9 +130,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A voice clip uploaded by uid (the web part's upload): 3_11 to the others at its desk.
+        /// A voice clip said by uid at its desk: 3_11 to everyone there (as desk chat is), with the
+        /// clip's URL on the web part (voice/{name}).
         /// </summary>
-        public static void PushVoice(int uid, string url)
+        public static void PushVoice(int uid, string name)
         {
             lock (Lock)
             {
@@ -142,8 +146,8 @@ namespace GameServer
                 msg.WriteDate((int)a.Site);
                 msg.WriteDate((byte)1);
                 MessageLogic.WriteString(msg, a.Nick);
-                MessageLogic.WriteString(msg, url);
-                SendDesk(a.Desk, a, msg);
+                MessageLogic.WriteString(msg, (string)Server.Settings["URL_Web"] + "voice/" + name);
+                SendDesk(a.Desk, null, msg);
             }
         }
     }
