@@ -226,6 +226,17 @@ namespace GameServer
             return d.ToJson();
         }
 
+        /// <summary>
+        /// The head image uid uploaded last, or "" (for the TCP part's Player.Newhead).
+        /// </summary>
+        public static string Newhead(int uid)
+        {
+            lock (sync)
+            {
+                return User(uid).Newhead;
+            }
+        }
+
         // ---- voice clips: the uploaded bytes, or when none are sent a short silent WAV, compressed as
         // props(5) + size(8, little-endian) + LZMA data, as Zip.UnZipDate reads them ----
         static Dictionary<string, byte[]> clips = new Dictionary<string, byte[]>();
