@@ -30,7 +30,10 @@ public static class Regest
             {
                 case 1: p.pwdMd5 = MessageData.PwdMd5(editval); break;
                 case 2: p.Nick = editval; break;
-                case 3: p.HeadImgName = editval; break;
+                case 3:
+                    p.HeadImgName = editval;
+                    p.Newhead = string.Empty;
+                    break;
                 case 4: p.Autograph = editval; break;
             }
         }

@@ -292,6 +292,7 @@ namespace GameServer
             public string Nick = string.Empty;
             public string Pwd = string.Empty;
             public string Sign = string.Empty;
+            public string Head = string.Empty;
             public string Newhead = string.Empty;
             public Dictionary<int, int> Tasks = new Dictionary<int, int>();
             public Dictionary<int, string> Prizes = new Dictionary<int, string>();
@@ -343,7 +344,7 @@ namespace GameServer
             return Result(0, "领奖成功");
         }
 
-        // ---- profile edits: 1 password, 2 nick, 3 head, 4 sign ----
+        // ---- profile edits: 1 password, 2 nick, 3 built-in head (the uploaded one is dropped), 4 sign ----
         static string EditUser(NameValueCollection f)
         {
             UserState u = User(Int(f, "uid"));
@@ -356,7 +357,7 @@ namespace GameServer
             {
                 case 1: u.Pwd = Md5(val); break;
                 case 2: u.Nick = val; break;
-                case 3: u.Newhead = val; break;
+                case 3: u.Head = val; u.Newhead = string.Empty; break;
                 case 4: u.Sign = val; break;
                 default: return Result(1, "修改类型无效");
             }
