@@ -1,0 +1,10 @@
+/// <summary>
+/// The player's items.
+/// </summary>
+public class UIFrmBagItem : UIFrmBase
+{
+    public void sm_close_click()
+    {
+        Hide();
+    }
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// A window finished showing or hiding.
+/// </summary>
+public delegate void UIFrmDone();
