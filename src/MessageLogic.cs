@@ -343,14 +343,14 @@ public class MessageLogic : MonoBehaviour
         return msg.ReadUTf8String(len);
     }
 
-    static CDSMessageData NewMsg(ushort cmd, ushort scmd)
+    public static CDSMessageData NewMsg(ushort cmd, ushort scmd)
     {
         CDSMessageData msg = new CDSMessageData();
         msg.InitMessageHead(cmd, scmd, MyGameInfo.uid, 0);
         return msg;
     }
 
-    static void Send(CDSMessageData msg)
+    public static void Send(CDSMessageData msg)
     {
         Socket s = socket;
         if (s == null)
@@ -470,6 +470,15 @@ public class MessageLogic : MonoBehaviour
     public static void SendMsg_2_30()
     {
         Send(NewMsg(2, 30));
+    }
+
+    public static void SendMsg_2_77(int cointype, int coinval, int revcointype)
+    {
+        CDSMessageData msg = NewMsg(2, 77);
+        msg.WriteDate(cointype);
+        msg.WriteDate(coinval);
+        msg.WriteDate(revcointype);
+        Send(msg);
     }
 
     public static void SendMsg_2_74(int itemid, int num, int usetype, int targetUid, byte targetSite, string desc)
