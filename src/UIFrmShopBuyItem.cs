@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 购买商品：数量加减，金币不够时去充值
+/// 购买商品：数量加减，货币不够时去充值
 /// </summary>
 public class UIFrmShopBuyItem : UIFrmBase
 {
@@ -40,7 +40,7 @@ public class UIFrmShopBuyItem : UIFrmBase
     private void ShowCount()
     {
         lbCount.text = count.ToString();
-        lbCoin.text = (shopItem.CoinVal * count).ToString();
+        lbCoin.text = (shopItem.CoinVal * count).ToString() + ConstString.CoinName[shopItem.CoinType];
     }
 
     public void sm_add_click()
@@ -61,7 +61,9 @@ public class UIFrmShopBuyItem : UIFrmBase
     public void sm_buy_click()
     {
         Hide();
-        if (Desk.Players[0].m_Coin0 < (long)shopItem.CoinVal * count)
+        Player p = Desk.Players[0];
+        long have = shopItem.CoinType == 1 ? p.m_Coin1 : p.m_Coin0;
+        if (have < (long)shopItem.CoinVal * count)
         {
             UIManage.Self.ShowChongzhi();
         }
