@@ -69,7 +69,8 @@ public class UIFrmShopBuyItem : UIFrmBase
         }
         else
         {
-            MessageLogic.SendMsg_2_77(shopItem.Itemid, count);
+            // Pays the price in the item's coin for the item; the 2_77 reply applies the coins.
+            MessageLogic.SendMsg_2_77(shopItem.CoinType, shopItem.CoinVal * count, shopItem.Srcid);
         }
     }
 
