@@ -1,6 +1,7 @@
 // The host's input, as the engine would pass it on:
 //   click <Component> <Method> [n]  calls the public handler that a button's prefab wires, on the n-th
 //                                   (from 0) active component of that type
+//   click <object> [n]              a click on the n-th active object of that name (NGUI's OnClick)
 //   key <KeyCode>                   a key press (Escape) for the next frame
 //   type <object> <text>            typed text into the active UIInput on the object of that name
 //   screen                          prints the visible screens and their labels
@@ -25,7 +26,7 @@ public static class HostInput
         switch (words[0])
         {
             case "click":
-                Click(words[1], words.Length > 2 ? words[2] : "OnClick");
+                Click(words[1], words.Length > 2 ? words[2] : "");
                 break;
             case "key":
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
@@ -62,7 +63,21 @@ public static class HostInput
 
     static void Click(string typeName, string rest)
     {
-        string[] args = rest.Split(' ');
+        string[] args = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        int number;
+        if (args.Length == 0 || int.TryParse(args[0], out number))
+        {
+            Transform[] named = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == typeName).ToArray();
+            number = args.Length == 0 ? 0 : int.Parse(args[0]);
+            if (named.Length <= number)
+            {
+                Console.WriteLine("no visible " + typeName);
+                return;
+            }
+            named[number].gameObject.SendMessage("OnClick");
+            Engine.Frame();
+            return;
+        }
         int index = args.Length > 1 ? int.Parse(args[1]) : 0;
         MonoBehaviour[] found = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(c => c.GetType().Name == typeName).ToArray();
         if (found.Length <= index)
