@@ -208,6 +208,21 @@ namespace UnityEngine
             return null;
         }
 
+        internal static T[] FindAll<T>() where T : Object
+        {
+            List<T> list = new List<T>();
+            foreach (GameObject g in objects)
+            {
+                if (g.destroyed || !g.activeInHierarchy) continue;
+                if (g is T self) list.Add(self);
+                foreach (Component c in g.components)
+                {
+                    if (c is T t && !c.destroyed) list.Add(t);
+                }
+            }
+            return list.ToArray();
+        }
+
         static bool Ready(Behaviour b)
         {
             if (!b.isActiveAndEnabled) return false;

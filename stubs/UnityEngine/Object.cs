@@ -98,6 +98,18 @@ namespace UnityEngine
             Engine.DestroyNow(obj);
         }
 
+        /// <summary>The components of type T on active objects, in creation order.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.FindAll<T>();
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            T[] all = Engine.FindAll<T>();
+            return all.Length > 0 ? all[0] : null;
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             // Loading a scene here never unloads the current one.

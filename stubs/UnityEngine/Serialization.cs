@@ -112,6 +112,10 @@ namespace UnityEngine
                 Object m;
                 return map.TryGetValue(o, out m) ? m : o;
             }
+            if (v is EventDelegate d && d.target != null && map.ContainsKey(d.target))
+            {
+                return new EventDelegate((MonoBehaviour)map[d.target], d.methodName);
+            }
             if (v is Array a)
             {
                 Array copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
@@ -160,6 +164,7 @@ namespace UnityEngine
         internal static object Resolve(Transform holder, string name, Type ft)
         {
             Transform t = FindDescendant(holder, name);
+            if (t == null && ft.IsAbstract) return null;
             if (t == null)
             {
                 GameObject g = new GameObject(name);
