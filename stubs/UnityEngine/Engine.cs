@@ -199,6 +199,22 @@ namespace UnityEngine
             behaviours.Add(b);
         }
 
+        internal static T[] FindAll<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject g in objects.ToArray())
+            {
+                if (!g.destroyed && g.activeInHierarchy)
+                {
+                    foreach (T c in g.GetComponents<T>())
+                    {
+                        if (!(c is Behaviour b) || b.enabled) found.Add(c);
+                    }
+                }
+            }
+            return found.ToArray();
+        }
+
         internal static GameObject FindObject(string name)
         {
             foreach (GameObject g in objects)
@@ -206,21 +222,6 @@ namespace UnityEngine
                 if (!g.destroyed && g.name == name && g.activeInHierarchy) return g;
             }
             return null;
-        }
-
-        internal static T[] FindAll<T>() where T : Object
-        {
-            List<T> list = new List<T>();
-            foreach (GameObject g in objects)
-            {
-                if (g.destroyed || !g.activeInHierarchy) continue;
-                if (g is T self) list.Add(self);
-                foreach (Component c in g.components)
-                {
-                    if (c is T t && !c.destroyed) list.Add(t);
-                }
-            }
-            return list.ToArray();
         }
 
         static bool Ready(Behaviour b)
