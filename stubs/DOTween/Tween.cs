@@ -125,21 +125,6 @@ namespace DG.Tweening
             playing = false;
         }
 
-        public void Play()
-        {
-            if (active) playing = true;
-        }
-
-        public bool IsActive()
-        {
-            return active;
-        }
-
-        public bool IsPlaying()
-        {
-            return active && playing;
-        }
-
         internal static float Evaluate(Ease ease, float t)
         {
             const float halfPi = (float)(Math.PI / 2);

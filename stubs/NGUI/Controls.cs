@@ -48,16 +48,12 @@ public class UISlider : MonoBehaviour
 
 public class UIButton : MonoBehaviour
 {
-    public static UIButton current;
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     void OnClick()
     {
         if (!enabled) return;
-        UIButton previous = current;
-        current = this;
         EventDelegate.Execute(onClick);
-        current = previous;
     }
 }
 

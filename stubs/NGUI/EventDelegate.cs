@@ -14,10 +14,6 @@ public class EventDelegate
     string mMethodName;
     Callback mCallback;
 
-    public EventDelegate()
-    {
-    }
-
     public EventDelegate(Callback call)
     {
         mCallback = call;
@@ -29,12 +25,12 @@ public class EventDelegate
         mMethodName = methodName;
     }
 
-    public MonoBehaviour target
+    internal MonoBehaviour target
     {
         get { return mTarget; }
     }
 
-    public string methodName
+    internal string methodName
     {
         get { return mMethodName; }
     }
@@ -88,16 +84,5 @@ public class EventDelegate
     public static void Add(List<EventDelegate> list, EventDelegate ev)
     {
         if (list != null && ev != null && !list.Contains(ev)) list.Add(ev);
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        return list != null && list.Remove(ev);
-    }
-
-    public static void Set(List<EventDelegate> list, Callback callback)
-    {
-        list.Clear();
-        list.Add(new EventDelegate(callback));
     }
 }

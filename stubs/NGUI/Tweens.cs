@@ -21,9 +21,6 @@ public abstract class UITweener : MonoBehaviour
         EaseInOut,
     }
 
-    /// <summary>The tween whose onFinished is running.</summary>
-    public static UITweener current;
-
     public Method method = Method.Linear;
     public Style style = Style.Once;
     public float delay;
@@ -36,7 +33,7 @@ public abstract class UITweener : MonoBehaviour
     float mAmountPerDelta = 1000f;
     float mFactor;
 
-    public float amountPerDelta
+    float amountPerDelta
     {
         get
         {
@@ -47,12 +44,6 @@ public abstract class UITweener : MonoBehaviour
             }
             return mAmountPerDelta;
         }
-    }
-
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
     }
 
     void Update()
@@ -88,10 +79,7 @@ public abstract class UITweener : MonoBehaviour
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
             enabled = false;
-            UITweener previous = current;
-            current = this;
             EventDelegate.Execute(onFinished);
-            current = previous;
         }
         else
         {

@@ -78,12 +78,6 @@ public class UILabel : UIWidget
         }
     }
 
-    public int fontSize
-    {
-        get { return mFontSize; }
-        set { mFontSize = value; }
-    }
-
     public Color effectColor
     {
         get { return mEffectColor; }

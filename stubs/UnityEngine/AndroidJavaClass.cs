@@ -28,11 +28,6 @@ namespace UnityEngine
             throw new AndroidJavaException("java.lang.ClassNotFoundException: " + className + " (" + methodName + ")");
         }
 
-        public T GetStatic<T>(string fieldName)
-        {
-            throw new AndroidJavaException("java.lang.ClassNotFoundException: " + className + " (" + fieldName + ")");
-        }
-
         public void Dispose()
         {
         }

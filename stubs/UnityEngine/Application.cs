@@ -23,22 +23,8 @@ namespace UnityEngine
             }
         }
 
-        public static string dataPath
-        {
-            get { return AppContext.BaseDirectory; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        /// <summary>The last URL asked for; there is no browser here.</summary>
-        public static string lastOpenedURL { get; private set; }
-
         public static void OpenURL(string url)
         {
-            lastOpenedURL = url;
             Debug.Log("OpenURL: " + url);
         }
 

@@ -23,11 +23,6 @@ namespace UnityEngine
         {
             Types = new[] { requiredComponent };
         }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            Types = new[] { requiredComponent, requiredComponent2 };
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -36,10 +31,5 @@ namespace UnityEngine
         public AddComponentMenu(string menuName)
         {
         }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute
-    {
     }
 }

@@ -37,14 +37,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool GetData(float[] data, int offsetSamples)
-        {
-            if (data == null) return false;
-            int start = offsetSamples * channels;
-            for (int i = 0; i < data.Length && start + i < this.data.Length; i++) data[i] = this.data[start + i];
-            return true;
-        }
-
         /// <summary>The clip of a PCM .wav file (its format and length); an empty clip when the file isn't one.</summary>
         internal static AudioClip FromWav(string name, byte[] wav)
         {
@@ -106,14 +98,6 @@ namespace UnityEngine
             set { mLoop = value; }
         }
 
-        public bool playOnAwake
-        {
-            get { return mPlayOnAwake; }
-            set { mPlayOnAwake = value; }
-        }
-
-        public bool mute { get; set; }
-
         /// <summary>Playing until the clip's length has passed (for ever when looping); never while disabled.</summary>
         public bool isPlaying
         {
@@ -136,11 +120,6 @@ namespace UnityEngine
             playing = false;
         }
 
-        public void Pause()
-        {
-            playing = false;
-        }
-
         void OnEnable()
         {
             if (mPlayOnAwake && mClip != null) Play();
@@ -154,7 +133,5 @@ namespace UnityEngine
 
     public class AudioListener : Behaviour
     {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 }

@@ -12,21 +12,9 @@ namespace UnityEngine
             replacementShader = shader;
             this.replacementTag = replacementTag;
         }
-
-        public void ResetReplacementShader()
-        {
-            replacementShader = null;
-            replacementTag = null;
-        }
     }
 
     public class Shader : Object
     {
-        public static Shader Find(string name)
-        {
-            Shader s = new Shader();
-            s.name = name;
-            return s;
-        }
     }
 }

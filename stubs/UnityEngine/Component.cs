@@ -34,11 +34,6 @@ namespace UnityEngine
             return go.GetComponent(type);
         }
 
-        public T[] GetComponents<T>()
-        {
-            return go.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return go.GetComponentInChildren<T>();
@@ -57,11 +52,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return go.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return go.GetComponentInParent<T>();
         }
 
         public void SendMessage(string methodName)

@@ -21,22 +21,7 @@ namespace UnityEngine
             Write("", message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write("", message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Write("Warning: ", message);
-        }
-
         public static void LogError(object message)
-        {
-            Write("Error: ", message);
-        }
-
-        public static void LogError(object message, Object context)
         {
             Write("Error: ", message);
         }
@@ -49,16 +34,6 @@ namespace UnityEngine
         public static void LogFormat(string format, params object[] args)
         {
             Write("", SafeFormat(format, args));
-        }
-
-        public static void LogWarningFormat(string format, params object[] args)
-        {
-            Write("Warning: ", SafeFormat(format, args));
-        }
-
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            Write("Error: ", SafeFormat(format, args));
         }
 
         static string SafeFormat(string format, object[] args)

@@ -26,19 +26,9 @@ namespace UnityEngine
             Engine.Register(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         public Transform transform
         {
             get { return trans; }
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -153,16 +143,6 @@ namespace UnityEngine
             foreach (Transform child in g.trans.children) Collect(child.gameObject, includeInactive, list);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = trans; t != null; t = t.parentT)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
         /// <summary>Calls the named method (any visibility, no arguments) on every MonoBehaviour of this object.</summary>
         public void SendMessage(string methodName)
         {
@@ -170,12 +150,6 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour m && !m.destroyed) Engine.Send(m, methodName);
             }
-        }
-
-        /// <summary>The first active object with this name.</summary>
-        public static GameObject Find(string name)
-        {
-            return Engine.FindObject(name);
         }
     }
 }

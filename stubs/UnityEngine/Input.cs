@@ -8,11 +8,6 @@ namespace UnityEngine
         {
             return Engine.keysDown.Contains(key);
         }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return false;
-        }
     }
 
     /// <summary>Unity's key codes (same numbers).</summary>
@@ -26,9 +21,5 @@ namespace UnityEngine
         Space = 32,
         Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        F1 = 282,
-        Menu = 319,
-        Mouse0 = 323,
     }
 }

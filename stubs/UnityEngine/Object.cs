@@ -17,11 +17,6 @@ namespace UnityEngine
             set { objName = value; }
         }
 
-        public int GetInstanceID()
-        {
-            return id;
-        }
-
         static bool IsNull(Object o)
         {
             return (object)o == null || o.destroyed;
@@ -94,25 +89,14 @@ namespace UnityEngine
             return Engine.FindAll<T>();
         }
 
-        public static void Destroy(Object obj)
-        {
-            Engine.QueueDestroy(obj);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            Engine.DestroyNow(obj);
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            T[] all = Engine.FindAll<T>();
-            return all.Length > 0 ? all[0] : null;
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             // Loading a scene here never unloads the current one.
+        }
+
+        public static void Destroy(Object obj)
+        {
+            Engine.QueueDestroy(obj);
         }
     }
 }

@@ -13,16 +13,6 @@ namespace UnityEngine
 
         public static float deltaTime { get; internal set; } = Engine.Step;
 
-        public static float fixedDeltaTime
-        {
-            get { return Engine.Step; }
-        }
-
         public static int frameCount { get; internal set; }
-
-        public static float realtimeSinceStartup
-        {
-            get { return (float)clock.Elapsed.TotalSeconds; }
-        }
     }
 }

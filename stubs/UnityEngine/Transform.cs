@@ -26,11 +26,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public Transform root
-        {
-            get { return parentT == null ? this : parentT.root; }
-        }
-
         public int childCount
         {
             get { return children.Count; }
@@ -105,13 +100,6 @@ namespace UnityEngine
             else if (was && !now) Engine.Deactivate(gameObject);
         }
 
-        public void SetAsLastSibling()
-        {
-            if (parentT == null) return;
-            parentT.children.Remove(this);
-            parentT.children.Add(this);
-        }
-
         /// <summary>A '/'-separated path of child names below this transform; null when nothing matches.</summary>
         public Transform Find(string path)
         {
@@ -127,15 +115,6 @@ namespace UnityEngine
                 t = next;
             }
             return t;
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentT)
-            {
-                if (t == p) return true;
-            }
-            return false;
         }
 
         public IEnumerator GetEnumerator()

@@ -73,11 +73,6 @@ namespace UnityEngine
             get { return !isDone; }
         }
 
-        public float progress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
-
         public byte[] bytes
         {
             get { return isDone ? task.Result.bytes : new byte[0]; }
@@ -112,11 +107,6 @@ namespace UnityEngine
                 }
                 return tex;
             }
-        }
-
-        public static string EscapeURL(string s)
-        {
-            return Uri.EscapeDataString(s);
         }
 
         public void Dispose()
