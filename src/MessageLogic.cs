@@ -47,7 +47,7 @@ public class MessageLogic : MonoBehaviour
 
     public static MessageLogic instance;
     public static AccountInfo CurAccount;
-    public static MyInifo MyGameInfo;
+    public static MyInifo MyGameInfo = new MyInifo();
     public static bool IsInGameing = false;
     public static bool IsKick = false;
     public static int Time_Server = 0;
@@ -98,7 +98,7 @@ public class MessageLogic : MonoBehaviour
     {
         instance = this;
         CurAccount = null;
-        MyGameInfo = null;
+        MyGameInfo = new MyInifo();
         IsInGameing = false;
         IsKick = false;
         Time_Server = 0;
@@ -109,6 +109,8 @@ public class MessageLogic : MonoBehaviour
     {
         if (event_beginCheckconfig != null)
             event_beginCheckconfig(0, null);
+        Debug.Log("MessageLogic: 检查配置");
+        GameConfig.Init();
         accountList = Account.ReadeAccountList(AccountFile);
         if (accountList == null)
             accountList = new AccountListInfo();
@@ -213,6 +215,7 @@ public class MessageLogic : MonoBehaviour
         {
             socket = s;
         }
+        Debug.Log("MessageLogic: 连接服务器 " + GameConfig.ServerHost + ":" + GameConfig.ServerPort);
         Thread t = new Thread(RecvThread);
         t.IsBackground = true;
         t.Start(s);
@@ -340,14 +343,14 @@ public class MessageLogic : MonoBehaviour
         return msg.ReadUTf8String(len);
     }
 
-    static CDSMessageData NewMsg(ushort cmd, ushort scmd)
+    public static CDSMessageData NewMsg(ushort cmd, ushort scmd)
     {
         CDSMessageData msg = new CDSMessageData();
-        msg.InitMessageHead(cmd, scmd, MyGameInfo != null ? MyGameInfo.uid : 0, 0);
+        msg.InitMessageHead(cmd, scmd, MyGameInfo.uid, 0);
         return msg;
     }
 
-    static void Send(CDSMessageData msg)
+    public static void Send(CDSMessageData msg)
     {
         Socket s = socket;
         if (s == null)
@@ -396,6 +399,7 @@ public class MessageLogic : MonoBehaviour
 
     static void SendLogin()
     {
+        Debug.Log("MessageLogic: 登录 " + loginUserid);
         CDSMessageData msg = NewMsg(CMD_LOGIN, SCMD_HALL_LOGIN);
         msg.WriteDate(HallConfig.Hall_Login_Ver);
         WriteString(msg, loginUserid);
@@ -421,12 +425,11 @@ public class MessageLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// 玩家数据: uid, nick, sp, (byte)siteid, usex, 金币 0..7 (long), vip 积分, 连续登录天数, 王胡连胜, 状态, (byte)是否重连
+    /// 玩家数据: uid, nick, sp, (byte)siteid, usex, 金币 0..7 (long), vip 积分, 连续登录天数, 王胡连胜, 状态, (byte)是否重连, 上传的头像
     /// </summary>
     static void ReadPlayer(CDSMessageData msg, Player p)
     {
         p.Uid = msg.ReadInt32();
-        p.m_Uid = p.Uid;
         p.Nick = ReadString(msg);
         p.sp = msg.ReadInt32();
         p.Siteid = msg.ReadByte();
@@ -444,6 +447,7 @@ public class MessageLogic : MonoBehaviour
         p.KingHuKG = msg.ReadInt32();
         p.State = msg.ReadInt32();
         p.IsReConnect = msg.ReadByte() == 1;
+        p.Newhead = ReadString(msg);
         p.Enable = true;
     }
     #endregion
@@ -466,6 +470,15 @@ public class MessageLogic : MonoBehaviour
     public static void SendMsg_2_30()
     {
         Send(NewMsg(2, 30));
+    }
+
+    public static void SendMsg_2_77(int cointype, int coinval, int revcointype)
+    {
+        CDSMessageData msg = NewMsg(2, 77);
+        msg.WriteDate(cointype);
+        msg.WriteDate(coinval);
+        msg.WriteDate(revcointype);
+        Send(msg);
     }
 
     public static void SendMsg_2_74(int itemid, int num, int usetype, int targetUid, byte targetSite, string desc)
@@ -692,6 +705,7 @@ public class MessageLogic : MonoBehaviour
             m_LoginState = 3;
             IsKick = false;
             Account.SaveAccountList(AccountFile, accountList, MyGameInfo);
+            Debug.Log("MessageLogic: 登录成功 " + p.Nick + " 金币 " + p.m_Coin0);
         }
         if (event_LoginGame != null)
             event_LoginGame(ret, Desk.Players[0]);
@@ -728,7 +742,7 @@ public class MessageLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// 3_7: ret, uid, 金币 0, 魅力 3, vip 经验 6, 魅力等级, 胜, 负, 签名. 写入牌桌上的该玩家.
+    /// 3_7: ret, uid, 金币 0, 魅力 3, vip 经验 6, 魅力等级, 胜, 负, 签名, 上传的头像. 写入牌桌上的该玩家.
     /// </summary>
     void DecodeMsg_3_7(CDSMessageData msg)
     {
@@ -747,7 +761,6 @@ public class MessageLogic : MonoBehaviour
         {
             p = new Player();
             p.Uid = uid;
-            p.m_Uid = uid;
         }
         p.m_Coin0 = msg.ReadInt64();
         p.m_Coin3 = msg.ReadInt64();
@@ -756,6 +769,7 @@ public class MessageLogic : MonoBehaviour
         p.GameWinNum = msg.ReadInt32();
         p.GameLoseNum = msg.ReadInt32();
         p.Autograph = ReadString(msg);
+        p.Newhead = ReadString(msg);
         if (event_DecodeMsg_3_7 != null)
             event_DecodeMsg_3_7(ret, p);
     }
