@@ -388,13 +388,12 @@ public class BaoXiangManager
     }
 
     /// <summary>
-    /// Ignores id and looks up UserJd.num1 in the current room box's group3; throws when UserJd or
-    /// the box is null.
+    /// Looks up id in the current room box's group3; throws when the box is null.
     /// </summary>
     public BaoXiangJdConf getJdConfById(int id)
     {
         BaoXiangBoxInfo info = getBoxInfoCurRoom();
-        BaoXiangJdConf conf = getJdConfByIdAndGroup(UserJd.num1, info.group3);
+        BaoXiangJdConf conf = getJdConfByIdAndGroup(id, info.group3);
         return conf;
     }
 

@@ -90,10 +90,10 @@ public class ShareManager
 				Data.state = 2;
 				UIManage.Self.GetFrm<UIFrmShare>().Hide();
 			} else {
-				UIManage.Self.GetFrm<UIFrmTipsModal>().Show(info.msg);
+				UIManage.Self.GetFrm<UIFrmTipsModal>().Show(msg);
 			}
 		} catch(Exception e) {
-			Debug.LogError ("ShareManager.InitCallback: StackTrace=" + e.StackTrace + ", Message=" + e.Message);
+			Debug.LogError ("ShareManager.GetPrizeCallback: StackTrace=" + e.StackTrace + ", Message=" + e.Message);
 		}
 	}
 

@@ -109,7 +109,7 @@ public class TicketExchangeManager
 				}
 			}
 		} catch(Exception e) {
-			Debug.LogError ("TicketExchangeManager.exchangeCallback: StackTrace=" + e.StackTrace + ", Message=" + e.Message);
+			Debug.LogError ("TicketExchangeManager.contactCallback: StackTrace=" + e.StackTrace + ", Message=" + e.Message);
 		}
 	}
 

@@ -262,8 +262,7 @@ public class UIFrmBaoXiang : MonoBehaviour {
 				mySequence.Append(rewardBox.transform.DOShakePosition(0.3f, new Vector3(20f,40f,0f), 40, 90f, false));
 				mySequence.AppendInterval(0.1f);
 				mySequence.Append(rewardBox.transform.DOShakePosition(0.5f, new Vector3(40f,20f,0f), 40, 90f, false).OnComplete(() => {
-						int roomId = Mathf.Min(2, 5);
-						rewardBox.spriteName = string.Format("baoxiang_{0}_2", roomId);
+						rewardBox.spriteName = string.Format("baoxiang_{0}_2", rewardRoomId);
 					}));
 				mySequence.AppendInterval(0.1f);
 				mySequence.Append(rewardGuang.transform.DOScale(new Vector3(2f,2f,2f), 0.2f));
@@ -331,7 +330,7 @@ public class UIFrmBaoXiang : MonoBehaviour {
 			UIManage.Self.GetFrm<UIFrmTips>().Show("请开启宝箱后，再进行刷新！", 2f);
 			return;
 		}
-		// Blocks repeat requests until ShowCallback clears the flag after a successful refresh.
+		// Blocks repeat requests until the refresh is answered.
 		if (refreshing) {
 			return;
 		}
@@ -344,8 +343,7 @@ public class UIFrmBaoXiang : MonoBehaviour {
 			ShowCallback(true);
 		}
 		else {
-			// On failure refreshing stays true, so further refresh clicks are ignored until
-			// ShowCallback runs again.
+			refreshing = false;
 			UIManage.Self.GetFrm<UIFrmTipsModal>().Show(msg);
 		}
 	}

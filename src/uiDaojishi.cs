@@ -86,9 +86,8 @@ public class uiDaojishi : MonoBehaviour
 
     public void ShowOperAddTime(float tm)
     {
-        // Extra time is added only while no countdown is running. It then counts toward the next
-        // ShowOper only in auto-play, because otherwise ShowOper replaces the length with tm.
-        if (!flgAni)
+        // Extends the running countdown.
+        if (flgAni)
         {
             expAniTime += tm;
         }

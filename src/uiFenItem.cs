@@ -20,8 +20,7 @@ public class uiFenItem : MonoBehaviour {
     void Show(string huxing, long fen)
     {
         this.gameObject.SetActive(true);
-        // Zero falls to the "-" branch, so a zero score shows as "-0".
-        this.lbTxt.text = (fen > 0 ? "+" : "-") + Mathf.Abs(fen);
+        this.lbTxt.text = (fen < 0 ? "-" : "+") + Mathf.Abs(fen);
         this.huXing.text = huxing;
         // Negative scores get a grey-blue gradient, positive ones a warm orange gradient.
         Color top, bottom, gradientTop;
