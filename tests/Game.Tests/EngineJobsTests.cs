@@ -98,4 +98,14 @@ public class EngineJobsTests
         Engine.RunFrames(50);
         Assert.True(go == null);
     }
+
+    [Fact]
+    public void FenItemShowsAZeroScoreAsPlusZero()
+    {
+        GameObject seat = new GameObject("seat");
+
+        uiFenItem.Show(seat.transform, string.Empty, 0L);
+
+        Assert.Equal("+0", seat.transform.GetChild(0).Find("lbTxt").GetComponent<UILabel>().text);
+    }
 }
