@@ -97,23 +97,37 @@ public static class HostInput
     }
 
     /// <summary>
-    /// The visible screens (active UIFrmBase forms) with the texts of their active labels.
+    /// The visible screens (active panels: the hall's forms and the game's table) with the texts of
+    /// their active labels.
     /// </summary>
     public static string Screen()
     {
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
-        foreach (UIFrmBase frm in UnityEngine.Object.FindObjectsOfType<UIFrmBase>())
+        foreach (UIPanel panel in UnityEngine.Object.FindObjectsOfType<UIPanel>())
         {
-            sb.Append("[" + frm.GetType().Name + "]");
-            foreach (UILabel label in frm.GetComponentsInChildren<UILabel>())
+            UIFrmBase frm = panel.GetComponent<UIFrmBase>();
+            string labels = "";
+            foreach (UILabel label in panel.GetComponentsInChildren<UILabel>())
             {
-                if (!string.IsNullOrEmpty(label.text))
+                if (!string.IsNullOrEmpty(label.text) && PanelOf(label.transform) == panel)
                 {
-                    sb.Append(" " + label.gameObject.name + "=\"" + label.text + "\"");
+                    labels += " " + label.gameObject.name + "=\"" + label.text + "\"";
                 }
             }
-            sb.AppendLine();
+            if (frm != null || labels != "")
+            {
+                sb.AppendLine("[" + (frm != null ? frm.GetType().Name : panel.gameObject.name) + "]" + labels);
+            }
         }
         return sb.ToString();
+    }
+
+    static UIPanel PanelOf(Transform t)
+    {
+        while (t.GetComponent<UIPanel>() == null)
+        {
+            t = t.parent;
+        }
+        return t.GetComponent<UIPanel>();
     }
 }
