@@ -161,4 +161,17 @@ public class GameTests : System.IDisposable
         Assert.True(score.activeSelf);
         Assert.Equal(Find("uiEffObj/userArr1/transRec").transform.position, Find("uiEffObj/userArr0/eff").transform.position);
     }
+
+    [Fact]
+    public void AddedTimeExtendsTheRunningCountdown()
+    {
+        StartGame();
+        uiDaojishi.Self.ShowOper(2, 3f);
+        Engine.RunFrames(50);
+        uiDaojishi.Self.ShowOperAddTime(2f);
+        Engine.RunFrames(150);
+        Assert.True(Find("uiDaojishi").activeSelf);
+        Engine.RunFrames(55);
+        Assert.False(Find("uiDaojishi").activeSelf);
+    }
 }

@@ -7,8 +7,13 @@ using Xunit;
 
 // The first commit's web managers in the hall as the program starts it (UIManage present and logged
 // in), against the server stand-in; each test then acts as its own player.
-public class ManagerTests
+public class ManagerTests : IDisposable
 {
+    public void Dispose()
+    {
+        Room.currRoomInfo = new CurrRoomInfo();
+    }
+
     static void StartHall(int uid)
     {
         TestServer.EnsureStarted();
@@ -187,34 +192,5 @@ public class ManagerTests
         string log = CaptureLog(() => callback.Invoke(TicketExchangeManager.Self, new object[] { 0, string.Empty, null, "{\"data\":1}" }), s => true);
 
         Assert.Contains("Error: TicketExchangeManager.contactCallback:", log);
-    }
-
-    // ---- the table's countdown ----
-
-    static T Build<T>(string name) where T : MonoBehaviour
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        Engine.Wire(c);
-        go.SetActive(true);
-        return c;
-    }
-
-    [Fact]
-    public void CountdownEndsWhenItsTimeIsUpAndAddedTimeExtendsIt()
-    {
-        Engine.Reset();
-        Build<SoundHelper>("SoundHelper");
-        uiDaojishi countdown = Build<uiDaojishi>("uiDaojishi");
-
-        countdown.ShowOper(4, 2f);
-        Engine.RunFrames(50);
-        countdown.ShowOperAddTime(1f);
-
-        Engine.RunFrames(75);
-        Assert.True(countdown.gameObject.activeSelf);
-        Engine.RunFrames(30);
-        Assert.False(countdown.gameObject.activeSelf);
     }
 }
