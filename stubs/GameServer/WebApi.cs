@@ -255,7 +255,7 @@ namespace GameServer
             }
             string name = uid + "_" + (clips.Count + 1) + ".lz";
             clips[name] = clip;
-            ThreadPool.QueueUserWorkItem(_ => TcpServer.PushVoice(uid, root + "voice/" + name));
+            ThreadPool.QueueUserWorkItem(_ => TcpServer.PushVoice(uid, name));
             JsonData d = JsonMapper.ToObject(Result(0, "语音上传成功"));
             d["filename"] = name;
             return d.ToJson();

@@ -1,14 +1,21 @@
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 
 // The hall started as the host starts it (HallScene.Build), logged in against the server stand-in.
 public static class HallFixture
 {
-    public static UIManage Start()
+    static int accounts;
+
+    /// <summary>
+    /// A clean hall logged in with userid (a new account on the stand-in when none is given).
+    /// </summary>
+    public static UIManage Start(string userid = null)
     {
         Engine.Reset();
         TestServer.EnsureStarted();
-        // The previous hall's handlers stay on the static events (UIManage never detaches them).
+        // What the code keeps statically outlives the destroyed hall: UIManage never detaches its
+        // handlers, and nothing renews the desk's players.
         foreach (System.Type t in new[] { typeof(MessageLogic), typeof(Desk) })
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
@@ -18,8 +25,20 @@ public static class HallFixture
             }
         }
         Desk.Players = (Player[])typeof(Desk).GetMethod("NewPlayers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        Room.currRoomInfo = new CurrRoomInfo();
+        string accountFile = Path.Combine(Application.persistentDataPath, MessageLogic.AccountFile);
+        if (File.Exists(accountFile))
+            File.Delete(accountFile);
+        string user = userid ?? "hall" + (++accounts);
+        MessageLogic.event_FinishCheckconfig += (type, arg) => GameConfig.TestUserid = user;
+
         HallScene.Build();
         Engine.RunUntil(() => MessageLogic.m_LoginState == 3 && UIManage.Self.GetFrmState<UIFrmRoom>() == 1);
         return UIManage.Self;
+    }
+
+    public static GameServer.ServerAccount Account()
+    {
+        return GameServer.TcpServer.FindByUid(Desk.Players[0].Uid);
     }
 }
