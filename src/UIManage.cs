@@ -136,8 +136,8 @@ public class UIManage : MonoBehaviour
 
     /// <summary>
     /// Looks up the gift whose id matches the message id: arr11 first, then arr12, then the arr13
-    /// list. If arr11 matched it is cleared; for any other match arr12 is cleared, even when the
-    /// match came from arr13.
+    /// list. If arr11 matched it is cleared; if arr12 matched it is cleared; an arr13 match clears
+    /// nothing.
     /// </summary>
     void MessageLogic_event_DecodeMsg_3_8(int type, int id, int num)
     {
@@ -174,7 +174,7 @@ public class UIManage : MonoBehaviour
             {
                 LibaoVal.arr11 = null;
             }
-            else
+            else if (tmpLibao == LibaoVal.arr12)
             {
                 LibaoVal.arr12 = null;
             }

@@ -161,6 +161,25 @@ public class HallTests
     }
 
     [Fact]
+    public void AGiftBoughtFromTheListKeepsThePendingGiftForEscape()
+    {
+        UIManage hall = HallFixture.Start();
+        hall.LibaoVal = new Json_GetPrize_LoginPrize { arr12 = new Login_InputInfo { id = "5", m = "6", t = "1" }, arr13 = new[] { new Login_InputInfo { id = "9", m = "30", t = "1" } } };
+        int got = 0;
+        MessageLogic.event_DecodeMsg_3_8 += (type, id, num) => got++;
+        CDSMessageData bought = GameServer.TcpSession.NewMsg(3, 8);
+        bought.WriteDate(1);
+        bought.WriteDate(9);
+        bought.WriteDate(1);
+        HallFixture.Account().Session.Send(bought);
+        Assert.True(Engine.RunUntil(() => got == 1));
+
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.True(hall.GetFrm<UIFrmLibaoDl>().Visible);
+    }
+
+    [Fact]
     public void ALostConnectionsTipLogsInAgain()
     {
         UIManage hall = HallFixture.Start();
