@@ -33,7 +33,8 @@ public static class HallFixture
         MessageLogic.event_FinishCheckconfig += (type, arg) => GameConfig.TestUserid = user;
 
         HallScene.Build();
-        Engine.RunUntil(() => MessageLogic.m_LoginState == 3 && UIManage.Self.GetFrmState<UIFrmRoom>() == 1);
+        // Until the lobby is shown, or a tip stops the login.
+        Engine.RunUntil(() => UIManage.Self.GetFrmState<UIFrmRoom>() == 1 || UIManage.Self.GetFrmState<UIFrmGirlTips>() == 1);
         return UIManage.Self;
     }
 

@@ -1,6 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
-using System.Collections.Generic;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -13,13 +14,70 @@ public class HallTests
         return frm.transform.Find(path).GetComponent<UILabel>().text;
     }
 
-    static UIManage EnterRoom()
+    static UIManage EnterRoom(UIManage hall)
     {
-        UIManage hall = HallFixture.Start();
         hall.GetFrm<UIFrmRoom>().sm_room0_click();
         Assert.True(Engine.RunUntil(() => GameRun.Self != null && Room.currRoomInfo.roomIndex == 0 && hall.GetFrmState<uiGameMain>() == 1));
         return hall;
     }
+
+    static void Leave()
+    {
+        Object.FindObjectsOfType<uiBtnFunction>()[0].sm_btnBack_click();
+        Assert.True(Engine.RunUntil(() => HallFixture.Account().Desk == null && Room.currRoomInfo.roomIndex == -1));
+    }
+
+    static UIFrmGirlTips Tip(UIManage hall)
+    {
+        UIFrmGirlTips tip = hall.GetFrm<UIFrmGirlTips>();
+        Assert.True(Engine.RunUntil(() => tip.Visible));
+        return tip;
+    }
+
+    // Another client's packets to the game server, as MessageLogic writes them.
+    static void Send(Socket s, ushort cmd, ushort scmd, System.Action<CDSMessageData> body)
+    {
+        CDSMessageData msg = MessageLogic.NewMsg(cmd, scmd);
+        body(msg);
+        s.Send(MessageLogic.Pack(msg));
+    }
+
+    static Socket LoginElsewhere(string userid, bool kick)
+    {
+        TestServer.EnsureStarted();
+        Socket s = new Socket(SocketType.Stream, ProtocolType.Tcp);
+        s.Connect("127.0.0.1", (int)GameServer.Server.Settings["ServerPort"]);
+        Send(s, MessageLogic.CMD_LOGIN, MessageLogic.SCMD_HALL_LOGIN, m =>
+        {
+            m.WriteDate(HallConfig.Hall_Login_Ver);
+            MessageLogic.WriteString(m, userid);
+            MessageLogic.WriteString(m, MessageData.PwdMd5(GameConfig.TestPwd));
+            MessageLogic.WriteString(m, "");
+            m.WriteDate(0);
+            m.WriteDate(1);
+            m.WriteDate(kick ? (byte)1 : (byte)0);
+        });
+        Assert.True(Engine.RunUntil(() => GameServer.TcpServer.Accounts.ContainsKey(userid) && GameServer.TcpServer.Accounts[userid].Session != null));
+        return s;
+    }
+
+    static void SitElsewhere(Socket s, string userid)
+    {
+        Send(s, 2, 11, m =>
+        {
+            m.WriteDate((byte)BeginOper.Begin);
+            m.WriteDate(0);
+            m.WriteDate(Room.RoomList[0].RoomId);
+            m.WriteDate((byte)0);
+            m.WriteDate((byte)0);
+            m.WriteDate(0);
+            m.WriteDate((byte)0);
+            m.WriteDate(0);
+        });
+        Assert.True(Engine.RunUntil(() => GameServer.TcpServer.Accounts[userid].Desk != null));
+    }
+
+    // ---- the lobby, tasks, prizes, profile, shop ----
 
     [Fact]
     public void LoginShowsTheLobby()
@@ -43,6 +101,17 @@ public class HallTests
         Assert.True(Engine.RunUntil(() => hall.GetFrmState<UIFrmGetCoin>() == 1));
         Assert.Equal("500", Label(hall.GetFrm<UIFrmGetCoin>(), "lbCoin"));
         Assert.Equal(2, Desk.Players[0].Task.GetTaskState((int)TaskType.GoToStore));
+    }
+
+    [Fact]
+    public void ATaskStateAlreadyReachedIsNotSentAgain()
+    {
+        UIManage hall = HallFixture.Start();
+        hall.DoTask2Server((int)TaskType.GoToStore, 1);
+        Assert.True(Engine.RunUntil(() => Desk.Players[0].Task.GetTaskState((int)TaskType.GoToStore) == 1));
+        // Sent again, the stand-in would refuse it with an error tip.
+        hall.DoTask2Server((int)TaskType.GoToStore, 1);
+        Assert.False(Engine.RunUntil(() => hall.GetFrmState<UIFrmGirlTips>() == 1, 0.5f));
     }
 
     [Fact]
@@ -72,29 +141,60 @@ public class HallTests
     }
 
     [Fact]
+    public void ARefusedEditShowsTheServersReason()
+    {
+        UIManage hall = HallFixture.Start();
+        hall.ChangeUserInfo(4, " ");
+        Assert.Equal("修改内容不能为空", Label(Tip(hall), "lbMsg"));
+    }
+
+    [Fact]
     public void AShopItemsBuyClickOpensTheBuyScreen()
     {
         UIManage hall = HallFixture.Start();
         hall.GetFrm<UIFrmSystem>().sm_shop_click();
-        UIShopItem item = hall.GetFrm<UIFrmShop>().GetComponentInChildren<UIShopItem>();
-        item.BtnBuy_OnClick();
+        hall.GetFrm<UIFrmShop>().GetComponentInChildren<UIShopItem>().BtnBuy_OnClick();
         UIFrmShopBuyItem buy = hall.GetFrm<UIFrmShopBuyItem>();
         Assert.True(buy.Visible);
         Assert.Equal(GameConfig.ShopList[0].ItemName, Label(buy, "lbName"));
     }
 
     [Fact]
+    public void ReliefCoinsAskedWhenClosingThePaymentPromptAreTold()
+    {
+        UIManage hall = HallFixture.Start();
+        HallFixture.Account().Coins[0] = 100;
+        UIFrmPayOne pay = hall.GetFrm<UIFrmPayOne>();
+        pay.Show(Desk.Players[0], 0, Room.RoomList[0]);
+        pay.sm_close();
+        Assert.Equal(string.Format(ConstString.Constring.strGetDiBao, 2000), Label(Tip(hall), "lbMsg"));
+    }
+
+    // ---- rooms ----
+
+    [Fact]
     public void ARoomIsEnteredInTheGameSceneAndLeftBackToTheLobby()
     {
-        UIManage hall = EnterRoom();
+        UIManage hall = EnterRoom(HallFixture.Start());
         Assert.Equal(1, hall.CurrScene);
         Assert.Equal(new[] { 0, 0 }, new[] { hall.GetFrmState<UIFrmRoom>(), hall.GetFrmState<UIFrmBG>() });
         Assert.NotNull(HallFixture.Account().Desk);
 
-        Object.FindObjectsOfType<uiBtnFunction>()[0].sm_btnBack_click();
-        Assert.True(Engine.RunUntil(() => HallFixture.Account().Desk == null && Room.currRoomInfo.roomIndex == -1));
+        Leave();
         Assert.Equal(0, hall.CurrScene);
         Assert.Equal(new[] { 1, 1, 0 }, new[] { hall.GetFrmState<UIFrmRoom>(), hall.GetFrmState<UIFrmBG>(), hall.GetFrmState<uiGameMain>() });
+    }
+
+    [Fact]
+    public void ARoomEnteredAgainReusesTheLoadedGameScene()
+    {
+        UIManage hall = EnterRoom(HallFixture.Start());
+        GameRun run = GameRun.Self;
+        Leave();
+        hall.GetFrm<UIFrmRoom>().sm_room1_click();
+        Assert.True(Engine.RunUntil(() => Room.currRoomInfo.roomIndex == 1));
+        Assert.Same(run, GameRun.Self);
+        Assert.Equal(new[] { 1, 0 }, new[] { hall.GetFrmState<uiGameMain>(), hall.GetFrmState<UIFrmRoom>() });
     }
 
     [Fact]
@@ -112,28 +212,55 @@ public class HallTests
     }
 
     [Fact]
+    public void AnUnknownCharteredRoomNumberIsToldThenTheLobbyComesBack()
+    {
+        UIManage hall = HallFixture.Start();
+        hall.GetFrm<UIFrmRoom>().sm_baofang_click();
+        hall.GetFrm<UIFrmCharteredRoom>().btnFindOnClick();
+        UIFrmInputNum input = hall.GetFrm<UIFrmInputNum>();
+        input.GetComponentInChildren<UIInput>().value = "99";
+        input.sm_ok_click();
+        UIFrmGirlTips tip = Tip(hall);
+        Assert.Equal("包房不存在或已满", Label(tip, "lbMsg"));
+        tip.sm_ok_click();
+        Assert.Equal(0, hall.CurrScene);
+        Assert.Equal(1, hall.GetFrmState<UIFrmRoom>());
+    }
+
+    [Fact]
+    public void TheFirstHandsPrizeIsShownOnceDealingHasFinished()
+    {
+        UIManage hall = EnterRoom(HallFixture.Start());
+        Socket other = LoginElsewhere("hallmate", false);
+        SitElsewhere(other, "hallmate");
+        Assert.True(Engine.RunUntil(() => hall.GetFrmState<UIPrizeItem>() == 1));
+        Assert.Equal("初出茅庐", Label(hall.GetFrm<UIPrizeItem>(), "lbTitle"));
+        other.Close();
+    }
+
+    [Fact]
     public void AChatPhraseComesBackAsABubbleAtItsSeat()
     {
-        EnterRoom();
+        EnterRoom(HallFixture.Start());
         UIFrmGameChat.Self.ShowChatPanel();
         GameObject phrase = Object.FindObjectsOfType<UILabel>().First(l => l.gameObject.name.StartsWith("UILabelDuanYu") && l.gameObject.activeInHierarchy).gameObject;
-        string text = phrase.GetComponent<UILabel>().text;
         phrase.SendMessage("OnClick");
         uichatboxItem bubble = UIFrmGameChat.Self.transform.Find("chatBoxArr0").GetComponent<uichatboxItem>();
         Assert.True(Engine.RunUntil(() => bubble.gameObject.activeSelf));
-        Assert.Equal(text, bubble.transform.Find("txt").GetComponent<UILabel>().text);
+        Assert.Equal(phrase.GetComponent<UILabel>().text, bubble.transform.Find("txt").GetComponent<UILabel>().text);
     }
 
     [Fact]
     public void AVoiceClipPushedToTheDeskIsPlayed()
     {
-        EnterRoom();
-        HttpClient http = new HttpClient();
+        EnterRoom(HallFixture.Start());
         FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "uid", Desk.Players[0].Uid.ToString() } });
-        Assert.True(http.PostAsync(GameConfig.URL_Web + "voice/upload", form).Result.IsSuccessStatusCode);
+        Assert.True(new HttpClient().PostAsync(GameConfig.URL_Web + "voice/upload", form).Result.IsSuccessStatusCode);
         Assert.True(Engine.RunUntil(() => SoundHelper.Self.GetComponentsInChildren<AudioSource>().Any(a => a.isPlaying && a.clip.name == "record")));
         Assert.True(uiUserinfo.Self.transform.Find("labas0").gameObject.activeSelf);
     }
+
+    // ---- Escape and the pending gift ----
 
     [Fact]
     public void EscapeInTheLobbyAsksToExit()
@@ -142,6 +269,29 @@ public class HallTests
         Engine.PressKey(KeyCode.Escape);
         Engine.Frame();
         Assert.Equal(1, hall.GetFrmState<UIFrmExit>());
+    }
+
+    [Fact]
+    public void EscapeWithTheMorePanelOpenClosesItInstead()
+    {
+        UIManage hall = HallFixture.Start();
+        hall.GetFrm<UIFrmSystem>().sm_more_click();
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.Equal(0, hall.GetFrm<UIFrmSystem>().ValShowMore);
+        Assert.NotEqual(1, hall.GetFrmState<UIFrmExit>());
+    }
+
+    [Fact]
+    public void EscapeInARoomAsksToRestartAndOkQuits()
+    {
+        UIManage hall = EnterRoom(HallFixture.Start());
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        UIFrmGirlTips tip = hall.GetFrm<UIFrmGirlTips>();
+        Assert.Equal(ConstString.Constring.strRestart, Label(tip, "lbMsg"));
+        tip.sm_ok_click();
+        Assert.True(Engine.QuitRequested);
     }
 
     [Fact]
@@ -179,13 +329,14 @@ public class HallTests
         Assert.True(hall.GetFrm<UIFrmLibaoDl>().Visible);
     }
 
+    // ---- the connection ----
+
     [Fact]
     public void ALostConnectionsTipLogsInAgain()
     {
         UIManage hall = HallFixture.Start();
         HallFixture.Account().Session.Close();
-        UIFrmGirlTips tip = hall.GetFrm<UIFrmGirlTips>();
-        Assert.True(Engine.RunUntil(() => tip.Visible));
+        UIFrmGirlTips tip = Tip(hall);
         Assert.Equal(ConstString.Constring.strMissRestart, Label(tip, "lbMsg"));
 
         tip.sm_ok_click();
@@ -193,25 +344,54 @@ public class HallTests
     }
 
     [Fact]
-    public void ALoginElsewhereKicksTheHallWithItsTip()
+    public void AConnectionLostInARoomLogsInAgainToTheLobby()
+    {
+        UIManage hall = EnterRoom(HallFixture.Start());
+        HallFixture.Account().Session.Close();
+        Tip(hall).sm_ok_click();
+        Assert.True(Engine.RunUntil(() => MessageLogic.m_LoginState == 3 && hall.CurrScene == 0));
+        Assert.Equal(new[] { 1, 0 }, new[] { hall.GetFrmState<UIFrmRoom>(), hall.GetFrmState<uiGameMain>() });
+    }
+
+    [Fact]
+    public void ALoginElsewhereKicksTheHallWhoseTipQuits()
+    {
+        UIManage hall = HallFixture.Start();
+        Socket other = LoginElsewhere(MessageLogic.CurAccount.userid, true);
+        UIFrmGirlTips tip = Tip(hall);
+        Assert.Equal(ConstString.Constring.strLoginTip12, Label(tip, "lbMsg"));
+        tip.sm_cancel_click();
+        Assert.True(Engine.QuitRequested);
+        other.Close();
+    }
+
+    [Fact]
+    public void AfterAKickALaterLostConnectionOffersToLogInAgain()
     {
         UIManage hall = HallFixture.Start();
         string userid = MessageLogic.CurAccount.userid;
-        System.Net.Sockets.Socket other = new System.Net.Sockets.Socket(System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
-        other.Connect("127.0.0.1", GameConfig.ServerPort);
-        CDSMessageData login = MessageLogic.NewMsg(MessageLogic.CMD_LOGIN, MessageLogic.SCMD_HALL_LOGIN);
-        login.WriteDate(HallConfig.Hall_Login_Ver);
-        MessageLogic.WriteString(login, userid);
-        MessageLogic.WriteString(login, Desk.Players[0].pwdMd5);
-        MessageLogic.WriteString(login, "");
-        login.WriteDate(0);
-        login.WriteDate(GameConfig.GameId);
-        login.WriteDate((byte)1);
-        other.Send(MessageLogic.Pack(login));
+        Socket other = LoginElsewhere(userid, true);
+        Tip(hall).sm_ok_click();
+        other.Close();
+        MessageLogic.Login_server(userid, GameConfig.TestPwd);
+        Assert.True(Engine.RunUntil(() => MessageLogic.m_LoginState == 3));
 
-        UIFrmGirlTips tip = hall.GetFrm<UIFrmGirlTips>();
-        Assert.True(Engine.RunUntil(() => tip.Visible));
-        Assert.Equal(ConstString.Constring.strLoginTip12, Label(tip, "lbMsg"));
+        HallFixture.Account().Session.Close();
+        Assert.Equal(ConstString.Constring.strMissRestart, Label(Tip(hall), "lbMsg"));
+    }
+
+    [Fact]
+    public void ALoginToASeatedAccountInUseTakesItOverBackToItsTable()
+    {
+        Socket other = LoginElsewhere("hallseated", false);
+        SitElsewhere(other, "hallseated");
+        UIManage hall = HallFixture.Start("hallseated");
+        UIFrmGirlTips tip = Tip(hall);
+        Assert.Equal(ConstString.Constring.strLoginTip13, Label(tip, "lbMsg"));
+
+        tip.sm_ok_click();
+        Assert.True(Engine.RunUntil(() => MessageLogic.m_LoginState == 3 && hall.GetFrmState<uiGameMain>() == 1));
+        Assert.Equal(1, hall.CurrScene);
         other.Close();
     }
 }
