@@ -8,9 +8,10 @@ public static class HallFixture
     static int accounts;
 
     /// <summary>
-    /// A clean hall logged in with userid (a new account on the stand-in when none is given).
+    /// A clean hall logged in with userid (a new account on the stand-in when none is given), to
+    /// the game server on port (the settings' when 0).
     /// </summary>
-    public static UIManage Start(string userid = null)
+    public static UIManage Start(string userid = null, int port = 0)
     {
         Engine.Reset();
         TestServer.EnsureStarted();
@@ -30,7 +31,12 @@ public static class HallFixture
         if (File.Exists(accountFile))
             File.Delete(accountFile);
         string user = userid ?? "hall" + (++accounts);
-        MessageLogic.event_FinishCheckconfig += (type, arg) => GameConfig.TestUserid = user;
+        MessageLogic.event_FinishCheckconfig += (type, arg) =>
+        {
+            GameConfig.TestUserid = user;
+            if (port > 0)
+                GameConfig.ServerPort = port;
+        };
 
         HallScene.Build();
         // Until the lobby is shown, or a tip stops the login.

@@ -332,6 +332,20 @@ public class HallTests
     // ---- the connection ----
 
     [Fact]
+    public void NoServerShowsTheNoNetworkTipWhoseCloseQuits()
+    {
+        TcpListener free = new TcpListener(System.Net.IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        UIManage hall = HallFixture.Start(null, port);
+        UIFrmGirlTips tip = Tip(hall);
+        Assert.Equal(ConstString.Constring.strMissNet, Label(tip, "lbMsg"));
+        tip.sm_ok_click();
+        Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
     public void ALostConnectionsTipLogsInAgain()
     {
         UIManage hall = HallFixture.Start();
