@@ -1,0 +1,51 @@
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+// The hall started as the host starts it (HallScene.Build), logged in against the server stand-in.
+public static class HallFixture
+{
+    static int accounts;
+
+    /// <summary>
+    /// A clean hall logged in with userid (a new account on the stand-in when none is given), to
+    /// the game server on port (the settings' when 0).
+    /// </summary>
+    public static UIManage Start(string userid = null, int port = 0)
+    {
+        Engine.Reset();
+        TestServer.EnsureStarted();
+        // What the code keeps statically outlives the destroyed hall: UIManage never detaches its
+        // handlers, and nothing renews the desk's players.
+        foreach (System.Type t in new[] { typeof(MessageLogic), typeof(Desk) })
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+            {
+                if (typeof(System.Delegate).IsAssignableFrom(f.FieldType))
+                    f.SetValue(null, null);
+            }
+        }
+        Desk.Players = (Player[])typeof(Desk).GetMethod("NewPlayers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        Room.currRoomInfo = new CurrRoomInfo();
+        string accountFile = Path.Combine(Application.persistentDataPath, MessageLogic.AccountFile);
+        if (File.Exists(accountFile))
+            File.Delete(accountFile);
+        string user = userid ?? "hall" + (++accounts);
+        MessageLogic.event_FinishCheckconfig += (type, arg) =>
+        {
+            GameConfig.TestUserid = user;
+            if (port > 0)
+                GameConfig.ServerPort = port;
+        };
+
+        HallScene.Build();
+        // Until the lobby is shown, or a tip stops the login.
+        Engine.RunUntil(() => UIManage.Self.GetFrmState<UIFrmRoom>() == 1 || UIManage.Self.GetFrmState<UIFrmGirlTips>() == 1);
+        return UIManage.Self;
+    }
+
+    public static GameServer.ServerAccount Account()
+    {
+        return GameServer.TcpServer.FindByUid(Desk.Players[0].Uid);
+    }
+}
