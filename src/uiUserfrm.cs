@@ -280,9 +280,7 @@ public class uiUserfrm : MonoBehaviour {
     }
 
     private void cb_loadHead(int ret, Texture2D Tex, object uid){
-        // currPlayer is null after Hide, so a download finishing after the panel closes reaches a
-        // null dereference here.
-        if (ret == 0 && (int)uid == currPlayer.m_Uid) {
+        if (ret == 0 && currPlayer != null && (int)uid == currPlayer.m_Uid) {
             headImg.mainTexture = Tex;
         }
     }

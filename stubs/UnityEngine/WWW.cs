@@ -13,6 +13,7 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient();
         readonly Task<Result> task;
         readonly string requestUrl;
+        readonly int frame;
         Texture2D tex;
 
         class Result
@@ -24,12 +25,14 @@ namespace UnityEngine
         public WWW(string url)
         {
             requestUrl = url;
+            frame = Time.frameCount;
             task = Send(() => new HttpRequestMessage(HttpMethod.Get, url));
         }
 
         public WWW(string url, WWWForm form)
         {
             requestUrl = url;
+            frame = Time.frameCount;
             task = Send(() =>
             {
                 HttpRequestMessage m = new HttpRequestMessage(HttpMethod.Post, url);
@@ -63,9 +66,10 @@ namespace UnityEngine
             get { return requestUrl; }
         }
 
+        /// <summary>As in the engine, a download is never done in the frame that started it.</summary>
         public bool isDone
         {
-            get { return task.IsCompleted; }
+            get { return task.IsCompleted && Time.frameCount > frame; }
         }
 
         public override bool keepWaiting

@@ -174,4 +174,16 @@ public class GameTests : System.IDisposable
         Engine.RunFrames(55);
         Assert.False(Find("uiDaojishi").activeSelf);
     }
+
+    [Fact]
+    public void AHeadArrivingAfterTheProfileClosedIsIgnored()
+    {
+        StartGame();
+        uiUserinfo.Self.ShowUserFrm(1);
+        uiUserfrm frm = Find("uiUserinfo/userFrm").GetComponent<uiUserfrm>();
+        frm.Hide();
+        typeof(uiUserfrm).GetMethod("cb_loadHead", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(frm, new object[] { 0, new Texture2D(2, 2), Desk.Players[1].m_Uid });
+        Assert.False(Find("uiUserinfo/userFrm").activeSelf);
+    }
 }

@@ -25,6 +25,11 @@ public static class HallFixture
                     f.SetValue(null, null);
             }
         }
+        // The web managers are made once, and a request cut off with the old hall would keep its guard.
+        foreach (System.Type t in new[] { typeof(BaoXiangManager), typeof(ShareManager), typeof(TicketExchangeManager) })
+        {
+            t.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        }
         Desk.Players = (Player[])typeof(Desk).GetMethod("NewPlayers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
         Room.currRoomInfo = new CurrRoomInfo();
         string accountFile = Path.Combine(Application.persistentDataPath, MessageLogic.AccountFile);

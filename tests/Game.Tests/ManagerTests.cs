@@ -16,10 +16,8 @@ public class ManagerTests : IDisposable
 
     static void StartHall(int uid)
     {
-        TestServer.EnsureStarted();
-        Engine.Reset();
-        HallScene.Build();
-        Assert.True(Engine.RunUntil(() => MessageLogic.m_LoginState == 3));
+        HallFixture.Start();
+        Assert.Equal(3, MessageLogic.m_LoginState);
         Desk.Players[0].Uid = uid;
         Room.currRoomInfo.roomIndex = 0;
     }
@@ -53,10 +51,6 @@ public class ManagerTests : IDisposable
     {
         StartHall(uid);
         BaoXiangManager box = BaoXiangManager.Self;
-        box.BoxInfoList.Clear();
-        box.JdConfList.Clear();
-        box.UserJd = null;
-        box.BoxPrizeData = null;
         box.Init();
         Assert.True(Engine.RunUntil(() => box.IsInited));
         box.getUserJd(1);
