@@ -46,7 +46,7 @@ public class HallTests
     {
         TestServer.EnsureStarted();
         Socket s = new Socket(SocketType.Stream, ProtocolType.Tcp);
-        s.Connect("127.0.0.1", (int)GameServer.Server.Settings["ServerPort"]);
+        s.Connect((string)GameServer.Server.Settings["ServerHost"], (int)GameServer.Server.Settings["ServerPort"]);
         Send(s, MessageLogic.CMD_LOGIN, MessageLogic.SCMD_HALL_LOGIN, m =>
         {
             m.WriteDate(HallConfig.Hall_Login_Ver);

@@ -60,7 +60,7 @@ public class LoginTests
     {
         Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
         s.ReceiveTimeout = 5000;
-        s.Connect("127.0.0.1", port);
+        s.Connect(GameConfig.ServerHost, port);
         s.Send(Packet(MessageLogic.CMD_LOGIN, MessageLogic.SCMD_HALL_LOGIN, m =>
         {
             m.WriteDate(HallConfig.Hall_Login_Ver);
