@@ -98,7 +98,7 @@ public static class HostInput
 
     /// <summary>
     /// The visible screens (active panels: the hall's forms and the game's table) with the texts of
-    /// their active labels.
+    /// their enabled, active labels.
     /// </summary>
     public static string Screen()
     {
@@ -109,7 +109,7 @@ public static class HostInput
             string labels = "";
             foreach (UILabel label in panel.GetComponentsInChildren<UILabel>())
             {
-                if (!string.IsNullOrEmpty(label.text) && PanelOf(label.transform) == panel)
+                if (label.enabled && !string.IsNullOrEmpty(label.text) && PanelOf(label.transform) == panel)
                 {
                     labels += " " + label.gameObject.name + "=\"" + label.text + "\"";
                 }
