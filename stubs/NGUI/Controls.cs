@@ -1,6 +1,7 @@
-// Stands in for NGUI's controls: UIInput (value shown in its label), UIToggle, UISlider (value 0..1),
-// UIButton (runs onClick when clicked), UIScrollView (movement), UIPopupList (items, value, onChange),
-// UIPlayAnimation and UIEventListener (onClick with the clicked object).
+// Stands in for NGUI's controls: UIInput (value shown in its label), UIToggle (a click checks it and
+// unchecks the others of its group), UISlider (value 0..1), UIButton (runs onClick when clicked),
+// UIScrollView (movement), UIPopupList (items, value, onChange), UIPlayAnimation and UIEventListener
+// (onClick with the clicked object).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -24,13 +25,32 @@ public class UIInput : MonoBehaviour
 
 public class UIToggle : MonoBehaviour
 {
+    /// <summary>Toggles of the same group (not 0) are checked one at a time.</summary>
+    public int group;
     [SerializeField]
     bool mValue;
 
+    /// <summary>Checking a toggle of a group unchecks the others of its group, which keeps one checked.</summary>
     public bool value
     {
         get { return mValue; }
-        set { mValue = value; }
+        set
+        {
+            if (group != 0)
+            {
+                if (!value) return;
+                foreach (UIToggle other in FindObjectsOfType<UIToggle>())
+                {
+                    if (other != this && other.group == group) other.mValue = false;
+                }
+            }
+            mValue = value;
+        }
+    }
+
+    void OnClick()
+    {
+        if (enabled) value = !value;
     }
 }
 

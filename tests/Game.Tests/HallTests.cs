@@ -160,6 +160,29 @@ public class HallTests
     }
 
     [Fact]
+    public void ThePayChannelsBackReturnsToThePayScreenWhoseVipTabShowsTheLevels()
+    {
+        UIManage hall = HallFixture.Start();
+        hall.GetFrm<UIFrmSystem>().sm_pay_click();
+        UiFrmPay pay = hall.GetFrm<UiFrmPay>();
+        PayItem package = null;
+        Assert.True(Engine.RunUntil(() => (package = pay.GetComponentInChildren<PayItem>()) != null));
+        package.btnbuy();
+        UIFrmPayChannel channel = hall.GetFrm<UIFrmPayChannel>();
+        Assert.True(channel.Visible);
+        channel.close();
+        Assert.Equal(new[] { true, false }, new[] { pay.Visible, channel.Visible });
+
+        pay.transform.Find("ToggleTypes1").gameObject.SendMessage("OnClick");
+        Assert.False(pay.transform.Find("ToggleTypes0").GetComponent<UIToggle>().value);
+        Assert.Null(pay.GetComponentInChildren<PayItem>());
+        VipItem[] rows = pay.GetComponentsInChildren<VipItem>();
+        Assert.Equal(GameConfig.VipConfig.VipInfo.Length, rows.Length);
+        Assert.Equal("VIP2", Label(rows[1], "title"));
+        Assert.Equal("每日领取更多VIP奖励\n专属VIP标志\n低保加倍", Label(rows[1], "body"));
+    }
+
+    [Fact]
     public void ReliefCoinsAskedWhenClosingThePaymentPromptAreTold()
     {
         UIManage hall = HallFixture.Start();

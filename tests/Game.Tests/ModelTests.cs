@@ -32,22 +32,6 @@ public class ModelTests
         Assert.Equal("进度:[ffff00]50/100[-]", Label(item, "lbTaskFinish"));
     }
 
-    [Fact]
-    public void VipRowShowsTheTierNameAndPerksOnePerLine()
-    {
-        Engine.Reset();
-        GameObject go = new GameObject("vip");
-        new GameObject("title").transform.parent = go.transform;
-        new GameObject("body").transform.parent = go.transform;
-        go.transform.Find("title").gameObject.AddComponent<UILabel>();
-        go.transform.Find("body").gameObject.AddComponent<UILabel>();
-
-        go.AddComponent<VipItem>().ShowItem(GameConfig.VipConfig.GetVip(5000));
-
-        Assert.Equal("VIP2", Label(go.GetComponent<VipItem>(), "title"));
-        Assert.Equal("每日领取更多VIP奖励\n专属VIP标志\n低保加倍", Label(go.GetComponent<VipItem>(), "body"));
-    }
-
     static string Label(Component c, string child)
     {
         return c.transform.Find(child).GetComponent<UILabel>().text;

@@ -54,17 +54,4 @@ public class UiTests
         input.Show("title", "", "", null, null, null);
         Assert.Equal(new[] { true, false, true }, new[] { bg.Visible, coin.Visible, input.Visible });
     }
-
-    [Fact]
-    public void VipRowShowsTheLevelNameAndItsLinesOfPrivileges()
-    {
-        Engine.Reset();
-        Vip vip = new Vip { VipName = "VIP1", Desc = "每日领取|专属头像" };
-        VipItem item = ((GameObject)Object.Instantiate(Resources.Load("UIPrefabs/VipItem"))).GetComponent<VipItem>();
-        item.gameObject.SetActive(false);
-        item.ShowItem(vip);
-        Assert.True(item.gameObject.activeSelf);
-        Assert.Equal("VIP1", item.transform.Find("title").GetComponent<UILabel>().text);
-        Assert.Equal("每日领取\n专属头像", item.transform.Find("body").GetComponent<UILabel>().text);
-    }
 }
