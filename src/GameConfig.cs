@@ -91,13 +91,18 @@ public class GameConfig
     public static SrcItemConfig SrcItemList;
     public static GameSet GameSetConfig;
 
+    /// <summary>
+    /// 玩家的声音设置, 在 persistentDataPath 下
+    /// </summary>
+    public const string GameSetFile = "gameset.json";
+
     static GameConfig()
     {
         Init();
     }
 
     /// <summary>
-    /// 读取设置文件和配置表
+    /// 读取设置文件和配置表, 声音设置有保存的时读取保存的
     /// </summary>
     public static void Init()
     {
@@ -134,7 +139,16 @@ public class GameConfig
         VipConfig = Table<VipConfig>("Config/Vip");
         TaskConfig = Table<TaskConfig>("Config/Task");
         SrcItemList = Table<SrcItemConfig>("Config/SrcItem");
-        GameSetConfig = Table<GameSet>("Config/GameSet");
+        string gameSet = FileSDK.GetFileStr(GameSetFile);
+        GameSetConfig = gameSet != null ? JsonMapper.ToObject<GameSet>(gameSet) : Table<GameSet>("Config/GameSet");
+    }
+
+    /// <summary>
+    /// 保存玩家的声音设置, 下次启动时读取
+    /// </summary>
+    public static void SaveGameSet()
+    {
+        FileSDK.WriteFilestr(GameSetFile, JsonMapper.ToJson(GameSetConfig));
     }
 
     private static T Table<T>(string path)

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 设置：音乐和音效的开关与音量，保存在 GameConfig.GameSetConfig
+/// 设置：音乐和音效的开关与音量，保存在 GameConfig.GameSetConfig，每次修改都写入本地文件
 /// </summary>
 public class UIFrmSeting : UIFrmBase
 {
@@ -34,6 +34,7 @@ public class UIFrmSeting : UIFrmBase
         GameSet gs = GameConfig.GameSetConfig;
         gs.MusicMute = gs.MusicMute == 0 ? 1 : 0;
         SoundHelper.Self.BackSoundEnable = gs.MusicMute == 0;
+        GameConfig.SaveGameSet();
         Refresh();
     }
 
@@ -42,6 +43,7 @@ public class UIFrmSeting : UIFrmBase
         GameSet gs = GameConfig.GameSetConfig;
         gs.SountMute = gs.SountMute == 0 ? 1 : 0;
         SoundHelper.Self.OtherSoundEnable = gs.SountMute == 0;
+        GameConfig.SaveGameSet();
         Refresh();
     }
 
@@ -75,6 +77,7 @@ public class UIFrmSeting : UIFrmBase
         gs.SoundVoice = Mathf.Clamp(gs.SoundVoice + sound, 0, 100);
         SoundHelper.Self.SoundValBack = gs.MusicVoice / 100f;
         SoundHelper.Self.SoundValOther = gs.SoundVoice / 100f;
+        GameConfig.SaveGameSet();
         Refresh();
     }
 

@@ -8,10 +8,25 @@ public static class HallFixture
     static int accounts;
 
     /// <summary>
-    /// A clean hall logged in with userid (a new account on the stand-in when none is given), to
+    /// A clean hall (nothing saved) logged in with userid (a new account on the stand-in when none is given), to
     /// the game server on port (the settings' when 0).
     /// </summary>
     public static UIManage Start(string userid = null, int port = 0)
+    {
+        foreach (string saved in new[] { MessageLogic.AccountFile, GameConfig.GameSetFile })
+        {
+            string file = Path.Combine(Application.persistentDataPath, saved);
+            if (File.Exists(file))
+                File.Delete(file);
+        }
+        return Restart(userid ?? "hall" + (++accounts), port);
+    }
+
+    /// <summary>
+    /// The hall started again over what the last one saved (its account list and settings), as when
+    /// the host is started anew; user logs in if no account was saved.
+    /// </summary>
+    public static UIManage Restart(string user, int port = 0)
     {
         Engine.Reset();
         TestServer.EnsureStarted();
@@ -32,10 +47,6 @@ public static class HallFixture
         }
         Desk.Players = (Player[])typeof(Desk).GetMethod("NewPlayers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
         Room.currRoomInfo = new CurrRoomInfo();
-        string accountFile = Path.Combine(Application.persistentDataPath, MessageLogic.AccountFile);
-        if (File.Exists(accountFile))
-            File.Delete(accountFile);
-        string user = userid ?? "hall" + (++accounts);
         MessageLogic.event_FinishCheckconfig += (type, arg) =>
         {
             GameConfig.TestUserid = user;

@@ -183,6 +183,21 @@ public class HallTests
     }
 
     [Fact]
+    public void SettingsAreKeptAcrossARestartOfTheHall()
+    {
+        UIManage hall = HallFixture.Start();
+        hall.GetFrm<UIFrmSystem>().sm_set_click();
+        hall.GetFrm<UIFrmSeting>().sm_music_click();
+        hall.GetFrm<UIFrmSeting>().sm_sounddown_click();
+
+        hall = HallFixture.Restart(MessageLogic.CurAccount.userid);
+        hall.GetFrm<UIFrmSystem>().sm_set_click();
+        UIFrmSeting set = hall.GetFrm<UIFrmSeting>();
+        Assert.Equal(new[] { "关", "70" }, new[] { Label(set, "btnMusic/lbMusic"), Label(set, "lbSoundVoice") });
+        Assert.DoesNotContain(SoundHelper.Self.GetComponentsInChildren<AudioSource>(), a => a.isPlaying);
+    }
+
+    [Fact]
     public void ReliefCoinsAskedWhenClosingThePaymentPromptAreTold()
     {
         UIManage hall = HallFixture.Start();
