@@ -27,8 +27,8 @@ public class SoundHelper : MonoBehaviour {
     bool backSoundEnable = true;
     bool otherSoundEnable = true;
     /// <summary>
-    /// Pool of AudioSources; a disabled entry counts as free, so a source stays taken until its
-    /// coroutine disables it.
+    /// Pool of AudioSources; a disabled entry other than the music source counts as free, so a
+    /// source stays taken until its coroutine disables it.
     /// </summary>
     List<AudioSource> allAudio = new List<AudioSource>();
     float soundValBack = 1f;
@@ -101,7 +101,7 @@ public class SoundHelper : MonoBehaviour {
         if(clip != null) {
             AudioSource playSource = null;
             foreach(AudioSource al in allAudio) {
-                if(al.enabled == false) {
+                if(al.enabled == false && al != backSource) {
                     playSource = al;
                     break;
                 }
@@ -223,7 +223,7 @@ public class SoundHelper : MonoBehaviour {
         if(clip != null) {
             AudioSource playSource = null;
             foreach(AudioSource al in allAudio) {
-                if(al.enabled == false) {
+                if(al.enabled == false && al != backSource) {
                     playSource = al;
                     break;
                 }

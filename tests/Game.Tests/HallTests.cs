@@ -288,14 +288,39 @@ public class HallTests
         Assert.Equal(phrase.GetComponent<UILabel>().text, bubble.transform.Find("txt").GetComponent<UILabel>().text);
     }
 
+    // A voice clip uploaded for the player's desk, until it plays.
+    static void Speak()
+    {
+        FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "uid", Desk.Players[0].Uid.ToString() } });
+        Assert.True(new HttpClient().PostAsync(GameConfig.URL_Web + "voice/upload", form).Result.IsSuccessStatusCode);
+        Assert.True(Engine.RunUntil(() => SoundHelper.Self.GetComponentsInChildren<AudioSource>().Any(a => a.isPlaying && a.clip.name == "record")));
+    }
+
     [Fact]
     public void AVoiceClipPushedToTheDeskIsPlayed()
     {
         EnterRoom(HallFixture.Start());
-        FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "uid", Desk.Players[0].Uid.ToString() } });
-        Assert.True(new HttpClient().PostAsync(GameConfig.URL_Web + "voice/upload", form).Result.IsSuccessStatusCode);
-        Assert.True(Engine.RunUntil(() => SoundHelper.Self.GetComponentsInChildren<AudioSource>().Any(a => a.isPlaying && a.clip.name == "record")));
+        Speak();
         Assert.True(uiUserinfo.Self.transform.Find("labas0").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AVoiceClipPlayedWithMusicOffLeavesTheMusicForTheNextRoom()
+    {
+        UIManage hall = HallFixture.Start();
+        hall.GetFrm<UIFrmSystem>().sm_set_click();
+        hall.GetFrm<UIFrmSeting>().sm_music_click();
+        hall.GetFrm<UIFrmSeting>().sm_close_click();
+        EnterRoom(hall);
+        Speak();
+        Assert.True(Engine.RunUntil(() => SoundHelper.Self.GetComponentsInChildren<AudioSource>().All(a => a.clip == null || a.clip.name != "record")));
+        Leave();
+
+        hall.GetFrm<UIFrmSystem>().sm_set_click();
+        hall.GetFrm<UIFrmSeting>().sm_music_click();
+        EnterRoom(hall);
+        Assert.NotNull(HallFixture.Account().Desk);
+        Assert.Contains(SoundHelper.Self.GetComponentsInChildren<AudioSource>(), a => a.isPlaying && a.clip.name == "back2");
     }
 
     // ---- Escape and the pending gift ----
