@@ -170,7 +170,8 @@ public static class GameWWW
     }
 
     /// <summary>
-    /// Asks for a prize of prizetype (PrizeType) for daynum (login day, VIP level or win streak).
+    /// Asks for a prize of prizetype (PrizeType) for daynum (login day, VIP level or win streak). The
+    /// login prize's answer carries the gift packs (given or not), kept as UIManage.LibaoVal.
     /// </summary>
     public static void GetPrize(int uid, string pwdMd5, int sp, int prizetype, int daynum, object tag, GetPrizeCallback callback)
     {
@@ -179,6 +180,10 @@ public static class GameWWW
         form.AddField("daynum", daynum);
         Mono.StartCoroutine(Post("userprize", form, delegate (int result, string desc, JsonData data)
         {
+            if (prizetype == (int)PrizeType.pLogin && data != null)
+            {
+                UIManage.Self.LibaoVal = JsonMapper.ToObject<Json_GetPrize_LoginPrize>(data.ToJson());
+            }
             if (callback != null)
             {
                 callback(result, desc, prizetype, daynum);

@@ -34,6 +34,10 @@ public class MessageLogic : MonoBehaviour
     /// 3_10 下行的聊天: type, type2, 座位号, frmId, msg
     /// </summary>
     public const ushort SCMD_CHAT = 10;
+    /// <summary>
+    /// 2_40 充值到账: cointype, (long)coinval
+    /// </summary>
+    public const ushort SCMD_INPUT_MONEY = 40;
 
     /// <summary>
     /// 登录过的账号列表, 在 persistentDataPath 下
@@ -412,6 +416,16 @@ public class MessageLogic : MonoBehaviour
         m_LoginState = 1;
     }
 
+    /// <summary>
+    /// 密码改过了: 重新登录和登录过的账号列表都用新密码
+    /// </summary>
+    public static void ChangeLoginPwd(string pwd)
+    {
+        loginPwd = pwd;
+        MyGameInfo.pwd = pwd;
+        Account.SaveAccountList(AccountFile, accountList, MyGameInfo);
+    }
+
     public void OnClearGameInfo()
     {
         CloseSocket();
@@ -425,7 +439,7 @@ public class MessageLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// 玩家数据: uid, nick, sp, (byte)siteid, usex, 金币 0..7 (long), vip 积分, 连续登录天数, 王胡连胜, 状态, (byte)是否重连, 上传的头像
+    /// 玩家数据: uid, nick, sp, (byte)siteid, usex, 金币 0..7 (long), vip 积分, 连续登录天数, 王胡连胜, 状态, (byte)是否重连, 上传的头像, 自带头像, 签名
     /// </summary>
     static void ReadPlayer(CDSMessageData msg, Player p)
     {
@@ -448,6 +462,8 @@ public class MessageLogic : MonoBehaviour
         p.State = msg.ReadInt32();
         p.IsReConnect = msg.ReadByte() == 1;
         p.Newhead = ReadString(msg);
+        p.HeadImgName = ReadString(msg);
+        p.Autograph = ReadString(msg);
         p.Enable = true;
     }
     #endregion
@@ -579,6 +595,15 @@ public class MessageLogic : MonoBehaviour
                     long coin2 = msg.ReadInt64();
                     if (event_DecodeMsg_2_31 != null)
                         event_DecodeMsg_2_31(opt, ret, coin1, coin2);
+                }
+                break;
+            case 2000 + SCMD_INPUT_MONEY:
+                {
+                    int cointype = msg.ReadInt32();
+                    long coinval = msg.ReadInt64();
+                    Desk.Players[0].UpdatePlayerCoin(cointype, coinval, (int)TaskVal.pChongZhi);
+                    if (event_InputMoney != null)
+                        event_InputMoney(cointype, coinval);
                 }
                 break;
             case 2050:
@@ -743,6 +768,7 @@ public class MessageLogic : MonoBehaviour
 
     /// <summary>
     /// 3_7: ret, uid, 金币 0, 魅力 3, vip 经验 6, 魅力等级, 胜, 负, 签名, 上传的头像. 写入牌桌上的该玩家.
+    /// 服务器给自己加了金币(任务, 奖励)时也发来自己的 3_7.
     /// </summary>
     void DecodeMsg_3_7(CDSMessageData msg)
     {

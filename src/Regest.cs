@@ -9,7 +9,8 @@ public static class Regest
 {
     /// <summary>
     /// Sends an edit of the player's account (edittype 1 password, 2 nick, 3 head, 4 sign text) and
-    /// keeps the new value on the local player when the server accepts it.
+    /// keeps the new value on the local player when the server accepts it (a password also for the
+    /// next login).
     /// </summary>
     public static IEnumerator EditUinfo(int edittype, int uid, int sp, string pwdMd5, string editval, EditUinfoCallback callback)
     {
@@ -28,7 +29,10 @@ public static class Regest
         {
             switch (edittype)
             {
-                case 1: p.pwdMd5 = MessageData.PwdMd5(editval); break;
+                case 1:
+                    p.pwdMd5 = MessageData.PwdMd5(editval);
+                    MessageLogic.ChangeLoginPwd(editval);
+                    break;
                 case 2: p.Nick = editval; break;
                 case 3:
                     p.HeadImgName = editval;

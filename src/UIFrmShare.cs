@@ -62,7 +62,7 @@ public class UIFrmShare : UIFrmBase
     }
 
     /// <summary>
-    /// The host's share SDK answers through ShareManager.ShareCallback; without the host the share fails.
+    /// The host's share SDK answers by a message to UIManage.shareCallBack.
     /// </summary>
     public void sm_share_click()
     {
@@ -70,7 +70,6 @@ public class UIFrmShare : UIFrmBase
         {
             if (jc.GetRawClass().ToInt32() == 0)
             {
-                ShareManager.Self.ShareCallback("1");
                 return;
             }
             try

@@ -24,13 +24,35 @@ public class UIFrmSystem : UIFrmBase
         get { return valShowMore; }
     }
 
+    protected override void Init()
+    {
+        base.Init();
+        MessageLogic.event_DecodeMsg_3_7 += new Event_DecodeMsg_3_7(MessageLogic_event_DecodeMsg_3_7);
+    }
+
     public override void Show()
     {
         base.Show();
+        ShowPlayer();
+        objMore.SetActive(valShowMore > 0);
+    }
+
+    /// <summary>
+    /// The server's data of the player itself (coins it was given) arrived.
+    /// </summary>
+    void MessageLogic_event_DecodeMsg_3_7(int ret, Player player)
+    {
+        if (player == Desk.Players[0])
+        {
+            ShowPlayer();
+        }
+    }
+
+    private void ShowPlayer()
+    {
         Player p = Desk.Players[0];
         lbNick.text = p.Nick;
         lbCoin.text = p.m_Coin0.ToString();
-        objMore.SetActive(valShowMore > 0);
     }
 
     public void sm_more_click()

@@ -612,6 +612,7 @@ public class UIManage : MonoBehaviour
 
                 GameVerInterface.GetGameVerInfo();
                 OnLoginPrizeHide();
+                ShowLoginAds();
             }
             else if (!Desk.Players[0].IsReConnect)
             {//在游戏中
@@ -1201,6 +1202,14 @@ public class UIManage : MonoBehaviour
         catch (Exception)
         {
         }
+    }
+
+    /// <summary>
+    /// 分享SDK返回分享结果
+    /// </summary>
+    public void shareCallBack(string code)
+    {
+        ShareManager.Self.ShareCallback(code);
     }
 
     private void UploadHeadCallback(int result, string resultdesc, string filename)

@@ -4,6 +4,8 @@
 //   click <object> [n]              a click on the n-th active object of that name (NGUI's OnClick)
 //   key <KeyCode>                   a key press (Escape) for the next frame
 //   type <object> <text>            typed text into the active UIInput on the object of that name
+//   send <object> <method> <text>   a message from the Android host, as UnitySendMessage delivers it: the
+//                                   method taking a text, called with text on the active object of that name
 //   screen                          prints the visible screens and their labels
 //   wait <seconds>                  runs frames for that long
 //   quit                            Application.Quit
@@ -40,6 +42,9 @@ public static class HostInput
                     return;
                 }
                 input.value = words.Length > 2 ? words[2] : "";
+                break;
+            case "send":
+                Send(words[1], words.Length > 2 ? words[2] : "");
                 break;
             case "screen":
                 Console.Write(Screen());
@@ -93,6 +98,19 @@ public static class HostInput
             return;
         }
         method.Invoke(target, method.GetParameters().Select(p => p.ParameterType == typeof(GameObject) ? (object)target.gameObject : null).ToArray());
+        Engine.Frame();
+    }
+
+    static void Send(string objectName, string rest)
+    {
+        string[] args = rest.Split(new[] { ' ' }, 2);
+        Transform target = UnityEngine.Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == objectName);
+        if (target == null)
+        {
+            Console.WriteLine("no visible " + objectName);
+            return;
+        }
+        target.gameObject.SendMessage(args[0], args.Length > 1 ? args[1] : "");
         Engine.Frame();
     }
 

@@ -1,4 +1,5 @@
-// Stand-in for the game server's account record: one registered user of the in-memory store.
+// Stand-in for the game server's account record: one registered user of the in-memory store. The
+// web part (WebApi) edits its profile and credits its coins.
 namespace GameServer
 {
     public class ServerAccount
@@ -18,6 +19,9 @@ namespace GameServer
         public int WinNum;
         public int LoseNum;
         public string Autograph = string.Empty;
+        // 自带头像的编号, 上传的头像(head/{Newhead})
+        public string Head = string.Empty;
+        public string Newhead = string.Empty;
         public int ReliefCount;
         public bool FirstGameDone;
 

@@ -66,6 +66,17 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Coins given to the account (a task, a prize): its client is told the new balance by a 3_7
+        /// of its own uid. The caller holds Lock.
+        /// </summary>
+        public static void Credit(ServerAccount a, int coinType, long val)
+        {
+            a.Coins[coinType] += val;
+            if (a.Session != null)
+                a.Session.Send(TcpSession.ProfileMsg(a.Uid, a));
+        }
+
+        /// <summary>
         /// A seat in the room: a private desk by its password, a new private desk when a stake
         /// multiplier is given, else a public desk with a free seat or a new one. Null when the
         /// password names no desk with a free seat (the player then keeps the seat it had).

@@ -219,7 +219,9 @@ namespace GameServer
             reply.WriteDate(a.KingHuKG);
             reply.WriteDate(0);
             reply.WriteDate(a.Desk != null ? (byte)1 : (byte)0);
-            MessageLogic.WriteString(reply, WebApi.Newhead(a.Uid));
+            MessageLogic.WriteString(reply, a.Newhead);
+            MessageLogic.WriteString(reply, a.Head);
+            MessageLogic.WriteString(reply, a.Autograph);
             Send(reply);
             // Still seated (the session that held the seat was kicked): reconnect to the desk.
             if (a.Desk != null)
@@ -268,19 +270,21 @@ namespace GameServer
                 Send(DeskMsg(1, desk.Pwd, desk.Owner, string.Empty));
             if (desk.FreeSite() < 0)
             {
-                // The desk is full: the hand starts. A first hand earns achievement 3's prize.
+                // The desk is full: the hand starts. A first hand earns achievement 3's prize, at the
+                // level Achieve.xml gives for no progress yet (as the client reads it).
+                AchieveType ach = AchieveConfig.GetAchieveType(new achieve() { id = 3 });
                 foreach (ServerAccount a in desk.Seats)
                 {
                     if (!a.FirstGameDone && a.Session != null)
                     {
                         a.FirstGameDone = true;
-                        a.Coins[0] += 100;
                         CDSMessageData prize = NewMsg(2, 50);
                         prize.WriteDate(3);
                         prize.WriteDate(1);
-                        prize.WriteDate(0);
-                        prize.WriteDate(100L);
+                        prize.WriteDate(ach.PrizeType);
+                        prize.WriteDate((long)ach.PrizeVal);
                         a.Session.Send(prize);
+                        TcpServer.Credit(a, ach.PrizeType, ach.PrizeVal);
                     }
                 }
                 CDSMessageData state = NewMsg(2, MessageLogic.SCMD_GAME_STATE);
@@ -401,7 +405,14 @@ namespace GameServer
         {
             msg.ReadInt32();
             int uid = msg.ReadInt32();
-            ServerAccount a = TcpServer.FindByUid(uid);
+            Send(ProfileMsg(uid, TcpServer.FindByUid(uid)));
+        }
+
+        /// <summary>
+        /// 3_7: the profile of uid (a null account: ret 0 and empty values).
+        /// </summary>
+        public static CDSMessageData ProfileMsg(int uid, ServerAccount a)
+        {
             CDSMessageData reply = NewMsg(3, 7);
             reply.WriteDate(a != null ? 1 : 0);
             reply.WriteDate(uid);
@@ -412,8 +423,8 @@ namespace GameServer
             reply.WriteDate(a != null ? a.WinNum : 0);
             reply.WriteDate(a != null ? a.LoseNum : 0);
             MessageLogic.WriteString(reply, a != null ? a.Autograph : string.Empty);
-            MessageLogic.WriteString(reply, a != null ? WebApi.Newhead(uid) : string.Empty);
-            Send(reply);
+            MessageLogic.WriteString(reply, a != null ? a.Newhead : string.Empty);
+            return reply;
         }
 
         /// <summary>

@@ -9,7 +9,8 @@
 //   GET  pay/{sp}.xml           the recharge packages
 //   GET  gamever                the game list
 //   POST task, userprize, useredit, friend   the task, prize, profile and friend requests
-// The state is kept in memory, built from the requests, per uid.
+// The state is kept in memory, built from the requests, per uid; profile edits and coins go to the
+// account the TCP part serves (TcpServer), under its lock.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -23,7 +24,8 @@ namespace GameServer
 {
     public static partial class WebApi
     {
-        static readonly object sync = new object();
+        // One lock with the TCP part: the web requests read and write its accounts.
+        static readonly object sync = TcpServer.Lock;
         static HttpListener listener;
 
         public static void Start(string host, int port)
@@ -214,27 +216,17 @@ namespace GameServer
             {
                 img = new byte[0];
             }
-            if (Int(f, "uid") <= 0 || img.Length == 0)
+            ServerAccount a = TcpServer.FindByUid(Int(f, "uid"));
+            if (a == null || img.Length == 0)
             {
                 return Result(1, "头像上传失败");
             }
-            string name = Int(f, "uid") + "_" + (heads.Count + 1) + ".png";
+            string name = a.Uid + "_" + (heads.Count + 1) + ".png";
             heads[name] = img;
-            User(Int(f, "uid")).Newhead = name;
+            a.Newhead = name;
             JsonData d = JsonMapper.ToObject(Result(0, "头像上传成功"));
             d["filename"] = name;
             return d.ToJson();
-        }
-
-        /// <summary>
-        /// The head image uid uploaded last, or "" (for the TCP part's Player.Newhead).
-        /// </summary>
-        public static string Newhead(int uid)
-        {
-            lock (sync)
-            {
-                return User(uid).Newhead;
-            }
         }
 
         // ---- voice clips: the uploaded bytes, or when none are sent a short silent WAV, compressed as
@@ -289,11 +281,6 @@ namespace GameServer
         // ---- per-user state ----
         class UserState
         {
-            public string Nick = string.Empty;
-            public string Pwd = string.Empty;
-            public string Sign = string.Empty;
-            public string Head = string.Empty;
-            public string Newhead = string.Empty;
             public Dictionary<int, int> Tasks = new Dictionary<int, int>();
             public Dictionary<int, string> Prizes = new Dictionary<int, string>();
             public List<string> Friends = new List<string>();
@@ -313,52 +300,132 @@ namespace GameServer
             return u;
         }
 
-        // ---- tasks: a state only moves forward ----
+        // ---- tasks: a state moves one step at a time (1 done, 2 its prize taken); the prize puts the
+        // task's coins (Task.xml) on the account. The billing stand-in never pays, so the first
+        // recharge is never done. ----
         static string SetTask(NameValueCollection f)
         {
-            UserState u = User(Int(f, "uid"));
+            int uid = Int(f, "uid");
+            UserState u = User(uid);
             int id = Int(f, "taskid");
             int state = Int(f, "taskstate");
             int old;
             u.Tasks.TryGetValue(id, out old);
-            if (state <= old || state > 2)
+            if (state != old + 1 || state > 2)
             {
                 return Result(1, "任务状态无效");
+            }
+            if (id == (int)TaskType.GoFirstCharge)
+            {
+                return Result(1, "还没有充值");
+            }
+            if (state == 2)
+            {
+                Task task = GameConfig.TaskConfig.GetTaskByID(id);
+                ServerAccount a = TcpServer.FindByUid(uid);
+                if (task == null || a == null)
+                {
+                    return Result(1, "任务不存在");
+                }
+                TcpServer.Credit(a, task.CoinType, task.CoinVal);
             }
             u.Tasks[id] = state;
             return Result(0, "任务已更新");
         }
 
-        // ---- prizes: each kind once a day ----
+        // ---- prizes: each kind once a day, coins on the account. The login prize is that of the
+        // account's login day (daynum); the VIP prize that of its VIP level, for a VIP only. ----
+        static int[] loginPrize = { 1000, 1500, 2000, 2500, 3000, 4000, 5000 };
+        static int[] vipPrize = { 2000, 5000, 10000 };
+
         static string GetPrize(NameValueCollection f)
         {
-            UserState u = User(Int(f, "uid"));
             int type = Int(f, "prizetype");
+            JsonData d = JsonMapper.ToObject(Prize(Int(f, "uid"), type, Int(f, "daynum")));
+            if (type == (int)PrizeType.pLogin)
+            {
+                GiftPacks(d);
+            }
+            return d.ToJson();
+        }
+
+        static string Prize(int uid, int type, int daynum)
+        {
+            UserState u = User(uid);
             string today = DateTime.Now.ToString("yyyyMMdd");
             string last;
             if (u.Prizes.TryGetValue(type, out last) && last == today)
             {
                 return Result(1, "今日奖励已领取");
             }
+            ServerAccount a = TcpServer.FindByUid(uid);
+            if (a == null)
+            {
+                return Result(1, "用户不存在");
+            }
+            int coins;
+            Vip vip;
+            switch (type)
+            {
+                case (int)PrizeType.pLogin:
+                    if (daynum != a.LoginDay) return Result(1, "登录天数不符");
+                    coins = loginPrize[Math.Min(daynum, loginPrize.Length) - 1];
+                    break;
+                case (int)PrizeType.pVip:
+                    vip = GameConfig.VipConfig.GetVip(a.VipPoints);
+                    if (vip == null || daynum != vip.VipLevel) return Result(1, "VIP玩家才能领取");
+                    coins = vipPrize[vip.VipLevel - 1];
+                    break;
+                default:
+                    return Result(1, "奖励类型无效");
+            }
             u.Prizes[type] = today;
+            TcpServer.Credit(a, 0, coins);
             return Result(0, "领奖成功");
         }
 
-        // ---- profile edits: 1 password, 2 nick, 3 built-in head (the uploaded one is dropped), 4 sign ----
+        // ---- the gift packs, sent with the login prize's answer (Json_GetPrize_LoginPrize): rows of
+        // Login_InputInfo (id, also the recharge's coin type; m the price in yuan; t the pay flag).
+        // arr11 is the first row, arr12 the second (offered on leaving), arr13 the others. ----
+        static string[,] giftPacks = { { "1", "1", "1" }, { "5", "6", "1" }, { "9", "30", "1" }, { "10", "98", "1" } };
+
+        static void GiftPacks(JsonData d)
+        {
+            d["arr11"] = GiftPack(0);
+            d["arr12"] = GiftPack(1);
+            JsonData more = Array();
+            for (int i = 2; i < giftPacks.GetLength(0); i++)
+            {
+                more.Add(GiftPack(i));
+            }
+            d["arr13"] = more;
+        }
+
+        static JsonData GiftPack(int i)
+        {
+            return Obj("id", giftPacks[i, 0], "m", giftPacks[i, 1], "t", giftPacks[i, 2]);
+        }
+
+        // ---- profile edits on the account: 1 password, 2 nick, 3 built-in head (the uploaded one is
+        // dropped), 4 sign ----
         static string EditUser(NameValueCollection f)
         {
-            UserState u = User(Int(f, "uid"));
+            ServerAccount a = TcpServer.FindByUid(Int(f, "uid"));
             string val = Str(f, "editval").Trim();
             if (val.Length == 0)
             {
                 return Result(1, "修改内容不能为空");
             }
+            if (a == null)
+            {
+                return Result(1, "用户不存在");
+            }
             switch (Int(f, "edittype"))
             {
-                case 1: u.Pwd = Md5(val); break;
-                case 2: u.Nick = val; break;
-                case 3: u.Head = val; u.Newhead = string.Empty; break;
-                case 4: u.Sign = val; break;
+                case 1: a.Pwd = Md5(val); break;
+                case 2: a.Nick = val; break;
+                case 3: a.Head = val; a.Newhead = string.Empty; break;
+                case 4: a.Autograph = val; break;
                 default: return Result(1, "修改类型无效");
             }
             return Result(0, "修改成功");

@@ -250,11 +250,21 @@ namespace UnityEngine
         /// <summary>Calls the message by name on c, if its class declares it; exceptions are logged.</summary>
         internal static void Send(Component c, string name)
         {
-            MethodInfo m = FindMessage(c.GetType(), name);
+            Call(c, FindMessage(c.GetType(), name), null);
+        }
+
+        /// <summary>Calls the method by name taking value on c, if it has one; exceptions are logged.</summary>
+        internal static void Send(Component c, string name, object value)
+        {
+            Call(c, c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { value.GetType() }, null), new[] { value });
+        }
+
+        static void Call(Component c, MethodInfo m, object[] args)
+        {
             if (m == null) return;
             try
             {
-                m.Invoke(c, null);
+                m.Invoke(c, args);
             }
             catch (TargetInvocationException e)
             {

@@ -151,5 +151,14 @@ namespace UnityEngine
                 if (c is MonoBehaviour m && !m.destroyed) Engine.Send(m, methodName);
             }
         }
+
+        /// <summary>Calls the named method (any visibility) taking value on every MonoBehaviour of this object.</summary>
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (Component c in components.ToArray())
+            {
+                if (c is MonoBehaviour m && !m.destroyed) Engine.Send(m, methodName, value);
+            }
+        }
     }
 }

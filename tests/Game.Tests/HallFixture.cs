@@ -15,16 +15,7 @@ public static class HallFixture
     {
         Engine.Reset();
         TestServer.EnsureStarted();
-        // What the code keeps statically outlives the destroyed hall: UIManage never detaches its
-        // handlers, and nothing renews the desk's players.
-        foreach (System.Type t in new[] { typeof(MessageLogic), typeof(Desk) })
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-            {
-                if (typeof(System.Delegate).IsAssignableFrom(f.FieldType))
-                    f.SetValue(null, null);
-            }
-        }
+        DropHandlers();
         // The web managers are made once, and a request cut off with the old hall would keep its guard.
         foreach (System.Type t in new[] { typeof(BaoXiangManager), typeof(ShareManager), typeof(TicketExchangeManager) })
         {
@@ -44,9 +35,27 @@ public static class HallFixture
         };
 
         HallScene.Build();
-        // Until the lobby is shown, or a tip stops the login.
-        Engine.RunUntil(() => UIManage.Self.GetFrmState<UIFrmRoom>() == 1 || UIManage.Self.GetFrmState<UIFrmGirlTips>() == 1);
+        // Until the lobby is shown with the login prize's answer (its gift packs) and the login ad, or
+        // a tip stops the login.
+        Engine.RunUntil(() => (UIManage.Self.GetFrmState<UIFrmRoom>() == 1 && UIManage.Self.LibaoVal != null && UIManage.Self.GetFrmState<UIFrmAds>() == 1)
+            || UIManage.Self.GetFrmState<UIFrmGirlTips>() == 1);
         return UIManage.Self;
+    }
+
+    /// <summary>
+    /// What the code keeps statically outlives a destroyed hall: UIManage never detaches its
+    /// handlers (which would still ask for the login prize), and nothing renews the desk's players.
+    /// </summary>
+    public static void DropHandlers()
+    {
+        foreach (System.Type t in new[] { typeof(MessageLogic), typeof(Desk) })
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+            {
+                if (typeof(System.Delegate).IsAssignableFrom(f.FieldType))
+                    f.SetValue(null, null);
+            }
+        }
     }
 
     public static GameServer.ServerAccount Account()

@@ -27,6 +27,20 @@ public class HallTests
         Assert.True(Engine.RunUntil(() => HallFixture.Account().Desk == null && Room.currRoomInfo.roomIndex == -1));
     }
 
+    static UIFrmPlayerinfo Profile(UIManage hall)
+    {
+        hall.GetFrm<UIFrmSystem>().sm_head_click();
+        return hall.GetFrm<UIFrmPlayerinfo>();
+    }
+
+    // Text typed into an edit form the profile opened, then its OK.
+    static void Enter<T>(UIManage hall, string text) where T : UIFrmBase
+    {
+        T edit = hall.GetFrm<T>();
+        edit.GetComponentInChildren<UIInput>().value = text;
+        edit.SendMessage("sm_ok_click");
+    }
+
     static UIFrmGirlTips Tip(UIManage hall)
     {
         UIFrmGirlTips tip = hall.GetFrm<UIFrmGirlTips>();
@@ -87,9 +101,10 @@ public class HallTests
     }
 
     [Fact]
-    public void AShopVisitsPrizeIsTakenFromTheTaskList()
+    public void AShopVisitsPrizeTakenFromTheTaskListReachesTheBalance()
     {
         UIManage hall = HallFixture.Start();
+        long coins = HallFixture.Account().Coins[0];
         hall.GetFrm<UIFrmSystem>().sm_task_click();
         UITaskItem shopTask = hall.GetFrm<UIFrmTask>().GetComponentsInChildren<UITaskItem>().First(i => i.GetTask().TaskID == (int)TaskType.GoToStore);
         shopTask.btnDoTaskOnClick();
@@ -101,6 +116,19 @@ public class HallTests
         Assert.True(Engine.RunUntil(() => hall.GetFrmState<UIFrmGetCoin>() == 1));
         Assert.Equal("500", Label(hall.GetFrm<UIFrmGetCoin>(), "lbCoin"));
         Assert.Equal(2, Desk.Players[0].Task.GetTaskState((int)TaskType.GoToStore));
+        Assert.Equal(coins + 500, HallFixture.Account().Coins[0]);
+        Assert.True(Engine.RunUntil(() => Label(hall.GetFrm<UIFrmSystem>(), "btnHead/lbCoin") == (coins + 500).ToString()));
+        Assert.Equal((coins + 500).ToString(), Label(Profile(hall), "lbCoin"));
+    }
+
+    [Fact]
+    public void ATasksPrizeIsTakenOnlyOnceItIsDone()
+    {
+        UIManage hall = HallFixture.Start();
+        long coins = HallFixture.Account().Coins[0];
+        hall.DoTask2Server((int)TaskType.GoPay, 2);
+        Assert.Equal("任务状态无效", Label(Tip(hall), "lbMsg"));
+        Assert.Equal(coins, HallFixture.Account().Coins[0]);
     }
 
     [Fact]
@@ -115,29 +143,102 @@ public class HallTests
     }
 
     [Fact]
-    public void TheLoginPrizeIsAskedForAtLoginOnceADay()
+    public void TheLoginPrizeIsGivenAtLoginOnceADay()
     {
         HallFixture.Start();
-        Engine.RunUntil(() => false, 0.5f);
+        // A new account's 10000 and the first login day's 1000.
+        Assert.Equal(11000, HallFixture.Account().Coins[0]);
+        Assert.True(Engine.RunUntil(() => Desk.Players[0].m_Coin0 == 11000));
         Player p = Desk.Players[0];
         string again = null;
         GameWWW.GetPrize(p.Uid, p.pwdMd5, p.sp, (int)PrizeType.pLogin, p.LoginDay, null, (r, desc, type, day) => again = desc);
         Assert.True(Engine.RunUntil(() => again != null));
         Assert.Equal("今日奖励已领取", again);
+        Assert.Equal(11000, HallFixture.Account().Coins[0]);
+    }
+
+    [Fact]
+    public void TheVipPrizeIsGivenOnlyToAVip()
+    {
+        UIManage hall = HallFixture.Start();
+        // The client takes itself for a VIP1; the account is not one.
+        Desk.Players[0].VipLevel = 1000;
+        hall.GetFrm<UIFrmSystem>().sm_vip_click();
+        UIFrmVipPrize vip = hall.GetFrm<UIFrmVipPrize>();
+        vip.sm_get_click();
+        UIFrmGirlTips tip = Tip(hall);
+        Assert.Equal("VIP玩家才能领取", Label(tip, "lbMsg"));
+        tip.sm_ok_click();
+
+        long coins = HallFixture.Account().Coins[0];
+        HallFixture.Account().VipPoints = 1000;
+        vip.sm_get_click();
+        Assert.True(Engine.RunUntil(() => vip.transform.Find("objResult").gameObject.activeSelf));
+        Assert.Equal(coins + 2000, HallFixture.Account().Coins[0]);
     }
 
     [Fact]
     public void ANickEditedFromTheProfileIsShownThere()
     {
         UIManage hall = HallFixture.Start();
-        hall.GetFrm<UIFrmSystem>().sm_head_click();
-        UIFrmPlayerinfo info = hall.GetFrm<UIFrmPlayerinfo>();
+        UIFrmPlayerinfo info = Profile(hall);
         info.sm_nick_click();
-        UIFrmEditNick edit = hall.GetFrm<UIFrmEditNick>();
-        edit.GetComponentInChildren<UIInput>().value = "新昵称";
-        edit.sm_ok_click();
+        Enter<UIFrmEditNick>(hall, "新昵称");
         Assert.True(Engine.RunUntil(() => Label(info, "lbNick") == "新昵称" && info.Visible));
         Assert.True(Engine.RunUntil(() => Desk.Players[0].Task.GetTaskState((int)TaskType.WriteNick) == 1));
+    }
+
+    [Fact]
+    public void ASignEditedInTheProfileComesBackInThe3_7Reply()
+    {
+        UIManage hall = HallFixture.Start();
+        UIFrmPlayerinfo info = Profile(hall);
+        info.sm_sign_click();
+        Enter<UIFrmEditSignTxt>(hall, "一起打麻将");
+        Assert.True(Engine.RunUntil(() => HallFixture.Account().Autograph == "一起打麻将"));
+        info.sm_close_click();
+
+        EnterRoom(hall);
+        int replies = 0;
+        MessageLogic.event_DecodeMsg_3_7 += (ret, p) => replies += p == Desk.Players[0] ? 1 : 0;
+        uiUserinfo.Self.ShowUserFrm(0);
+        Assert.True(Engine.RunUntil(() => replies == 1));
+        Assert.Equal("一起打麻将", GameRun.Self.transform.Find("gameUI/uiUserinfo/userFrm/txtQianmin").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheNextLoginShowsTheHeadNickAndSignEditedInTheProfile()
+    {
+        UIManage hall = HallFixture.Start();
+        string userid = MessageLogic.CurAccount.userid;
+        UIFrmPlayerinfo info = Profile(hall);
+        info.sm_head_click();
+        hall.GetFrm<UIFrmEditHead>().GetComponentsInChildren<headImgItem>()[2].sm_item_click();
+        Assert.True(Engine.RunUntil(() => HallFixture.Account().Head == "3"));
+        info.sm_nick_click();
+        Enter<UIFrmEditNick>(hall, "老玩家");
+        Assert.True(Engine.RunUntil(() => HallFixture.Account().Nick == "老玩家"));
+        info.sm_sign_click();
+        Enter<UIFrmEditSignTxt>(hall, "天天来");
+        Assert.True(Engine.RunUntil(() => HallFixture.Account().Autograph == "天天来"));
+
+        info = Profile(HallFixture.Start(userid));
+        Assert.Equal(new[] { "老玩家", "天天来" }, new[] { Label(info, "lbNick"), Label(info, "lbSign") });
+        Assert.Equal("3", Desk.Players[0].HeadImgName);
+    }
+
+    [Fact]
+    public void AChangedPasswordIsTheOneThatLogsInAgain()
+    {
+        UIManage hall = HallFixture.Start();
+        Profile(hall).sm_pwd_click();
+        Enter<UIFrmEditPWD>(hall, "654321");
+        Assert.True(Engine.RunUntil(() => Desk.Players[0].pwdMd5 == MessageData.PwdMd5("654321")));
+        Assert.Equal(MessageData.PwdMd5("654321"), HallFixture.Account().Pwd);
+
+        HallFixture.Account().Session.Close();
+        Tip(hall).sm_ok_click();
+        Assert.True(Engine.RunUntil(() => MessageLogic.m_LoginState == 3));
     }
 
     [Fact]
@@ -146,6 +247,33 @@ public class HallTests
         UIManage hall = HallFixture.Start();
         hall.ChangeUserInfo(4, " ");
         Assert.Equal("修改内容不能为空", Label(Tip(hall), "lbMsg"));
+    }
+
+    [Fact]
+    public void TheLoginAdIsShownInTheLobbyAndItsCloseClosesIt()
+    {
+        UIManage hall = HallFixture.Start();
+        UIFrmAds ad = hall.GetFrm<UIFrmAds>();
+        Assert.True(ad.Visible);
+        Assert.NotNull(ad.transform.Find("texAds").GetComponent<UITexture>().mainTexture);
+        ad.sm_close_click();
+        Assert.False(Engine.RunUntil(() => ad.Visible, 0.5f));
+    }
+
+    [Fact]
+    public void ARechargeNoticeShowsWhatArrived()
+    {
+        UIManage hall = HallFixture.Start();
+        long had = Desk.Players[0].m_Coin1;
+        // No payment completes here: the notice is the test's own, as the game server would push it.
+        CDSMessageData notice = GameServer.TcpSession.NewMsg(2, MessageLogic.SCMD_INPUT_MONEY);
+        notice.WriteDate((int)PAY_TYPE.yybw);
+        notice.WriteDate(60L);
+        HallFixture.Account().Session.Send(notice);
+        UIFrmpay_finish finish = hall.GetFrm<UIFrmpay_finish>();
+        Assert.True(Engine.RunUntil(() => finish.Visible));
+        Assert.Equal("60", Label(finish, "lbCoin"));
+        Assert.Equal(had + 60, Desk.Players[0].m_Coin1);
     }
 
     [Fact]
@@ -228,13 +356,16 @@ public class HallTests
     }
 
     [Fact]
-    public void TheFirstHandsPrizeIsShownOnceDealingHasFinished()
+    public void TheFirstHandsPrizeIsShownOnceDealingHasFinishedAndCredited()
     {
         UIManage hall = EnterRoom(HallFixture.Start());
+        long coins = HallFixture.Account().Coins[0];
         Socket other = LoginElsewhere("hallmate", false);
         SitElsewhere(other, "hallmate");
         Assert.True(Engine.RunUntil(() => hall.GetFrmState<UIPrizeItem>() == 1));
         Assert.Equal("初出茅庐", Label(hall.GetFrm<UIPrizeItem>(), "lbTitle"));
+        Assert.Equal("1000" + ConstString.CoinName[0], Label(hall.GetFrm<UIPrizeItem>(), "lbDesc"));
+        Assert.Equal(coins + 1000, Desk.Players[0].m_Coin0);
         other.Close();
     }
 
@@ -260,15 +391,39 @@ public class HallTests
         Assert.True(uiUserinfo.Self.transform.Find("labas0").gameObject.activeSelf);
     }
 
-    // ---- Escape and the pending gift ----
+    // ---- Escape and the login gift packs (the login prize's answer) ----
 
-    [Fact]
-    public void EscapeInTheLobbyAsksToExit()
+    // Escape first offers the arr12 gift pack.
+    static UIFrmLibaoDl EscapeOffersTheGift(UIManage hall)
     {
-        UIManage hall = HallFixture.Start();
         Engine.PressKey(KeyCode.Escape);
         Engine.Frame();
+        UIFrmLibaoDl gift = hall.GetFrm<UIFrmLibaoDl>();
+        Assert.True(gift.Visible);
+        return gift;
+    }
+
+    [Fact]
+    public void EscapeInTheLobbyOffersTheLoginGiftOnceThenAsksToExit()
+    {
+        UIManage hall = HallFixture.Start();
+        UIFrmLibaoDl gift = EscapeOffersTheGift(hall);
+        Assert.Equal(hall.LibaoVal.arr12.m + "元", Label(gift, "lbMoney"));
+
+        gift.sm_close_click();
         Assert.Equal(1, hall.GetFrmState<UIFrmExit>());
+        Assert.Null(hall.LibaoVal.arr12);
+    }
+
+    [Fact]
+    public void ABoughtGiftEndsUnpaidAtTheAndroidCheck()
+    {
+        UIManage hall = HallFixture.Start();
+        long[] coins = (long[])HallFixture.Account().Coins.Clone();
+        EscapeOffersTheGift(hall).sm_buy_click();
+        Assert.Null(hall.Curr_libao);
+        Assert.False(Engine.RunUntil(() => hall.GetFrmState<UIFrmpay_finish>() == 1, 0.5f));
+        Assert.Equal(coins, HallFixture.Account().Coins);
     }
 
     [Fact]
@@ -276,8 +431,7 @@ public class HallTests
     {
         UIManage hall = HallFixture.Start();
         hall.GetFrm<UIFrmSystem>().sm_more_click();
-        Engine.PressKey(KeyCode.Escape);
-        Engine.Frame();
+        EscapeOffersTheGift(hall).sm_close_click();
         Assert.Equal(0, hall.GetFrm<UIFrmSystem>().ValShowMore);
         Assert.NotEqual(1, hall.GetFrmState<UIFrmExit>());
     }
@@ -286,8 +440,7 @@ public class HallTests
     public void EscapeInARoomAsksToRestartAndOkQuits()
     {
         UIManage hall = EnterRoom(HallFixture.Start());
-        Engine.PressKey(KeyCode.Escape);
-        Engine.Frame();
+        EscapeOffersTheGift(hall).sm_close_click();
         UIFrmGirlTips tip = hall.GetFrm<UIFrmGirlTips>();
         Assert.Equal(ConstString.Constring.strRestart, Label(tip, "lbMsg"));
         tip.sm_ok_click();
@@ -295,38 +448,28 @@ public class HallTests
     }
 
     [Fact]
-    public void EscapeWithAPendingGiftOffersItOnceThenAsksToExit()
+    public void ABoughtGiftsNoticeClearsOnlyItsOwnSlot()
     {
         UIManage hall = HallFixture.Start();
-        hall.LibaoVal = new Json_GetPrize_LoginPrize { arr12 = new Login_InputInfo { id = "5", m = "6", t = "1" } };
-        Engine.PressKey(KeyCode.Escape);
-        Engine.Frame();
-        UIFrmLibaoDl gift = hall.GetFrm<UIFrmLibaoDl>();
-        Assert.True(gift.Visible);
-        Assert.Equal("6元", Label(gift, "lbMoney"));
-
-        gift.sm_close_click();
-        Assert.Equal(1, hall.GetFrmState<UIFrmExit>());
-        Assert.Null(hall.LibaoVal.arr12);
-    }
-
-    [Fact]
-    public void AGiftBoughtFromTheListKeepsThePendingGiftForEscape()
-    {
-        UIManage hall = HallFixture.Start();
-        hall.LibaoVal = new Json_GetPrize_LoginPrize { arr12 = new Login_InputInfo { id = "5", m = "6", t = "1" }, arr13 = new[] { new Login_InputInfo { id = "9", m = "30", t = "1" } } };
+        Json_GetPrize_LoginPrize gifts = hall.LibaoVal;
+        Login_InputInfo leaving = gifts.arr12;
         int got = 0;
         MessageLogic.event_DecodeMsg_3_8 += (type, id, num) => got++;
-        CDSMessageData bought = GameServer.TcpSession.NewMsg(3, 8);
-        bought.WriteDate(1);
-        bought.WriteDate(9);
-        bought.WriteDate(1);
-        HallFixture.Account().Session.Send(bought);
-        Assert.True(Engine.RunUntil(() => got == 1));
+        foreach (Login_InputInfo bought in new[] { gifts.arr13[0], leaving })
+        {
+            CDSMessageData notice = GameServer.TcpSession.NewMsg(3, 8);
+            notice.WriteDate(1);
+            notice.WriteDate(int.Parse(bought.id));
+            notice.WriteDate(1);
+            HallFixture.Account().Session.Send(notice);
+            Assert.True(Engine.RunUntil(() => got > 0));
+            Assert.Equal(bought == leaving ? null : leaving, gifts.arr12);
+            got = 0;
+        }
 
         Engine.PressKey(KeyCode.Escape);
         Engine.Frame();
-        Assert.True(hall.GetFrm<UIFrmLibaoDl>().Visible);
+        Assert.Equal(1, hall.GetFrmState<UIFrmExit>());
     }
 
     // ---- the connection ----

@@ -9,10 +9,12 @@ using Xunit;
 // The login through MessageLogic against the server stand-in, and MessageLogic's receive path.
 public class LoginTests
 {
-    // Ends the previous test's MessageLogic (and its session) and deletes the saved account list.
+    // Ends the previous test's MessageLogic (and its session) and a hall's handlers, and deletes the
+    // saved account list.
     static int Begin()
     {
         Engine.Reset();
+        HallFixture.DropHandlers();
         if (File.Exists(AccountPath()))
             File.Delete(AccountPath());
         TestServer.EnsureStarted();

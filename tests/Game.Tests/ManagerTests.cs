@@ -128,18 +128,29 @@ public class ManagerTests : IDisposable
     // ---- sharing ----
 
     [Fact]
-    public void ShareInitThenPrize()
+    public void TheSharesAnswerThroughTheReceiverLetsThePrizeBeTakenOnce()
     {
-        StartHall(7301);
-        ShareManager share = ShareManager.Self;
-        share.Data = null;
-        share.Init();
-        Assert.True(Engine.RunUntil(() => share.IsInited));
-        Assert.False(share.IsPrizeGet);
+        UIManage hall = HallFixture.Start();
+        hall.GetFrm<UIFrmSystem>().sm_share_click();
+        UIFrmShare frm = hall.GetFrm<UIFrmShare>();
+        GameObject btnGet = frm.transform.Find("btnGet").gameObject;
+        Assert.True(Engine.RunUntil(() => ShareManager.Self.IsInited));
+        frm.sm_share_click();
+        Assert.Null(TipText());
+        // The share SDK's answer, as UnitySendMessage delivers it.
+        hall.gameObject.SendMessage("shareCallBack", "0");
+        Assert.True(btnGet.activeSelf);
+        frm.sm_get_click();
+        Assert.True(Engine.RunUntil(() => TipText() == "分享奖励领取成功"));
+        Assert.True(ShareManager.Self.IsPrizeGet);
+        hall.GetFrm<UIFrmTipsModal>().sm_ok_click();
 
-        share.GetPrize();
-
-        Assert.True(Engine.RunUntil(() => share.IsPrizeGet));
+        ShareInitData taken = ShareManager.Self.Data;
+        hall.GetFrm<UIFrmSystem>().sm_share_click();
+        Assert.True(Engine.RunUntil(() => ShareManager.Self.Data != taken));
+        hall.gameObject.SendMessage("shareCallBack", "0");
+        frm.sm_get_click();
+        Assert.True(Engine.RunUntil(() => TipText() == "分享奖励已领取"));
     }
 
     [Fact]
