@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game scene's keeper: shows and hides the table, resets it for a new hand, runs the camera
-/// intro, and takes the ends of the countdown and of the score display.
+/// intro, takes the ends of the countdown and of the score display, and shows the horn and the
+/// items used at the table.
 /// </summary>
 public class GameRun : MonoBehaviour
 {
@@ -28,12 +29,35 @@ public class GameRun : MonoBehaviour
     {
         if (self == null)
             self = this;
+        MessageLogic.event_DecodeMsg_2_72 += new Event_DecodeMsg_2_72(MessageLogic_event_DecodeMsg_2_72);
+        MessageLogic.event_DecodeMsg_2_73 += new Event_DecodeMsg_2_73(MessageLogic_event_DecodeMsg_2_73);
     }
 
     void OnDestroy()
     {
+        MessageLogic.event_DecodeMsg_2_72 -= new Event_DecodeMsg_2_72(MessageLogic_event_DecodeMsg_2_72);
+        MessageLogic.event_DecodeMsg_2_73 -= new Event_DecodeMsg_2_73(MessageLogic_event_DecodeMsg_2_73);
         if (self == this)
             self = null;
+    }
+
+    /// <summary>
+    /// 喇叭: 在牌桌上时滚动显示
+    /// </summary>
+    void MessageLogic_event_DecodeMsg_2_72(string nick, string msg)
+    {
+        if (UIManage.Self.CurrScene == 1)
+            uiGameLaba.Self.AddMessage(nick + "：" + msg);
+    }
+
+    /// <summary>
+    /// 道具: 效果从使用者飞到目标; 自己被禁言时聊天面板提示是谁
+    /// </summary>
+    void MessageLogic_event_DecodeMsg_2_73(int itemid, int useIndex, int recIndex, int val)
+    {
+        uiEffObj.Self.ShowEff(useIndex, recIndex, itemid, val);
+        if (itemid == 4 && recIndex == 0)
+            UIFrmGameChat.Self.NoChat(1, Desk.Players[useIndex]);
     }
 
     public void Show()

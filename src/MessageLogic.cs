@@ -31,6 +31,22 @@ public class MessageLogic : MonoBehaviour
     /// </summary>
     public const ushort SCMD_DESK = 13;
     /// <summary>
+    /// 2_70 购买商品: 上行 商品 Itemid, 数量; 下行 ret(1 成功), Itemid, 数量, 货币类型, 花费, desc
+    /// </summary>
+    public const ushort SCMD_BUY = 70;
+    /// <summary>
+    /// 2_71 下行的物品, 登录后和每次变化后: 持有的物品(见 ReadItems), 收到的礼物(同)
+    /// </summary>
+    public const ushort SCMD_ITEMS = 71;
+    /// <summary>
+    /// 2_72 下行的喇叭, 发给每个在线的玩家: 发送者昵称, 内容
+    /// </summary>
+    public const ushort SCMD_LABA = 72;
+    /// <summary>
+    /// 2_73 下行的道具效果, 发给使用者和目标: 物品 id, 使用者座位号, 目标座位号, 目标魅力的变化
+    /// </summary>
+    public const ushort SCMD_ITEM_EFF = 73;
+    /// <summary>
     /// 3_10 下行的聊天: type, type2, 座位号, frmId, msg
     /// </summary>
     public const ushort SCMD_CHAT = 10;
@@ -74,6 +90,9 @@ public class MessageLogic : MonoBehaviour
     public static event Event_DecodeMsg_2_30 event_DecodeMsg_2_30;
     public static event Event_DecodeMsg_2_31 event_DecodeMsg_2_31;
     public static event Event_DecodeMsg_2_50 event_DecodeMsg_2_50;
+    public static event Event_DecodeMsg_2_70 event_DecodeMsg_2_70;
+    public static event Event_DecodeMsg_2_72 event_DecodeMsg_2_72;
+    public static event Event_DecodeMsg_2_73 event_DecodeMsg_2_73;
     public static event Event_DecodeMsg_2_74 event_DecodeMsg_2_74;
     public static event Event_DecodeMsg_2_77 event_DecodeMsg_2_77;
     public static event Event_void event_DecodeMsg_2_99;
@@ -472,12 +491,11 @@ public class MessageLogic : MonoBehaviour
         Send(NewMsg(2, 30));
     }
 
-    public static void SendMsg_2_77(int cointype, int coinval, int revcointype)
+    public static void SendMsg_2_70(int itemid, int count)
     {
-        CDSMessageData msg = NewMsg(2, 77);
-        msg.WriteDate(cointype);
-        msg.WriteDate(coinval);
-        msg.WriteDate(revcointype);
+        CDSMessageData msg = NewMsg(2, SCMD_BUY);
+        msg.WriteDate(itemid);
+        msg.WriteDate(count);
         Send(msg);
     }
 
@@ -595,6 +613,43 @@ public class MessageLogic : MonoBehaviour
                     }
                     if (event_DecodeMsg_2_50 != null)
                         event_DecodeMsg_2_50(type, list);
+                }
+                break;
+            case 2000 + SCMD_BUY:
+                {
+                    int ret = msg.ReadInt32();
+                    int itemid = msg.ReadInt32();
+                    int count = msg.ReadInt32();
+                    int cointype = msg.ReadInt32();
+                    int coinval = msg.ReadInt32();
+                    string desc = ReadString(msg);
+                    // 买到了: 花费从自己身上扣除
+                    if (ret == 1)
+                        Desk.Players[0].UpdatePlayerCoin(cointype, -coinval, (int)TaskVal.pBuyItem);
+                    if (event_DecodeMsg_2_70 != null)
+                        event_DecodeMsg_2_70(ret, itemid, count, cointype, coinval, desc);
+                }
+                break;
+            case 2000 + SCMD_ITEMS:
+                ReadItems(msg, Desk.Players[0].Bag.ItemList);
+                ReadItems(msg, Desk.Players[0].Bag.RevItemList);
+                break;
+            case 2000 + SCMD_LABA:
+                {
+                    string nick = ReadString(msg);
+                    string str = ReadString(msg);
+                    if (event_DecodeMsg_2_72 != null)
+                        event_DecodeMsg_2_72(nick, str);
+                }
+                break;
+            case 2000 + SCMD_ITEM_EFF:
+                {
+                    int itemid = msg.ReadInt32();
+                    int useSite = msg.ReadInt32();
+                    int recSite = msg.ReadInt32();
+                    int val = msg.ReadInt32();
+                    if (event_DecodeMsg_2_73 != null)
+                        event_DecodeMsg_2_73(itemid, Desk.GetPlayerIndexBySiteId((byte)useSite), Desk.GetPlayerIndexBySiteId((byte)recSite), val);
                 }
                 break;
             case 2074:
@@ -742,7 +797,8 @@ public class MessageLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// 3_7: ret, uid, 金币 0, 魅力 3, vip 经验 6, 魅力等级, 胜, 负, 签名, 上传的头像. 写入牌桌上的该玩家.
+    /// 3_7: ret, uid, 金币 0, 魅力 3, vip 经验 6, 魅力等级, 胜, 负, 签名, 上传的头像, 收到的礼物(见 ReadItems).
+    /// 写入牌桌上的该玩家.
     /// </summary>
     void DecodeMsg_3_7(CDSMessageData msg)
     {
@@ -770,8 +826,30 @@ public class MessageLogic : MonoBehaviour
         p.GameLoseNum = msg.ReadInt32();
         p.Autograph = ReadString(msg);
         p.Newhead = ReadString(msg);
+        ReadItems(msg, p.Bag.RevItemList);
         if (event_DecodeMsg_3_7 != null)
             event_DecodeMsg_3_7(ret, p);
+    }
+
+    /// <summary>
+    /// 物品列表: 种数 n, n 个 (物品 id, 数量). 每种为一个 ItemSrc(配置行的复制)带上数量.
+    /// </summary>
+    static void ReadItems(CDSMessageData msg, List<ItemSrc> list)
+    {
+        list.Clear();
+        int n = msg.ReadInt32();
+        for (int i = 0; i < n; i++)
+        {
+            ItemSrc src = GameConfig.SrcItemList.GetSrcItemById(msg.ReadInt32());
+            ItemSrc item = new ItemSrc();
+            item.Srcid = src.Srcid;
+            item.SrcType = src.SrcType;
+            item.SrcName = src.SrcName;
+            item.SrcDesc = src.SrcDesc;
+            item.ico = src.ico;
+            item.Count = msg.ReadInt32();
+            list.Add(item);
+        }
     }
     #endregion
 }

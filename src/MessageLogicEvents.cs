@@ -19,6 +19,9 @@ public delegate void Event_DecodeMsg_2_11(int ret, int opt, CurrRoomInfo roomInf
 public delegate void Event_DecodeMsg_2_30(byte oper, byte state, long val);
 public delegate void Event_DecodeMsg_2_31(int opt, int ret, long coin1, long coin2);
 public delegate void Event_DecodeMsg_2_50(int type, List<MatchCoin> list);
+public delegate void Event_DecodeMsg_2_70(int ret, int itemid, int count, int cointype, int coinval, string desc);
+public delegate void Event_DecodeMsg_2_72(string nick, string msg);
+public delegate void Event_DecodeMsg_2_73(int itemid, int useIndex, int recIndex, int val);
 public delegate void Event_DecodeMsg_2_74(int ret, int itemid, int num, int usetype, int usetarget, string desc);
 public delegate void Event_DecodeMsg_2_77(int ret, int cointype, int coinval, int revcointype, long revcoinVal, int len, string desc);
 public delegate void Event_DecodeMsg_3_7(int ret, Player player);

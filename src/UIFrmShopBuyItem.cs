@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 购买商品：数量加减，货币不够时去充值
+/// 购买商品：数量加减，货币不够时去充值；买到后显示购买结果
 /// </summary>
 public class UIFrmShopBuyItem : UIFrmBase
 {
@@ -18,6 +18,36 @@ public class UIFrmShopBuyItem : UIFrmBase
 
     private ShopItem shopItem;
     private int count = 1;
+
+    void Awake()
+    {
+        MessageLogic.event_DecodeMsg_2_70 += new Event_DecodeMsg_2_70(MessageLogic_event_DecodeMsg_2_70);
+    }
+
+    void OnDestroy()
+    {
+        MessageLogic.event_DecodeMsg_2_70 -= new Event_DecodeMsg_2_70(MessageLogic_event_DecodeMsg_2_70);
+    }
+
+    /// <summary>
+    /// 购买的结果: 买到时大厅的金币重新显示, 并显示购买结果; 否则显示服务器给的原因
+    /// </summary>
+    void MessageLogic_event_DecodeMsg_2_70(int ret, int itemid, int num, int cointype, int coinval, string desc)
+    {
+        if (ret == 1)
+        {
+            if (UIManage.Self.GetFrmState<UIFrmSystem>() == (int)UIFrmHide.Visible)
+            {
+                UIManage.Self.GetFrm<UIFrmSystem>().Show();
+            }
+            ShopItem item = GameConfig.ShopList.Find(s => s.Itemid == itemid);
+            UIManage.Self.GetFrm<UIFrmBuyResult>().Show(item, num, cointype, coinval, desc);
+        }
+        else
+        {
+            UIManage.Self.GetFrm<UIFrmGirlTips>().Show(0, desc);
+        }
+    }
 
     /// <summary>
     /// item may be null (no shop row sells it); nothing is shown then.
@@ -69,8 +99,8 @@ public class UIFrmShopBuyItem : UIFrmBase
         }
         else
         {
-            // Pays the price in the item's coin for the item; the 2_77 reply applies the coins.
-            MessageLogic.SendMsg_2_77(shopItem.CoinType, shopItem.CoinVal * count, shopItem.Srcid);
+            // The server takes the price in the item's coin; its 2_70 reply applies it.
+            MessageLogic.SendMsg_2_70(shopItem.Itemid, count);
         }
     }
 

@@ -1,4 +1,6 @@
 // Stand-in for the game server's account record: one registered user of the in-memory store.
+using System.Collections.Generic;
+
 namespace GameServer
 {
     public class ServerAccount
@@ -20,6 +22,9 @@ namespace GameServer
         public string Autograph = string.Empty;
         public int ReliefCount;
         public bool FirstGameDone;
+        // 物品 id → 数量: 持有的, 收到的礼物
+        public Dictionary<int, int> Items = new Dictionary<int, int>();
+        public Dictionary<int, int> RevItems = new Dictionary<int, int>();
 
         public TcpSession Session;
         public ServerDesk Desk;

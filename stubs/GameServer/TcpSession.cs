@@ -1,6 +1,7 @@
 // Stand-in for one client connection of the game server: reads CDSMessageData packets and answers
 // them from the in-memory store (TcpServer).
 using System;
+using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Threading;
 
@@ -133,11 +134,11 @@ namespace GameServer
                 case 2030:
                     Relief();
                     break;
+                case 2000 + MessageLogic.SCMD_BUY:
+                    Buy(msg);
+                    break;
                 case 2074:
                     UseItem(msg);
-                    break;
-                case 2077:
-                    Exchange(msg);
                     break;
                 case 3007:
                     Profile(msg);
@@ -221,6 +222,7 @@ namespace GameServer
             reply.WriteDate(a.Desk != null ? (byte)1 : (byte)0);
             MessageLogic.WriteString(reply, WebApi.Newhead(a.Uid));
             Send(reply);
+            Send(ItemsMsg(a));
             // Still seated (the session that held the seat was kicked): reconnect to the desk.
             if (a.Desk != null)
                 Send(NewMsg(2, 99));
@@ -326,11 +328,75 @@ namespace GameServer
             Send(reply);
         }
 
-        static readonly string[] ItemNames = { "", "", "", "", "禁言卡", "鲜花", "鸡蛋" };
+        /// <summary>
+        /// 2_70: a shop row (Shop.xml) bought count times. Too few coins of its CoinType refuse it; else
+        /// CoinVal × count of them is taken and count of its item added to the account's items.
+        /// </summary>
+        void Buy(CDSMessageData msg)
+        {
+            int itemid = msg.ReadInt32();
+            int count = msg.ReadInt32();
+            ShopItem item = GameConfig.ShopList.Find(s => s.Itemid == itemid);
+            long price = (long)item.CoinVal * count;
+            string coin = ConstString.CoinName[item.CoinType];
+            int ret = 0;
+            string desc = coin + "不足";
+            if (account.Coins[item.CoinType] >= price)
+            {
+                ret = 1;
+                account.Coins[item.CoinType] -= price;
+                AddItem(account.Items, item.Srcid, count);
+                desc = "花费" + price + coin;
+            }
+            CDSMessageData reply = NewMsg(2, MessageLogic.SCMD_BUY);
+            reply.WriteDate(ret);
+            reply.WriteDate(itemid);
+            reply.WriteDate(count);
+            reply.WriteDate(item.CoinType);
+            reply.WriteDate((int)price);
+            MessageLogic.WriteString(reply, desc);
+            Send(reply);
+            if (ret == 1)
+                Send(ItemsMsg(account));
+        }
+
+        static void AddItem(Dictionary<int, int> items, int itemid, int num)
+        {
+            int have;
+            items.TryGetValue(itemid, out have);
+            if (have + num > 0)
+                items[itemid] = have + num;
+            else
+                items.Remove(itemid);
+        }
 
         /// <summary>
-        /// An item used on a player: the user gets ret 1, the target ret 2 with a line to show.
-        /// A flower adds to the target's charm (coin 3), an egg takes from it.
+        /// 2_71: the account's items and received gifts.
+        /// </summary>
+        static CDSMessageData ItemsMsg(ServerAccount a)
+        {
+            CDSMessageData msg = NewMsg(2, MessageLogic.SCMD_ITEMS);
+            WriteItems(msg, a.Items);
+            WriteItems(msg, a.RevItems);
+            return msg;
+        }
+
+        static void WriteItems(CDSMessageData msg, Dictionary<int, int> items)
+        {
+            msg.WriteDate(items.Count);
+            foreach (KeyValuePair<int, int> kv in items)
+            {
+                msg.WriteDate(kv.Key);
+                msg.WriteDate(kv.Value);
+            }
+        }
+
+        /// <summary>
+        /// 2_74: one of the user's items used. Without it, or with the target offline, the user gets ret
+        /// 0. The horn (item 1) passes its text to every logged-in player (2_72). Any other item is
+        /// used on the target: a flower adds to its charm (coin 3), an egg takes from it; it is counted
+        /// in the target's received gifts, user and target see its effect (2_73), and the target gets
+        /// ret 2 with a line to show. The user gets ret 1; each changed account its items (2_71).
         /// </summary>
         void UseItem(CDSMessageData msg)
         {
@@ -338,20 +404,57 @@ namespace GameServer
             int num = msg.ReadInt32();
             int usetype = msg.ReadInt32();
             int targetUid = msg.ReadInt32();
+            msg.ReadByte();
+            string text = MessageLogic.ReadString(msg);
+            string name = GameConfig.SrcItemList.GetSrcItemById(itemid).SrcName;
             ServerAccount target = TcpServer.FindByUid(targetUid);
-            if (target == null || target.Session == null)
+            int have;
+            account.Items.TryGetValue(itemid, out have);
+            if (have < num)
+            {
+                Send(ItemMsg(0, itemid, num, usetype, targetUid, "您没有" + name));
+                return;
+            }
+            if (itemid != 1 && (target == null || target.Session == null))
             {
                 Send(ItemMsg(0, itemid, num, usetype, targetUid, "玩家不在线"));
                 return;
             }
-            if (itemid == 5)
-                target.Coins[3] += num;
-            else if (itemid == 6)
-                target.Coins[3] = Math.Max(0, target.Coins[3] - num);
-            string name = itemid < ItemNames.Length ? ItemNames[itemid] : "道具";
+            AddItem(account.Items, itemid, -num);
+            if (itemid == 1)
+            {
+                CDSMessageData laba = NewMsg(2, MessageLogic.SCMD_LABA);
+                MessageLogic.WriteString(laba, account.Nick);
+                MessageLogic.WriteString(laba, text);
+                foreach (ServerAccount a in TcpServer.Accounts.Values)
+                {
+                    if (a.Session != null)
+                        a.Session.Send(laba);
+                }
+            }
+            else
+            {
+                long charm = target.Coins[3];
+                if (itemid == 5)
+                    target.Coins[3] += num;
+                else if (itemid == 6)
+                    target.Coins[3] = Math.Max(0, charm - num);
+                AddItem(target.RevItems, itemid, num);
+                CDSMessageData eff = NewMsg(2, MessageLogic.SCMD_ITEM_EFF);
+                eff.WriteDate(itemid);
+                eff.WriteDate((int)account.Site);
+                eff.WriteDate((int)target.Site);
+                eff.WriteDate((int)(target.Coins[3] - charm));
+                Send(eff);
+                if (target != account)
+                {
+                    target.Session.Send(ItemMsg(2, itemid, num, usetype, targetUid, account.Nick + "对你使用了" + name));
+                    target.Session.Send(eff);
+                    target.Session.Send(ItemsMsg(target));
+                }
+            }
             Send(ItemMsg(1, itemid, num, usetype, targetUid, string.Empty));
-            if (target != account)
-                target.Session.Send(ItemMsg(2, itemid, num, usetype, targetUid, account.Nick + "对你使用了" + name));
+            Send(ItemsMsg(account));
         }
 
         static CDSMessageData ItemMsg(int ret, int itemid, int num, int usetype, int target, string desc)
@@ -364,37 +467,6 @@ namespace GameServer
             msg.WriteDate(target);
             MessageLogic.WriteString(msg, desc);
             return msg;
-        }
-
-        /// <summary>
-        /// 2_77: cointype, coinval, revcointype. 来豆 (coin 1) buys gold (coin 0) at
-        /// HallConfig.DIAMOND_TO_COIN_RATE.
-        /// </summary>
-        void Exchange(CDSMessageData msg)
-        {
-            int cointype = msg.ReadInt32();
-            int coinval = msg.ReadInt32();
-            int revcointype = msg.ReadInt32();
-            int ret = 0;
-            long rev = 0;
-            string desc = "兑换失败";
-            if (cointype == 1 && revcointype == 0 && coinval > 0 && account.Coins[1] >= coinval)
-            {
-                ret = 1;
-                rev = (long)coinval * HallConfig.DIAMOND_TO_COIN_RATE;
-                account.Coins[1] -= coinval;
-                account.Coins[0] += rev;
-                desc = string.Empty;
-            }
-            CDSMessageData reply = NewMsg(2, 77);
-            reply.WriteDate(ret);
-            reply.WriteDate(cointype);
-            reply.WriteDate(coinval);
-            reply.WriteDate(revcointype);
-            reply.WriteDate(rev);
-            reply.WriteDate(System.Text.Encoding.UTF8.GetByteCount(desc));
-            MessageLogic.WriteString(reply, desc);
-            Send(reply);
         }
 
         void Profile(CDSMessageData msg)
@@ -413,6 +485,7 @@ namespace GameServer
             reply.WriteDate(a != null ? a.LoseNum : 0);
             MessageLogic.WriteString(reply, a != null ? a.Autograph : string.Empty);
             MessageLogic.WriteString(reply, a != null ? WebApi.Newhead(uid) : string.Empty);
+            WriteItems(reply, a != null ? a.RevItems : new Dictionary<int, int>());
             Send(reply);
         }
 

@@ -160,6 +160,43 @@ public class HallTests
     }
 
     [Fact]
+    public void APurchaseReachesTheBagAndTheBuyResultAlsoAfterARestart()
+    {
+        UIManage hall = HallFixture.Start();
+        hall.GetFrm<UIFrmSystem>().sm_shop_click();
+        hall.GetFrm<UIFrmShop>().GetComponentsInChildren<UIShopItem>()[0].BtnBuy_OnClick();
+        UIFrmShopBuyItem buy = hall.GetFrm<UIFrmShopBuyItem>();
+        buy.sm_add_click();
+        buy.sm_buy_click();
+        UIFrmBuyResult result = hall.GetFrm<UIFrmBuyResult>();
+        Assert.True(Engine.RunUntil(() => result.Visible && Desk.Players[0].Bag.FindItem(1) != null));
+        Assert.Equal(new[] { "喇叭  x2", "花费10000金币" }, new[] { Label(result, "lbName"), Label(result, "lbDesc") });
+        Assert.Equal("0", Label(hall.GetFrm<UIFrmSystem>(), "btnHead/lbCoin"));
+        Assert.Equal(0, HallFixture.Account().Coins[0]);
+        result.HiddenBuyResult();
+
+        hall = HallFixture.Restart(MessageLogic.CurAccount.userid);
+        Assert.True(Engine.RunUntil(() => Desk.Players[0].Bag.ItemList.Count > 0));
+        hall.GetFrm<UIFrmSystem>().sm_bag_click();
+        Assert.Equal("喇叭 x2", Label(hall.GetFrm<UIFrmBagItem>(), "lbItems"));
+    }
+
+    [Fact]
+    public void APurchaseRefusedForTooFewCoinsShowsWhyAndTakesNothing()
+    {
+        UIManage hall = HallFixture.Start();
+        // Spent elsewhere: the client still holds the 10 赖豆 of login, so its own check lets the buy through.
+        HallFixture.Account().Coins[1] = 1;
+        UIFrmShopBuyItem buy = hall.GetFrm<UIFrmShopBuyItem>();
+        buy.ShowBuyItem(GameConfig.ShopList.Find(i => i.CoinType == 1));
+        buy.sm_buy_click();
+        Assert.Equal("赖豆不足", Label(Tip(hall), "lbMsg"));
+        Assert.Equal(new long[] { 10, 1 }, new[] { Desk.Players[0].m_Coin1, HallFixture.Account().Coins[1] });
+        Assert.Empty(HallFixture.Account().Items);
+        Assert.NotEqual(1, hall.GetFrmState<UIFrmBuyResult>());
+    }
+
+    [Fact]
     public void ThePayChannelsBackReturnsToThePayScreenWhoseVipTabShowsTheLevels()
     {
         UIManage hall = HallFixture.Start();
@@ -286,6 +323,33 @@ public class HallTests
         uichatboxItem bubble = UIFrmGameChat.Self.transform.Find("chatBoxArr0").GetComponent<uichatboxItem>();
         Assert.True(Engine.RunUntil(() => bubble.gameObject.activeSelf));
         Assert.Equal(phrase.GetComponent<UILabel>().text, bubble.transform.Find("txt").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void AHornSentByAnotherPlayerReachesTheTableAndTheLobbyBar()
+    {
+        UIManage hall = EnterRoom(HallFixture.Start());
+        Socket other = LoginElsewhere("hallhorn", false);
+        GameServer.ServerAccount sender = GameServer.TcpServer.Accounts["hallhorn"];
+        Send(other, 2, MessageLogic.SCMD_BUY, m =>
+        {
+            m.WriteDate(GameConfig.ShopList.Find(i => i.Srcid == 1).Itemid);
+            m.WriteDate(1);
+        });
+        Send(other, 2, 74, m =>
+        {
+            m.WriteDate(1);
+            m.WriteDate(1);
+            m.WriteDate(0);
+            m.WriteDate(sender.Uid);
+            m.WriteDate((byte)0);
+            MessageLogic.WriteString(m, "大家好");
+        });
+        string line = sender.Nick + "：大家好";
+        Assert.True(Engine.RunUntil(() => uiGameLaba.Self.transform.Find("txtmsg").GetComponent<UILabel>().text == line));
+        Assert.Equal(line, Label(hall.GetFrm<UIFrmLaba>(), "lbMsg"));
+        Assert.Empty(sender.Items);
+        other.Close();
     }
 
     // A voice clip uploaded for the player's desk, until it plays.
