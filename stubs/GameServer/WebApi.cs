@@ -237,8 +237,9 @@ namespace GameServer
             }
         }
 
-        // ---- voice clips: the uploaded bytes, or when none are sent a short silent WAV, compressed as
-        // props(5) + size(8, little-endian) + LZMA data, as Zip.UnZipDate reads them ----
+        // ---- voice clips: the uploaded bytes, or when none are sent a short silence of raw 16-bit PCM
+        // (what RecordSound.byte2AudioClip reads), compressed as props(5) + size(8, little-endian) +
+        // LZMA data, as Zip.UnZipDate reads them ----
         static Dictionary<string, byte[]> clips = new Dictionary<string, byte[]>();
 
         static string UploadVoice(NameValueCollection f, string root)
@@ -263,14 +264,8 @@ namespace GameServer
 
         static byte[] SilentClip()
         {
-            MemoryStream wav = new MemoryStream();
-            BinaryWriter w = new BinaryWriter(wav);
-            int samples = 800;
-            w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + samples * 2); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
-            w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
-            w.Write(Encoding.ASCII.GetBytes("data")); w.Write(samples * 2); w.Write(new byte[samples * 2]);
-            byte[] raw = wav.ToArray();
-
+            // A tenth of a second.
+            byte[] raw = new byte[RecordSound.Frequency / 10 * 2];
             MemoryStream packed = new MemoryStream();
             byte[] props;
             using (var lz = new SharpCompress.Compressors.LZMA.LzmaStream(new SharpCompress.Compressors.LZMA.LzmaEncoderProperties(), false, packed))
