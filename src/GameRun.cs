@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game scene's keeper: shows and hides the table, resets it for a new hand, runs the camera
-/// intro, and takes the ends of the countdown and of the score display.
+/// intro, takes the ends of the countdown and of the score display, and passes the hand's messages
+/// from MessageLogic to the table's screens.
 /// </summary>
 public class GameRun : MonoBehaviour
 {
@@ -28,12 +29,95 @@ public class GameRun : MonoBehaviour
     {
         if (self == null)
             self = this;
+        MessageLogic.event_GameState += MessageLogic_event_GameState;
+        MessageLogic.event_DecodeMsg_3_3 += MessageLogic_event_DecodeMsg_3_3;
+        MessageLogic.event_DecodeMsg_3_4 += MessageLogic_event_DecodeMsg_3_4;
+        MessageLogic.event_DecodeMsg_3_5 += MessageLogic_event_DecodeMsg_3_5;
+        MessageLogic.event_DecodeMsg_3_6 += MessageLogic_event_DecodeMsg_3_6;
+        MessageLogic.event_DecodeMsg_3_12 += MessageLogic_event_DecodeMsg_3_12;
+        MessageLogic.event_DecodeMsg_3_13 += MessageLogic_event_DecodeMsg_3_13;
+        MessageLogic.event_DecodeMsg_3_14 += MessageLogic_event_DecodeMsg_3_14;
     }
 
     void OnDestroy()
     {
         if (self == this)
             self = null;
+        MessageLogic.event_GameState -= MessageLogic_event_GameState;
+        MessageLogic.event_DecodeMsg_3_3 -= MessageLogic_event_DecodeMsg_3_3;
+        MessageLogic.event_DecodeMsg_3_4 -= MessageLogic_event_DecodeMsg_3_4;
+        MessageLogic.event_DecodeMsg_3_5 -= MessageLogic_event_DecodeMsg_3_5;
+        MessageLogic.event_DecodeMsg_3_6 -= MessageLogic_event_DecodeMsg_3_6;
+        MessageLogic.event_DecodeMsg_3_12 -= MessageLogic_event_DecodeMsg_3_12;
+        MessageLogic.event_DecodeMsg_3_13 -= MessageLogic_event_DecodeMsg_3_13;
+        MessageLogic.event_DecodeMsg_3_14 -= MessageLogic_event_DecodeMsg_3_14;
+    }
+
+    /// <summary>
+    /// 发牌结束: 清理桌面, 介绍座位并提供加倍
+    /// </summary>
+    void MessageLogic_event_GameState(int state)
+    {
+        if (state == (int)GameState.GS_DISPATCH_FINISH)
+        {
+            G_Init(true);
+            uiGameBegin.Self.Show();
+        }
+    }
+
+    /// <summary>
+    /// 对面离座: 等下一个玩家
+    /// </summary>
+    void MessageLogic_event_DecodeMsg_3_3(byte site)
+    {
+        G_Init(true);
+        uiGameBegin.Self.ShowReady();
+    }
+
+    void MessageLogic_event_DecodeMsg_3_4(int[] bei)
+    {
+        if (uiGameBegin.Self.gameObject.activeSelf)
+            uiGameBegin.Self.Hide();
+        uiUserinfo.Self.ShowUserBei(bei);
+    }
+
+    void MessageLogic_event_DecodeMsg_3_5(byte[] que)
+    {
+        uiUserinfo.Self.ShowUserQue(que);
+    }
+
+    /// <summary>
+    /// 接管座位后: 重新显示座位, 以及已定的倍数和缺门
+    /// </summary>
+    void MessageLogic_event_DecodeMsg_3_6(bool inHand, int[] bei, byte[] que)
+    {
+        uiUserinfo.Self.Reconnect();
+        uiUserinfo.Self.ReShowUserBei(bei);
+        if (que[0] > 0)
+            uiUserinfo.Self.ReShowDingque(que);
+    }
+
+    void MessageLogic_event_DecodeMsg_3_12(byte oper, int seconds)
+    {
+        uiDaojishi.Self.ShowOper(oper, seconds);
+    }
+
+    void MessageLogic_event_DecodeMsg_3_13(byte playerIndex, PaiOper oper, byte gangbei)
+    {
+        uiUserinfo.Self.ShowGangfen(playerIndex, oper, gangbei);
+    }
+
+    /// <summary>
+    /// 算分: 座位上的金币已是算分后的余额; 宝箱进度也随之更新
+    /// </summary>
+    void MessageLogic_event_DecodeMsg_3_14(SuanfenRet ret)
+    {
+        uiDaojishi.Self.Hide();
+        for (byte i = 0; i < 2; i++)
+            uiUserinfo.Self.SetUserInfo(i);
+        uiSuanfen.Self.ShowSuanfen(ret);
+        if (BaoXiangManager.Self.IsInited)
+            BaoXiangManager.Self.getUserJd(1);
     }
 
     public void Show()
@@ -57,6 +141,7 @@ public class GameRun : MonoBehaviour
         uiDaojishi.Self.Hide();
         uiGameOper.Self.Hide();
         uiMainOper.Self.ShowGameOper(0);
+        uiDaojishi.Self.IsAutoState = false;
         if (clear)
         {
             uiUserinfo.Self.Init();
@@ -74,26 +159,30 @@ public class GameRun : MonoBehaviour
     }
 
     /// <summary>
-    /// 出牌倒计时结束: the tile in play and the choices on it lapse.
+    /// 出牌倒计时结束: the tile in play and the choices on it lapse, and the server plays the turn.
     /// </summary>
     public void DaojishiOver()
     {
         currDeskData.CurrPaiVal = 0;
         uiGameOper.Self.Hide();
+        MessageLogic.SendMsg_3_1((byte)PlayerCommState.csTimeout, 2, 0);
     }
 
     /// <summary>
-    /// 算分显示结束: the finished hand is cleared and the seat waits ready for the next one.
+    /// 算分显示结束: the finished hand is cleared and the seat waits ready for the next one, which
+    /// the server is told.
     /// </summary>
     public void G_SuanFenOver()
     {
         MessageLogic.OnSuanFenOver();
         uiGameBegin.Self.ShowReady();
+        MessageLogic.SendMsg_3_1((byte)PlayerCommState.csReady, 0, 0);
     }
 
     /// <summary>
-    /// 算分关闭时: a player left without the coins the room asks for gets the payment prompt; closing
-    /// it claims the relief coins and leaves the room.
+    /// 算分关闭时: when the player's coins are below the current room's minimum, shows the payment
+    /// prompt (UIFrmPayOne, index 0), whose close asks for the relief coins (2_30) and leaves the
+    /// room; otherwise nothing.
     /// </summary>
     public void showPay()
     {

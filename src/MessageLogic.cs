@@ -34,6 +34,39 @@ public class MessageLogic : MonoBehaviour
     /// 3_10 下行的聊天: type, type2, 座位号, frmId, msg
     /// </summary>
     public const ushort SCMD_CHAT = 10;
+    /// <summary>
+    /// 3_2 同桌坐下的玩家: 玩家数据(见 ReadPlayer), 写入 Desk.Players[1]
+    /// </summary>
+    public const ushort SCMD_SEAT = 2;
+    /// <summary>
+    /// 3_3 同桌的玩家离座: (byte)座位号; 牌局中则本局作废
+    /// </summary>
+    public const ushort SCMD_LEAVE = 3;
+    /// <summary>
+    /// 3_4 加倍结果: 座位 0, 1 的倍数(int)
+    /// </summary>
+    public const ushort SCMD_BEI = 4;
+    /// <summary>
+    /// 3_5 定缺: 座位 0, 1 的缺门(byte: 2 条, 3 万, 其他 筒)
+    /// </summary>
+    public const ushort SCMD_QUE = 5;
+    /// <summary>
+    /// 3_6 接管座位后的牌局: (byte)是否在局中, 座位 0, 1 各为 (int)倍数(未定为 0), (byte)缺门(未定为 0)
+    /// </summary>
+    public const ushort SCMD_RESHOW = 6;
+    /// <summary>
+    /// 3_12 轮到自己: (byte)倒计时类型(1 对一张牌的选择, 2 出牌), (int)秒数
+    /// </summary>
+    public const ushort SCMD_OPER = 12;
+    /// <summary>
+    /// 3_13 杠: (byte)座位号, (byte)PaiOper, (byte)gangbei(低 4 位为倍数, 明杠时高 4 位为付分的座位号)
+    /// </summary>
+    public const ushort SCMD_GANG = 13;
+    /// <summary>
+    /// 3_14 算分: (byte)胡牌者座位号, 手牌 14、吃碰杠 8、补花 4 张(各为 int 张数 + 牌值), 番型((int)个数, 每个 name, (int)fan),
+    /// 座位 0, 1 各为 暴牌两行(string), (byte)大飞, (long)得分, (long)算分后的金币
+    /// </summary>
+    public const ushort SCMD_SUANFEN = 14;
 
     /// <summary>
     /// 登录过的账号列表, 在 persistentDataPath 下
@@ -80,6 +113,13 @@ public class MessageLogic : MonoBehaviour
     public static event Event_DecodeMsg_3_7 event_DecodeMsg_3_7;
     public static event Event_DecodeMsg_3_8 event_DecodeMsg_3_8;
     public static event Event_DecodeMsg_3_11 event_DecodeMsg_3_11;
+    public static event Event_DecodeMsg_3_3 event_DecodeMsg_3_3;
+    public static event Event_DecodeMsg_3_4 event_DecodeMsg_3_4;
+    public static event Event_DecodeMsg_3_5 event_DecodeMsg_3_5;
+    public static event Event_DecodeMsg_3_6 event_DecodeMsg_3_6;
+    public static event Event_DecodeMsg_3_12 event_DecodeMsg_3_12;
+    public static event Event_DecodeMsg_3_13 event_DecodeMsg_3_13;
+    public static event Event_DecodeMsg_3_14 event_DecodeMsg_3_14;
 
     // 收包线程写入, 主线程取出; 都在 netLock 内
     static readonly object netLock = new object();
@@ -493,6 +533,9 @@ public class MessageLogic : MonoBehaviour
         Send(msg);
     }
 
+    /// <summary>
+    /// 3_1 牌桌操作: (byte)PlayerCommState, p2(加倍时为倍数, 超时时为倒计时类型), p3
+    /// </summary>
     public static void SendMsg_3_1(byte state, int p2, int p3)
     {
         CDSMessageData msg = NewMsg(3, 1);
@@ -544,6 +587,8 @@ public class MessageLogic : MonoBehaviour
             case 2000 + SCMD_GAME_STATE:
                 {
                     int state = msg.ReadInt32();
+                    if (state == (int)GameState.GS_DISPATCH_FINISH)
+                        IsInGameing = true;
                     if (event_GameState != null)
                         event_GameState(state);
                 }
@@ -661,6 +706,76 @@ public class MessageLogic : MonoBehaviour
                         event_DecodeMsg_3_11(type, uid, site, autoplay, nick, filename);
                 }
                 break;
+            case 3000 + SCMD_SEAT:
+                {
+                    Player p = new Player();
+                    p.PlayerIndex = 1;
+                    ReadPlayer(msg, p);
+                    Desk.Players[1] = p;
+                }
+                break;
+            case 3000 + SCMD_LEAVE:
+                {
+                    byte site = msg.ReadByte();
+                    Desk.Players[1] = new Player() { PlayerIndex = 1, Siteid = site };
+                    IsInGameing = false;
+                    if (event_DecodeMsg_3_3 != null)
+                        event_DecodeMsg_3_3(site);
+                }
+                break;
+            case 3000 + SCMD_BEI:
+                {
+                    int[] bei = new int[2];
+                    for (byte i = 0; i < 2; i++)
+                        bei[Desk.GetPlayerIndexBySiteId(i)] = msg.ReadInt32();
+                    if (event_DecodeMsg_3_4 != null)
+                        event_DecodeMsg_3_4(bei);
+                }
+                break;
+            case 3000 + SCMD_QUE:
+                {
+                    byte[] que = new byte[2];
+                    for (byte i = 0; i < 2; i++)
+                        que[Desk.GetPlayerIndexBySiteId(i)] = msg.ReadByte();
+                    if (event_DecodeMsg_3_5 != null)
+                        event_DecodeMsg_3_5(que);
+                }
+                break;
+            case 3000 + SCMD_RESHOW:
+                {
+                    IsInGameing = msg.ReadByte() == 1;
+                    int[] bei = new int[2];
+                    byte[] que = new byte[2];
+                    for (byte i = 0; i < 2; i++)
+                    {
+                        byte idx = Desk.GetPlayerIndexBySiteId(i);
+                        bei[idx] = msg.ReadInt32();
+                        que[idx] = msg.ReadByte();
+                    }
+                    if (event_DecodeMsg_3_6 != null)
+                        event_DecodeMsg_3_6(IsInGameing, bei, que);
+                }
+                break;
+            case 3000 + SCMD_OPER:
+                {
+                    byte oper = msg.ReadByte();
+                    int seconds = msg.ReadInt32();
+                    if (event_DecodeMsg_3_12 != null)
+                        event_DecodeMsg_3_12(oper, seconds);
+                }
+                break;
+            case 3000 + SCMD_GANG:
+                {
+                    byte idx = Desk.GetPlayerIndexBySiteId(msg.ReadByte());
+                    PaiOper oper = (PaiOper)msg.ReadByte();
+                    byte gangbei = msg.ReadByte();
+                    if (event_DecodeMsg_3_13 != null)
+                        event_DecodeMsg_3_13(idx, oper, gangbei);
+                }
+                break;
+            case 3000 + SCMD_SUANFEN:
+                DecodeMsg_3_14(msg);
+                break;
             default:
                 Debug.Log("MessageLogic: unknown message " + msg.MessageCmd + "_" + msg.MessageSCmd);
                 break;
@@ -730,6 +845,8 @@ public class MessageLogic : MonoBehaviour
             {
                 Room.currRoomInfo = info;
                 Desk.Players[0].Siteid = site;
+                // 另一个座位先空着, 3_2 告知坐下的玩家
+                Desk.Players[1] = new Player() { PlayerIndex = 1, Siteid = (byte)(1 - site) };
             }
             else
             {
@@ -739,6 +856,45 @@ public class MessageLogic : MonoBehaviour
         }
         if (event_DecodeMsg_2_11 != null)
             event_DecodeMsg_2_11(ret, opt, info, desc);
+    }
+
+    /// <summary>
+    /// 3_14 算分: 各座位的金币为算分后的余额
+    /// </summary>
+    void DecodeMsg_3_14(CDSMessageData msg)
+    {
+        SuanfenRet ret = new SuanfenRet();
+        ret.WinnerIndex = Desk.GetPlayerIndexBySiteId(msg.ReadByte());
+        ret.hands = ReadBytes(msg);
+        ret.cpg = ReadBytes(msg);
+        ret.buhua = ReadBytes(msg);
+        int count = msg.ReadInt32();
+        for (int i = 0; i < count; i++)
+        {
+            string name = ReadString(msg);
+            ret.itemArr.Add(new SuanfenRet.FanItem(name, msg.ReadInt32()));
+        }
+        for (byte i = 0; i < 2; i++)
+        {
+            byte idx = Desk.GetPlayerIndexBySiteId(i);
+            string[] ani = new string[] { string.Empty, ReadString(msg), ReadString(msg) };
+            if (idx == 0)
+                ret.ani0 = ani;
+            else
+                ret.ani1 = ani;
+            ret.isdafei[idx] = msg.ReadByte() == 1;
+            ret.defenlong[idx] = msg.ReadInt64();
+            Desk.Players[idx].m_Coin0 = msg.ReadInt64();
+        }
+        if (event_DecodeMsg_3_14 != null)
+            event_DecodeMsg_3_14(ret);
+    }
+
+    static byte[] ReadBytes(CDSMessageData msg)
+    {
+        byte[] data = new byte[msg.ReadInt32()];
+        msg.ReadDate(ref data);
+        return data;
     }
 
     /// <summary>

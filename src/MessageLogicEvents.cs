@@ -24,3 +24,10 @@ public delegate void Event_DecodeMsg_2_77(int ret, int cointype, int coinval, in
 public delegate void Event_DecodeMsg_3_7(int ret, Player player);
 public delegate void Event_DecodeMsg_3_8(int type, int id, int num);
 public delegate void Event_DecodeMsg_3_11(int type, int uid, int site, byte autoplay, string nick, string filename);
+public delegate void Event_DecodeMsg_3_3(byte site);
+public delegate void Event_DecodeMsg_3_4(int[] bei);
+public delegate void Event_DecodeMsg_3_5(byte[] que);
+public delegate void Event_DecodeMsg_3_6(bool inHand, int[] bei, byte[] que);
+public delegate void Event_DecodeMsg_3_12(byte oper, int seconds);
+public delegate void Event_DecodeMsg_3_13(byte playerIndex, PaiOper oper, byte gangbei);
+public delegate void Event_DecodeMsg_3_14(SuanfenRet ret);

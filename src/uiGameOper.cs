@@ -24,10 +24,11 @@ public class uiGameOper : MonoBehaviour
     }
 
     /// <summary>
-    /// 操作倒计时结束
+    /// 操作倒计时结束: the server plays the choice
     /// </summary>
     public void DaojishiOver()
     {
         Hide();
+        MessageLogic.SendMsg_3_1((byte)PlayerCommState.csTimeout, 1, 0);
     }
 }

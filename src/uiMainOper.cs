@@ -27,4 +27,13 @@ public class uiMainOper : MonoBehaviour
         objGuanzhan.SetActive(mode == 1);
         objTuoguan.SetActive(mode == 3);
     }
+
+    /// <summary>
+    /// 取消托管
+    /// </summary>
+    public void sm_tuoguan_click()
+    {
+        uiDaojishi.Self.IsAutoState = false;
+        ShowGameOper(0);
+    }
 }

@@ -33,4 +33,12 @@ public class uiSuanfen : MonoBehaviour
             fenFrm.Hide();
         }
     }
+
+    /// <summary>
+    /// 显示一局的算分
+    /// </summary>
+    public void ShowSuanfen(SuanfenRet ret)
+    {
+        fenFrm.Show(ret);
+    }
 }

@@ -102,6 +102,7 @@ public class uiUserinfo : MonoBehaviour {
     /// <param name="bei"></param>
     /// <returns></returns>
     private IEnumerator playJiabeiAni(int[] bei) {
+        ReShowUserBei(bei);
         yield break;
     }
 
@@ -110,6 +111,10 @@ public class uiUserinfo : MonoBehaviour {
     /// </summary>
     /// <param name="bei"></param>
     public void ReShowUserBei(int[] bei){
+        for (int i = 0; i < 2; i++){
+            jiabeiArr[i].text = bei[i] + GameString.cnString.Sf_bei;
+            jiabeiArr[i].gameObject.SetActive(bei[i] > 1);
+        }
     }
 
     public void ShowUserQue(byte[] arr){

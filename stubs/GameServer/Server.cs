@@ -2,6 +2,7 @@
 // game protocol over TCP (TcpServer) and its web API over HTTP (WebApi), from a small in-memory
 // state built from the requests. The ports come from Resources/Config/settings.json.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using LitJson;
 
@@ -11,14 +12,22 @@ namespace GameServer
     {
         static bool started;
         public static JsonData Settings;
+        // The client's rooms (Resources/Config/Room.xml): their base stake and minimum coins.
+        public static List<RoomType> Rooms;
 
         public static void Start()
         {
             if (started) return;
             started = true;
             Settings = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "settings.json")));
+            Rooms = XMlDesSer.XmlDeserialize<List<RoomType>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "Room.xml")));
             TcpServer.Start((string)Settings["ServerHost"], (int)Settings["ServerPort"]);
             WebApi.Start((string)Settings["ServerHost"], (int)Settings["WebPort"]);
+        }
+
+        public static RoomType Room(int roomIndex)
+        {
+            return Rooms.Find(r => r.RoomIndex == roomIndex);
         }
 
         public static void Main(string[] args)

@@ -24,5 +24,9 @@ namespace GameServer
         public TcpSession Session;
         public ServerDesk Desk;
         public byte Site;
+        // The stand-in's own player, which fills a lone player's desk (ServerDesk); it is always ready.
+        public bool Bot;
+        // Ready for the next hand: on sitting down, and after the settlement when the client says so (3_1).
+        public bool Ready;
     }
 }

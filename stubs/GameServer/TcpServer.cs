@@ -1,6 +1,6 @@
 // The game protocol part of the server stand-in (CDSMessageData packets over TCP): the account
-// store and the desks in memory, one TcpSession a connection. Packet numbers and body layouts are
-// MessageLogic's.
+// store and the desks in memory, one TcpSession a connection, and a timer that steps the desks.
+// Packet numbers and body layouts are MessageLogic's.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -27,6 +27,23 @@ namespace GameServer
             Thread t = new Thread(AcceptLoop);
             t.IsBackground = true;
             t.Start();
+            Thread timer = new Thread(TickLoop);
+            timer.IsBackground = true;
+            timer.Start();
+        }
+
+        static void TickLoop()
+        {
+            while (true)
+            {
+                Thread.Sleep(50);
+                lock (Lock)
+                {
+                    long now = Environment.TickCount64;
+                    foreach (ServerDesk desk in Desks.ToArray())
+                        desk.Tick(now);
+                }
+            }
         }
 
         static void AcceptLoop()
@@ -103,9 +120,30 @@ namespace GameServer
             a.Site = (byte)desk.FreeSite();
             desk.Seats[a.Site] = a;
             a.Desk = desk;
+            a.Ready = true;
             return desk;
         }
 
+        /// <summary>
+        /// The stand-in's own player takes the free seat: a new account with five times the room's
+        /// minimum.
+        /// </summary>
+        public static void SitBot(ServerDesk desk, int site)
+        {
+            ServerAccount bot = Register("robot" + nextUid, string.Empty, "陪玩" + nextUid, 0);
+            bot.Bot = true;
+            bot.Ready = true;
+            bot.Coins[0] = Server.Room(desk.RoomIndex).MinCoin * 5;
+            bot.Site = (byte)site;
+            desk.Seats[site] = bot;
+            bot.Desk = desk;
+            desk.Seated(bot);
+        }
+
+        /// <summary>
+        /// a leaves its seat, which ends a hand in play. A desk left to the stand-in's player is
+        /// removed; a player left alone is told (3_3) and waits for the seat to be filled again.
+        /// </summary>
         public static void Leave(ServerAccount a)
         {
             ServerDesk desk = a.Desk;
@@ -113,8 +151,25 @@ namespace GameServer
                 return;
             desk.Seats[a.Site] = null;
             a.Desk = null;
-            if (desk.IsEmpty())
+            bool inHand = desk.Hand != null;
+            desk.Hand = null;
+            ServerAccount other = desk.Seats[1 - a.Site];
+            if (other == null || other.Bot)
+            {
+                if (other != null)
+                    other.Desk = null;
                 Desks.Remove(desk);
+                return;
+            }
+            if (inHand)
+                other.Ready = true;
+            if (other.Session != null)
+            {
+                CDSMessageData msg = TcpSession.NewMsg(3, MessageLogic.SCMD_LEAVE);
+                msg.WriteDate(a.Site);
+                other.Session.Send(msg);
+            }
+            desk.Schedule(ServerDesk.FillWait);
         }
 
         /// <summary>

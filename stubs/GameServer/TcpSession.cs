@@ -139,6 +139,9 @@ namespace GameServer
                 case 2077:
                     Exchange(msg);
                     break;
+                case 3001:
+                    Table(msg);
+                    break;
                 case 3007:
                     Profile(msg);
                     break;
@@ -207,23 +210,50 @@ namespace GameServer
             }
             ServerAccount a = account;
             reply.WriteDate((int)LoginRet.SUCCESS);
-            reply.WriteDate(a.Uid);
-            MessageLogic.WriteString(reply, a.Nick);
-            reply.WriteDate(a.Sp);
-            reply.WriteDate(a.Site);
-            reply.WriteDate(a.Usex);
-            foreach (long c in a.Coins)
-                reply.WriteDate(c);
-            reply.WriteDate(a.VipPoints);
-            reply.WriteDate(a.LoginDay);
-            reply.WriteDate(a.KingHuKG);
-            reply.WriteDate(0);
-            reply.WriteDate(a.Desk != null ? (byte)1 : (byte)0);
-            MessageLogic.WriteString(reply, WebApi.Newhead(a.Uid));
+            WritePlayer(reply, a);
             Send(reply);
-            // Still seated (the session that held the seat was kicked): reconnect to the desk.
+            // Still seated (the session that held the seat was kicked): the table, then reconnect to it.
             if (a.Desk != null)
+            {
+                Send(RoomReply(1, (int)BeginOper.Begin, a.Desk, string.Empty));
+                foreach (ServerAccount o in a.Desk.Seats)
+                {
+                    if (o != null && o != a)
+                        Send(SeatMsg(o));
+                }
                 Send(NewMsg(2, 99));
+                a.Desk.Resume(a);
+            }
+        }
+
+        /// <summary>
+        /// A player's data as MessageLogic.ReadPlayer reads it.
+        /// </summary>
+        static void WritePlayer(CDSMessageData msg, ServerAccount a)
+        {
+            msg.WriteDate(a.Uid);
+            MessageLogic.WriteString(msg, a.Nick);
+            msg.WriteDate(a.Sp);
+            msg.WriteDate(a.Site);
+            msg.WriteDate(a.Usex);
+            foreach (long c in a.Coins)
+                msg.WriteDate(c);
+            msg.WriteDate(a.VipPoints);
+            msg.WriteDate(a.LoginDay);
+            msg.WriteDate(a.KingHuKG);
+            msg.WriteDate(0);
+            msg.WriteDate(a.Desk != null ? (byte)1 : (byte)0);
+            MessageLogic.WriteString(msg, WebApi.Newhead(a.Uid));
+        }
+
+        /// <summary>
+        /// 3_2: a player seated at the desk.
+        /// </summary>
+        public static CDSMessageData SeatMsg(ServerAccount a)
+        {
+            CDSMessageData msg = NewMsg(3, MessageLogic.SCMD_SEAT);
+            WritePlayer(msg, a);
+            return msg;
         }
 
         CDSMessageData RoomReply(int ret, int opt, ServerDesk desk, string desc)
@@ -266,26 +296,27 @@ namespace GameServer
             Send(RoomReply(1, oper, desk, string.Empty));
             if (desk.Pwd > 0)
                 Send(DeskMsg(1, desk.Pwd, desk.Owner, string.Empty));
-            if (desk.FreeSite() < 0)
+            desk.Seated(account);
+        }
+
+        /// <summary>
+        /// 3_1 at the table: ready for the next hand, or a move in the hand (ServerHand.Player).
+        /// </summary>
+        void Table(CDSMessageData msg)
+        {
+            byte state = msg.ReadByte();
+            int p2 = msg.ReadInt32();
+            ServerDesk desk = account.Desk;
+            if (desk == null)
+                return;
+            if (state == (byte)PlayerCommState.csReady)
             {
-                // The desk is full: the hand starts. A first hand earns achievement 3's prize.
-                foreach (ServerAccount a in desk.Seats)
-                {
-                    if (!a.FirstGameDone && a.Session != null)
-                    {
-                        a.FirstGameDone = true;
-                        a.Coins[0] += 100;
-                        CDSMessageData prize = NewMsg(2, 50);
-                        prize.WriteDate(3);
-                        prize.WriteDate(1);
-                        prize.WriteDate(0);
-                        prize.WriteDate(100L);
-                        a.Session.Send(prize);
-                    }
-                }
-                CDSMessageData state = NewMsg(2, MessageLogic.SCMD_GAME_STATE);
-                state.WriteDate((int)GameState.GS_DISPATCH_FINISH);
-                TcpServer.SendDesk(desk, null, state);
+                account.Ready = true;
+                desk.Schedule(ServerDesk.NextHandWait);
+            }
+            else if (desk.Hand != null)
+            {
+                desk.Hand.Player(account.Site, state, p2);
             }
         }
 

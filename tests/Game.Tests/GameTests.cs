@@ -1,8 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The in-game screens, in the Game scene as the host builds it (with the hall's UIManage and
-// SoundHelper, without a server), driven as the game drives them.
+// The table: a hand at a desk of room 0, from the host's start (HallFixture) against the server
+// stand-in, driven by the buttons the GameUI view wires; then the in-game screens that no hand
+// reaches, in the Game scene as the host builds it (with the hall's UIManage and SoundHelper,
+// without a server), driven as the game drives them.
 public class GameTests : System.IDisposable
 {
     public void Dispose()
@@ -40,22 +43,188 @@ public class GameTests : System.IDisposable
         return Find(path).GetComponent<UILabel>().text;
     }
 
-    [Fact]
-    public void CountdownEndsTheTurnAndTwoMissesTurnOnAutoPlay()
+    static bool Shown(string path)
     {
-        StartGame();
-        GameRun.Self.currDeskData.CurrPaiVal = 5;
-        uiDaojishi.Self.ShowOper(2, 3f);
-        Engine.RunFrames(10);
-        Assert.Equal("3", Text("uiDaojishi/root/txtNum"));
-        Engine.RunFrames(145);
-        Assert.False(Find("uiDaojishi").activeSelf);
-        Assert.Equal(0, GameRun.Self.currDeskData.CurrPaiVal);
-        Assert.False(Find("uiMainOper/objTuoguan").activeSelf);
+        return Find(path).activeInHierarchy;
+    }
 
-        uiDaojishi.Self.ShowOper(1, 3f);
-        Engine.RunFrames(155);
-        Assert.True(Find("uiMainOper/objTuoguan").activeSelf);
+    static void Click(string path)
+    {
+        Find(path).SendMessage("OnClick");
+    }
+
+    // ---- a hand ----
+
+    static UIManage Sit(string userid = null)
+    {
+        UIManage hall = HallFixture.Start(userid);
+        hall.GetFrm<UIFrmRoom>().transform.Find("btnRoom0").SendMessage("OnClick");
+        Assert.True(Engine.RunUntil(() => GameRun.Self != null && Room.currRoomInfo.roomIndex == 0));
+        return hall;
+    }
+
+    // The floating score last shown at a seat.
+    static string PiaoFen(int seat)
+    {
+        Transform t = Find("uiUserinfo/userPiaofen" + seat).transform;
+        return t.GetChild(t.childCount - 1).Find("lbTxt").GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void AHandRunsFromSittingDownToTheSettlementAndTheNextReady()
+    {
+        UIManage hall = Sit();
+        Assert.True(Engine.RunUntil(() => Desk.Players[1].Uid > 0));
+        GameServer.ServerAccount other = GameServer.TcpServer.FindByUid(Desk.Players[1].Uid);
+        Assert.Equal(new object[] { other.Nick, other.Coins[0], (byte)(1 - Desk.Players[0].Siteid) }, new object[] { Desk.Players[1].Nick, Desk.Players[1].m_Coin0, Desk.Players[1].Siteid });
+
+        // Dealt: the seat intro ranks the seats by coins and offers the doubling with its countdown.
+        Assert.True(Engine.RunUntil(() => uiDaojishi.Self.currOperType == 5 && Shown("uiDaojishi")));
+        Assert.True(MessageLogic.IsInGameing);
+        Assert.True(Shown("uiGameBegin/jiabeiFrm"));
+        Assert.Equal(other.Nick, Text("uiGameBegin/userArr1/lbNick"));
+        Assert.Equal(string.Format(ConstString.Constring.strCaifuIndex, 1), Text("uiGameBegin/pMoneyIndex0"));
+        Assert.Equal(string.Format(ConstString.Constring.strCaifuIndex1, 2), Text("uiGameBegin/pMoneyIndex1"));
+        long before = HallFixture.Account().Coins[0];
+        Click("uiGameBegin/jiabeiFrm/btnBujiabei");
+        Assert.False(Shown("uiGameBegin/jiabeiFrm") || Shown("uiDaojishi"));
+
+        // Each seat's multiplier and missing suit, then the player's turn with its countdown.
+        Assert.True(Engine.RunUntil(() => Shown("uiUserinfo/dingQueArr0") && Shown("uiUserinfo/dingQueArr1")));
+        Assert.Equal(other.Nick, Text("uiUserinfo/userArr1/lbNick"));
+        Assert.False(Shown("uiUserinfo/jiabeiArr0"));
+        Assert.Equal("2" + GameString.cnString.Sf_bei, Text("uiUserinfo/jiabeiArr1"));
+        Assert.True(Engine.RunUntil(() => uiDaojishi.Self.currOperType == 2 && Shown("uiDaojishi")));
+
+        // The settlement: the stand-in's hand with its concealed kong, and the coins moved.
+        Assert.True(Engine.RunUntil(() => Shown("uiSuanfen/fenFrm/btnClose"), 30));
+        long after = HallFixture.Account().Coins[0];
+        Assert.True(after < before);
+        Assert.Equal(after, Desk.Players[0].m_Coin0);
+        Assert.Equal((after - before).ToString(), Text("uiSuanfen/fenFrm/itemArr0/txtDefen"));
+        Assert.Equal(other.Coins[0].ToString(), Text("uiUserinfo/userArr1/lbCoin"));
+        Assert.Equal("100", Text("uiSuanfen/fenFrm/txtDijin"));
+        Assert.Contains("暗杠", Text("uiSuanfen/fenFrm/itemArr0/txtItems"));
+        Assert.True(Shown("uiSuanfen/fenFrm/transChipg/0/back"));
+        Assert.Matches("^pai[1-3][1-9]$", Find("uiSuanfen/fenFrm/transHands/0/face").GetComponent<UISprite>().spriteName);
+        Assert.True(MessageLogic.IsInGameing);
+
+        // Closed, the table waits ready for the next hand, which the stand-in is told; leaving
+        // shows the new balance in the lobby.
+        Click("uiSuanfen/fenFrm/btnClose");
+        Assert.True(Engine.RunUntil(() => !MessageLogic.IsInGameing && HallFixture.Account().Ready));
+        Assert.True(Find("uiGameBegin").activeSelf);
+        Assert.False(Find("uiSuanfen/fenFrm").activeSelf);
+        Click("uiBtnFunction/transOther/btnBack");
+        Assert.True(Engine.RunUntil(() => HallFixture.Account().Desk == null && hall.GetFrmState<UIFrmSystem>() == 1));
+        Assert.Equal(after.ToString(), hall.GetFrm<UIFrmSystem>().transform.Find("btnHead/lbCoin").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void TheSettlementMovesTheKongsStakeTimesBothMultipliersBetweenTheAccounts()
+    {
+        Sit();
+        int[] bei = null;
+        int gang = 0;
+        List<string[]> floats = new List<string[]>();
+        SuanfenRet ret = null;
+        MessageLogic.event_DecodeMsg_3_4 += b => bei = b;
+        MessageLogic.event_DecodeMsg_3_13 += (seat, oper, gangbei) =>
+        {
+            // The kong's seat, the floating scores at seats 0 and 1, the stake.
+            gang += gangbei & 0x0F;
+            floats.Add(new[] { seat.ToString(), PiaoFen(0), PiaoFen(1), ((gangbei & 0x0F) * Room.RoomList[0].DiJin).ToString() });
+        };
+        MessageLogic.event_DecodeMsg_3_14 += r => ret = r;
+        Assert.True(Engine.RunUntil(() => Shown("uiGameBegin/jiabeiFrm")));
+        GameServer.ServerAccount other = GameServer.TcpServer.FindByUid(Desk.Players[1].Uid);
+        long mine = HallFixture.Account().Coins[0];
+        long theirs = other.Coins[0];
+        Click("uiGameBegin/jiabeiFrm/btnJiabei");
+        Assert.True(Engine.RunUntil(() => ret != null, 30));
+
+        // The player doubled, and so did the stand-in with four of a kind, which it konged; only
+        // the stand-in's player kongs.
+        Assert.Equal(new[] { 2, 2 }, bei);
+        Assert.True(gang >= 2);
+        foreach (string[] f in floats)
+        {
+            Assert.Equal(new[] { "1", "-" + f[3], "+" + f[3] }, new[] { f[0], f[1], f[2] });
+        }
+        long stake = Room.RoomList[0].DiJin * bei[0] * bei[1] * gang;
+        Assert.Equal(new[] { -stake, stake }, ret.defenlong);
+        Assert.Equal(new[] { mine - stake, theirs + stake }, new[] { HallFixture.Account().Coins[0], other.Coins[0] });
+        Assert.Equal(new[] { mine - stake, theirs + stake }, new[] { Desk.Players[0].m_Coin0, Desk.Players[1].m_Coin0 });
+    }
+
+    [Fact]
+    public void TwoMissedTurnsTurnOnAutoPlayWhoseButtonTurnsItOff()
+    {
+        Sit();
+        int turns = 0;
+        MessageLogic.event_DecodeMsg_3_12 += (oper, seconds) => turns++;
+        Assert.True(Engine.RunUntil(() => Shown("uiMainOper/objTuoguan"), 30));
+        Assert.Equal(2, turns);
+
+        Click("uiMainOper/objTuoguan/btnTuoguan");
+        Assert.False(Shown("uiMainOper/objTuoguan"));
+        // The next countdown pops its last seconds again (the last one popped was 1), as it does
+        // not in auto-play.
+        Assert.True(Engine.RunUntil(() => turns == 3 && Text("uiDaojishi/root/txtNum") != "1", 20));
+    }
+
+    [Fact]
+    public void CoinsBelowTheRoomsMinimumAfterAHandLeadToThePaymentPromptWhoseCloseClaimsRelief()
+    {
+        lock (GameServer.TcpServer.Lock)
+        {
+            GameServer.ServerAccount poor = GameServer.TcpServer.Register("gamepoor", MessageData.PwdMd5(GameConfig.TestPwd), string.Empty, 0);
+            poor.Coins[0] = Room.RoomList[0].MinCoin;
+            poor.FirstGameDone = true;
+        }
+        UIManage hall = Sit("gamepoor");
+        Assert.True(Engine.RunUntil(() => Shown("uiSuanfen/fenFrm/btnClose"), 30));
+        long left = Desk.Players[0].m_Coin0;
+        Assert.True(left < Room.RoomList[0].MinCoin);
+
+        Click("uiSuanfen/fenFrm/btnClose");
+        UIFrmPayOne pay = hall.GetFrm<UIFrmPayOne>();
+        Assert.True(pay.Visible);
+        pay.transform.Find("btnClose").SendMessage("OnClick");
+        UIFrmGirlTips tip = hall.GetFrm<UIFrmGirlTips>();
+        Assert.True(Engine.RunUntil(() => tip.Visible));
+        Assert.Equal(string.Format(ConstString.Constring.strGetDiBao, 2000), tip.transform.Find("lbMsg").GetComponent<UILabel>().text);
+        Assert.Equal(left + 2000, Desk.Players[0].m_Coin0);
+        Assert.True(Engine.RunUntil(() => HallFixture.Account().Desk == null && hall.CurrScene == 0));
+    }
+
+    [Fact]
+    public void EachHandAdvancesTheTreasureBoxWhichOpensWhenFull()
+    {
+        HallFixture.Start();
+        for (int i = 0; i < 2; i++)
+        {
+            GameServer.WebApi.AddBoxProgress(Desk.Players[0].Uid, 0);
+        }
+        UIManage hall = UIManage.Self;
+        hall.GetFrm<UIFrmRoom>().transform.Find("btnRoom0").SendMessage("OnClick");
+        BaoXiangManager box = BaoXiangManager.Self;
+        Assert.True(Engine.RunUntil(() => box.UserJd != null && box.Done == 2));
+
+        // A prize's detail, closed by its button.
+        box.Icon.gameObject.SendMessage("OnClick");
+        box.Frm.GetComponentInChildren<UIBaoXiangItem>().gameObject.SendMessage("OnClick");
+        GameObject detail = box.Frm.transform.Find("detailContent").gameObject;
+        Assert.True(detail.activeSelf);
+        detail.transform.Find("btnCloseDetail").SendMessage("OnClick");
+        Assert.False(detail.activeSelf);
+        box.Frm.transform.Find("mainContent/btnClose").SendMessage("OnClick");
+
+        Assert.True(Engine.RunUntil(() => box.Done == 3, 30));
+        box.Icon.gameObject.SendMessage("OnClick");
+        box.Frm.GetComponentInChildren<UIBaoXiangItem>().gameObject.SendMessage("OnClick");
+        UISprite opened = box.Frm.transform.Find("rewardContent/reward/box").GetComponent<UISprite>();
+        Assert.True(Engine.RunUntil(() => opened.spriteName == "baoxiang_1_2"));
     }
 
     [Fact]
@@ -70,71 +239,6 @@ public class GameTests : System.IDisposable
         frm.GetComponent<uiFenFrm>().sm_close_click();
         Engine.RunFrames(60);
         Assert.False(frm.activeSelf);
-    }
-
-    [Fact]
-    public void ScorePanelShowsTheResultThenClosesAndWaitsForTheNextHand()
-    {
-        StartGame();
-        Desk.Players[0].m_Coin0 = 5000;
-        MessageLogic.IsInGameing = true;
-        SuanfenRet ret = new SuanfenRet();
-        ret.hands = new byte[14];
-        ret.hands[0] = 11;
-        ret.cpg = new byte[8];
-        ret.cpg[0] = 100;
-        ret.buhua = new byte[4];
-        ret.itemArr.Add(new SuanfenRet.FanItem("清一色", 4));
-        ret.ani0 = new string[] { "", "暴牌", "2" };
-        ret.ani1 = new string[] { "", "暴牌", "3" };
-        ret.isdafei[1] = true;
-        ret.defenlong[0] = 800;
-        GameObject frm = Find("uiSuanfen/fenFrm");
-        frm.GetComponent<uiFenFrm>().Show(ret);
-        Engine.RunFrames(60);
-        Assert.Equal("100", Text("uiSuanfen/fenFrm/txtDijin"));
-        Assert.Equal("pai11", Find("uiSuanfen/fenFrm/transHands/0/face").GetComponent<UISprite>().spriteName);
-        Assert.True(Find("uiSuanfen/fenFrm/transChipg/0/back").activeSelf);
-        Assert.Contains("清一色", Text("uiSuanfen/fenFrm/itemArr0/txtItems"));
-        Assert.Equal("+800", Text("uiSuanfen/fenFrm/itemArr0/txtDefen"));
-        Assert.True(Find("uiSuanfen/fenFrm/itemArr0/objDafei").activeSelf);
-
-        Engine.RunFrames(400);
-        Assert.False(MessageLogic.IsInGameing);
-        Assert.True(Find("uiGameBegin").activeSelf);
-        Assert.False(frm.activeSelf);
-    }
-
-    [Fact]
-    public void SeatIntroRanksTheSeatsAndOffersDoubling()
-    {
-        StartGame();
-        Desk.Players[0].m_Coin0 = 100;
-        Desk.Players[1].m_Coin0 = 900;
-        uiGameBegin.Self.ShowReady();
-        uiGameBegin.Self.Show();
-        Engine.RunFrames(80);
-        Assert.True(Find("uiGameBegin/jiabeiFrm").activeSelf);
-        Assert.Contains("1", Text("uiGameBegin/pMoneyIndex1"));
-        Assert.Contains("2", Text("uiGameBegin/pMoneyIndex0"));
-        Assert.True(Find("uiDaojishi").activeSelf);
-
-        Engine.RunFrames(260);
-        Assert.False(Find("uiGameBegin/jiabeiFrm").activeSelf);
-        Assert.False(Find("uiDaojishi").activeSelf);
-    }
-
-    [Fact]
-    public void ConcealedKongFloatsTheStakeFromTheOtherSeat()
-    {
-        StartGame();
-        uiUserinfo.Self.ShowGangfen(0, PaiOper.OPER_AGANG, 0x02);
-        Transform to0 = Find("uiUserinfo/userPiaofen0").transform;
-        Transform to1 = Find("uiUserinfo/userPiaofen1").transform;
-        Assert.Equal("+200", to0.GetChild(0).Find("lbTxt").GetComponent<UILabel>().text);
-        Assert.Equal("-200", to1.GetChild(0).Find("lbTxt").GetComponent<UILabel>().text);
-        Engine.RunFrames(120);
-        Assert.Equal(0, to0.childCount + to1.childCount);
     }
 
     [Fact]

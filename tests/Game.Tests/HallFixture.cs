@@ -36,12 +36,16 @@ public static class HallFixture
         if (File.Exists(accountFile))
             File.Delete(accountFile);
         string user = userid ?? "hall" + (++accounts);
-        MessageLogic.event_FinishCheckconfig += (type, arg) =>
+        // Once: a later test's start (LoginTests) reads the settings' account again.
+        Event_Arg setUser = null;
+        setUser = (type, arg) =>
         {
             GameConfig.TestUserid = user;
             if (port > 0)
                 GameConfig.ServerPort = port;
+            MessageLogic.event_FinishCheckconfig -= setUser;
         };
+        MessageLogic.event_FinishCheckconfig += setUser;
 
         HallScene.Build();
         // Until the lobby is shown, or a tip stops the login.

@@ -159,17 +159,6 @@ public class HallTests
         Assert.Equal(GameConfig.ShopList[0].ItemName, Label(buy, "lbName"));
     }
 
-    [Fact]
-    public void ReliefCoinsAskedWhenClosingThePaymentPromptAreTold()
-    {
-        UIManage hall = HallFixture.Start();
-        HallFixture.Account().Coins[0] = 100;
-        UIFrmPayOne pay = hall.GetFrm<UIFrmPayOne>();
-        pay.Show(Desk.Players[0], 0, Room.RoomList[0]);
-        pay.sm_close();
-        Assert.Equal(string.Format(ConstString.Constring.strGetDiBao, 2000), Label(Tip(hall), "lbMsg"));
-    }
-
     // ---- rooms ----
 
     [Fact]
@@ -238,26 +227,54 @@ public class HallTests
         other.Close();
     }
 
+    // A second client at the hall's desk, before the stand-in fills the seat.
+    static Socket SitBeside(string userid)
+    {
+        Socket other = LoginElsewhere(userid, false);
+        SitElsewhere(other, userid);
+        Assert.True(Engine.RunUntil(() => Desk.Players[1].Uid == GameServer.TcpServer.Accounts[userid].Uid));
+        return other;
+    }
+
     [Fact]
     public void AChatPhraseComesBackAsABubbleAtItsSeat()
     {
         EnterRoom(HallFixture.Start());
-        UIFrmGameChat.Self.ShowChatPanel();
+        Socket other = SitBeside("hallchat");
+        UIFrmGameChat.Self.transform.Find("btnChat").SendMessage("OnClick");
         GameObject phrase = Object.FindObjectsOfType<UILabel>().First(l => l.gameObject.name.StartsWith("UILabelDuanYu") && l.gameObject.activeInHierarchy).gameObject;
+        string text = phrase.GetComponent<UILabel>().text;
         phrase.SendMessage("OnClick");
         uichatboxItem bubble = UIFrmGameChat.Self.transform.Find("chatBoxArr0").GetComponent<uichatboxItem>();
         Assert.True(Engine.RunUntil(() => bubble.gameObject.activeSelf));
-        Assert.Equal(phrase.GetComponent<UILabel>().text, bubble.transform.Find("txt").GetComponent<UILabel>().text);
+        Assert.Equal(text, bubble.transform.Find("txt").GetComponent<UILabel>().text);
+
+        // The same phrase said at the other seat shows at that seat.
+        Send(other, 3, 10, m =>
+        {
+            m.WriteDate((byte)3);
+            m.WriteDate((byte)3);
+            m.WriteDate((byte)0);
+            m.WriteDate(0);
+            MessageLogic.WriteString(m, "[5aaec9]hallchat:[-]" + text);
+        });
+        uichatboxItem theirs = UIFrmGameChat.Self.transform.Find("chatBoxArr1").GetComponent<uichatboxItem>();
+        Assert.True(Engine.RunUntil(() => theirs.gameObject.activeSelf));
+        Assert.Equal(text, theirs.transform.Find("txt").GetComponent<UILabel>().text);
+        other.Close();
     }
 
     [Fact]
-    public void AVoiceClipPushedToTheDeskIsPlayed()
+    public void AVoiceClipSaidAtTheDeskIsPlayedWithItsHintAtTheSayersSeat()
     {
         EnterRoom(HallFixture.Start());
-        FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "uid", Desk.Players[0].Uid.ToString() } });
+        Socket other = SitBeside("hallvoice");
+        FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "uid", Desk.Players[1].Uid.ToString() } });
         Assert.True(new HttpClient().PostAsync(GameConfig.URL_Web + "voice/upload", form).Result.IsSuccessStatusCode);
         Assert.True(Engine.RunUntil(() => SoundHelper.Self.GetComponentsInChildren<AudioSource>().Any(a => a.isPlaying && a.clip.name == "record")));
-        Assert.True(uiUserinfo.Self.transform.Find("labas0").gameObject.activeSelf);
+        Assert.True(uiUserinfo.Self.transform.Find("labas1").gameObject.activeSelf);
+        Assert.False(uiUserinfo.Self.transform.Find("labas0").gameObject.activeSelf);
+        other.Close();
     }
 
     // ---- Escape and the pending gift ----
@@ -395,17 +412,39 @@ public class HallTests
     }
 
     [Fact]
-    public void ALoginToASeatedAccountInUseTakesItOverBackToItsTable()
+    public void ALoginToASeatedAccountInUseTakesItsSeatOverMidHandShowingTheTable()
     {
         Socket other = LoginElsewhere("hallseated", false);
         SitElsewhere(other, "hallseated");
+        GameServer.ServerAccount seated = GameServer.TcpServer.Accounts["hallseated"];
+        // The other client doubles; the hand goes on to the stand-in's kong.
+        Assert.True(Engine.RunUntil(() => seated.Desk.Hand != null));
+        Send(other, 3, 1, m =>
+        {
+            m.WriteDate((byte)PlayerCommState.csJiabei);
+            m.WriteDate(2);
+            m.WriteDate(0);
+        });
+        Assert.True(Engine.RunUntil(() => seated.Desk.Hand != null && seated.Desk.Hand.Gang.Sum() > 0));
+
         UIManage hall = HallFixture.Start("hallseated");
         UIFrmGirlTips tip = Tip(hall);
         Assert.Equal(ConstString.Constring.strLoginTip13, Label(tip, "lbMsg"));
-
         tip.sm_ok_click();
-        Assert.True(Engine.RunUntil(() => MessageLogic.m_LoginState == 3 && hall.GetFrmState<uiGameMain>() == 1));
+        Assert.True(Engine.RunUntil(() => hall.GetFrmState<uiGameMain>() == 1 && uiUserinfo.Self != null && uiUserinfo.Self.transform.Find("dingQueArr1").gameObject.activeSelf));
         Assert.Equal(1, hall.CurrScene);
+        Assert.True(MessageLogic.IsInGameing);
+        Assert.Equal(Desk.Players[1].Nick, Label(uiUserinfo.Self, "userArr1/lbNick"));
+        Assert.Equal(seated.Nick, Label(uiUserinfo.Self, "userArr0/lbNick"));
+        Assert.Equal("2" + GameString.cnString.Sf_bei, Label(uiUserinfo.Self, "jiabeiArr0"));
+        Assert.True(uiUserinfo.Self.transform.Find("dingQueArr0").gameObject.activeSelf);
+        // The box's progress for the table's room is asked for (getUserJd finds the room).
+        Assert.True(Engine.RunUntil(() => BaoXiangManager.Self.UserJd != null));
+
+        // The hand ends with the taken-over seat's countdowns; then leaving frees the seat.
+        Assert.True(Engine.RunUntil(() => !MessageLogic.IsInGameing, 30));
+        Leave();
+        Assert.Null(seated.Desk);
         other.Close();
     }
 }

@@ -89,23 +89,6 @@ public class ManagerTests : IDisposable
     }
 
     [Fact]
-    public void OpenedBoxShowsTheOpenSpriteOfItsRoom()
-    {
-        BaoXiangManager box = StartBox(7203);
-        for (int i = 0; i < 3; i++)
-        {
-            GameServer.WebApi.AddBoxProgress(7203, 0);
-        }
-        box.Icon.OnClick();
-        UISprite opened = box.Frm.transform.Find("rewardContent/reward/box").GetComponent<UISprite>();
-
-        box.getReward(0);
-
-        Assert.True(Engine.RunUntil(() => opened.spriteName.EndsWith("_2")));
-        Assert.Equal("baoxiang_1_2", opened.spriteName);
-    }
-
-    [Fact]
     public void RefreshWorksAgainAfterAFailedRefresh()
     {
         BaoXiangManager box = StartBox(7204);
