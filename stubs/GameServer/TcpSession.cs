@@ -140,6 +140,9 @@ namespace GameServer
                 case 2074:
                     UseItem(msg);
                     break;
+                case 3001:
+                    Table(msg);
+                    break;
                 case 3007:
                     Profile(msg);
                     break;
@@ -208,26 +211,53 @@ namespace GameServer
             }
             ServerAccount a = account;
             reply.WriteDate((int)LoginRet.SUCCESS);
-            reply.WriteDate(a.Uid);
-            MessageLogic.WriteString(reply, a.Nick);
-            reply.WriteDate(a.Sp);
-            reply.WriteDate(a.Site);
-            reply.WriteDate(a.Usex);
-            foreach (long c in a.Coins)
-                reply.WriteDate(c);
-            reply.WriteDate(a.VipPoints);
-            reply.WriteDate(a.LoginDay);
-            reply.WriteDate(a.KingHuKG);
-            reply.WriteDate(0);
-            reply.WriteDate(a.Desk != null ? (byte)1 : (byte)0);
-            MessageLogic.WriteString(reply, a.Newhead);
-            MessageLogic.WriteString(reply, a.Head);
-            MessageLogic.WriteString(reply, a.Autograph);
+            WritePlayer(reply, a);
             Send(reply);
             Send(ItemsMsg(a));
-            // Still seated (the session that held the seat was kicked): reconnect to the desk.
+            // Still seated (the session that held the seat was kicked): the table, then reconnect to it.
             if (a.Desk != null)
+            {
+                Send(RoomReply(1, (int)BeginOper.Begin, a.Desk, string.Empty));
+                foreach (ServerAccount o in a.Desk.Seats)
+                {
+                    if (o != null && o != a)
+                        Send(SeatMsg(o));
+                }
                 Send(NewMsg(2, 99));
+                a.Desk.Resume(a);
+            }
+        }
+
+        /// <summary>
+        /// A player's data as MessageLogic.ReadPlayer reads it.
+        /// </summary>
+        static void WritePlayer(CDSMessageData msg, ServerAccount a)
+        {
+            msg.WriteDate(a.Uid);
+            MessageLogic.WriteString(msg, a.Nick);
+            msg.WriteDate(a.Sp);
+            msg.WriteDate(a.Site);
+            msg.WriteDate(a.Usex);
+            foreach (long c in a.Coins)
+                msg.WriteDate(c);
+            msg.WriteDate(a.VipPoints);
+            msg.WriteDate(a.LoginDay);
+            msg.WriteDate(a.KingHuKG);
+            msg.WriteDate(0);
+            msg.WriteDate(a.Desk != null ? (byte)1 : (byte)0);
+            MessageLogic.WriteString(msg, a.Newhead);
+            MessageLogic.WriteString(msg, a.Head);
+            MessageLogic.WriteString(msg, a.Autograph);
+        }
+
+        /// <summary>
+        /// 3_2: a player seated at the desk.
+        /// </summary>
+        public static CDSMessageData SeatMsg(ServerAccount a)
+        {
+            CDSMessageData msg = NewMsg(3, MessageLogic.SCMD_SEAT);
+            WritePlayer(msg, a);
+            return msg;
         }
 
         CDSMessageData RoomReply(int ret, int opt, ServerDesk desk, string desc)
@@ -270,28 +300,27 @@ namespace GameServer
             Send(RoomReply(1, oper, desk, string.Empty));
             if (desk.Pwd > 0)
                 Send(DeskMsg(1, desk.Pwd, desk.Owner, string.Empty));
-            if (desk.FreeSite() < 0)
+            desk.Seated(account);
+        }
+
+        /// <summary>
+        /// 3_1 at the table: ready for the next hand, or a move in the hand (ServerHand.Player).
+        /// </summary>
+        void Table(CDSMessageData msg)
+        {
+            byte state = msg.ReadByte();
+            int p2 = msg.ReadInt32();
+            ServerDesk desk = account.Desk;
+            if (desk == null)
+                return;
+            if (state == (byte)PlayerCommState.csReady)
             {
-                // The desk is full: the hand starts. A first hand earns achievement 3's prize, at the
-                // level Achieve.xml gives for no progress yet (as the client reads it).
-                AchieveType ach = AchieveConfig.GetAchieveType(new achieve() { id = 3 });
-                foreach (ServerAccount a in desk.Seats)
-                {
-                    if (!a.FirstGameDone && a.Session != null)
-                    {
-                        a.FirstGameDone = true;
-                        CDSMessageData prize = NewMsg(2, 50);
-                        prize.WriteDate(3);
-                        prize.WriteDate(1);
-                        prize.WriteDate(ach.PrizeType);
-                        prize.WriteDate((long)ach.PrizeVal);
-                        a.Session.Send(prize);
-                        TcpServer.Credit(a, ach.PrizeType, ach.PrizeVal);
-                    }
-                }
-                CDSMessageData state = NewMsg(2, MessageLogic.SCMD_GAME_STATE);
-                state.WriteDate((int)GameState.GS_DISPATCH_FINISH);
-                TcpServer.SendDesk(desk, null, state);
+                account.Ready = true;
+                desk.Schedule(ServerDesk.NextHandWait);
+            }
+            else if (desk.Hand != null)
+            {
+                desk.Hand.Player(account.Site, state, p2);
             }
         }
 

@@ -38,12 +38,16 @@ public static class HallFixture
         }
         Desk.Players = (Player[])typeof(Desk).GetMethod("NewPlayers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
         Room.currRoomInfo = new CurrRoomInfo();
-        MessageLogic.event_FinishCheckconfig += (type, arg) =>
+        // Once: a later test's start (LoginTests) reads the settings' account again.
+        Event_Arg setUser = null;
+        setUser = (type, arg) =>
         {
             GameConfig.TestUserid = user;
             if (port > 0)
                 GameConfig.ServerPort = port;
+            MessageLogic.event_FinishCheckconfig -= setUser;
         };
+        MessageLogic.event_FinishCheckconfig += setUser;
 
         HallScene.Build();
         // Until the lobby is shown with the login prize's answer (its gift packs) and the login ad, or

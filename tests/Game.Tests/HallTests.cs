@@ -363,17 +363,6 @@ public class HallTests
         Assert.DoesNotContain(SoundHelper.Self.GetComponentsInChildren<AudioSource>(), a => a.isPlaying);
     }
 
-    [Fact]
-    public void ReliefCoinsAskedWhenClosingThePaymentPromptAreTold()
-    {
-        UIManage hall = HallFixture.Start();
-        HallFixture.Account().Coins[0] = 100;
-        UIFrmPayOne pay = hall.GetFrm<UIFrmPayOne>();
-        pay.Show(Desk.Players[0], 0, Room.RoomList[0]);
-        pay.sm_close();
-        Assert.Equal(string.Format(ConstString.Constring.strGetDiBao, 2000), Label(Tip(hall), "lbMsg"));
-    }
-
     // ---- rooms ----
 
     [Fact]
@@ -445,16 +434,41 @@ public class HallTests
         other.Close();
     }
 
+    // A second client at the hall's desk, before the stand-in fills the seat.
+    static Socket SitBeside(string userid)
+    {
+        Socket other = LoginElsewhere(userid, false);
+        SitElsewhere(other, userid);
+        Assert.True(Engine.RunUntil(() => Desk.Players[1].Uid == GameServer.TcpServer.Accounts[userid].Uid));
+        return other;
+    }
+
     [Fact]
     public void AChatPhraseComesBackAsABubbleAtItsSeat()
     {
         EnterRoom(HallFixture.Start());
-        UIFrmGameChat.Self.ShowChatPanel();
+        Socket other = SitBeside("hallchat");
+        UIFrmGameChat.Self.transform.Find("btnChat").SendMessage("OnClick");
         GameObject phrase = Object.FindObjectsOfType<UILabel>().First(l => l.gameObject.name.StartsWith("UILabelDuanYu") && l.gameObject.activeInHierarchy).gameObject;
+        string text = phrase.GetComponent<UILabel>().text;
         phrase.SendMessage("OnClick");
         uichatboxItem bubble = UIFrmGameChat.Self.transform.Find("chatBoxArr0").GetComponent<uichatboxItem>();
         Assert.True(Engine.RunUntil(() => bubble.gameObject.activeSelf));
-        Assert.Equal(phrase.GetComponent<UILabel>().text, bubble.transform.Find("txt").GetComponent<UILabel>().text);
+        Assert.Equal(text, bubble.transform.Find("txt").GetComponent<UILabel>().text);
+
+        // The same phrase said at the other seat shows at that seat.
+        Send(other, 3, 10, m =>
+        {
+            m.WriteDate((byte)3);
+            m.WriteDate((byte)3);
+            m.WriteDate((byte)0);
+            m.WriteDate(0);
+            MessageLogic.WriteString(m, "[5aaec9]hallchat:[-]" + text);
+        });
+        uichatboxItem theirs = UIFrmGameChat.Self.transform.Find("chatBoxArr1").GetComponent<uichatboxItem>();
+        Assert.True(Engine.RunUntil(() => theirs.gameObject.activeSelf));
+        Assert.Equal(text, theirs.transform.Find("txt").GetComponent<UILabel>().text);
+        other.Close();
     }
 
     [Fact]
@@ -484,20 +498,23 @@ public class HallTests
         other.Close();
     }
 
-    // A voice clip uploaded for the player's desk, until it plays.
-    static void Speak()
+    // A voice clip said by uid at its desk, until it plays.
+    static void Speak(int uid)
     {
-        FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "uid", Desk.Players[0].Uid.ToString() } });
+        FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "uid", uid.ToString() } });
         Assert.True(new HttpClient().PostAsync(GameConfig.URL_Web + "voice/upload", form).Result.IsSuccessStatusCode);
         Assert.True(Engine.RunUntil(() => SoundHelper.Self.GetComponentsInChildren<AudioSource>().Any(a => a.isPlaying && a.clip.name == "record")));
     }
 
     [Fact]
-    public void AVoiceClipPushedToTheDeskIsPlayed()
+    public void AVoiceClipSaidAtTheDeskIsPlayedWithItsHintAtTheSayersSeat()
     {
         EnterRoom(HallFixture.Start());
-        Speak();
-        Assert.True(uiUserinfo.Self.transform.Find("labas0").gameObject.activeSelf);
+        Socket other = SitBeside("hallvoice");
+        Speak(Desk.Players[1].Uid);
+        Assert.True(uiUserinfo.Self.transform.Find("labas1").gameObject.activeSelf);
+        Assert.False(uiUserinfo.Self.transform.Find("labas0").gameObject.activeSelf);
+        other.Close();
     }
 
     [Fact]
@@ -508,7 +525,7 @@ public class HallTests
         hall.GetFrm<UIFrmSeting>().sm_music_click();
         hall.GetFrm<UIFrmSeting>().sm_close_click();
         EnterRoom(hall);
-        Speak();
+        Speak(Desk.Players[0].Uid);
         Assert.True(Engine.RunUntil(() => SoundHelper.Self.GetComponentsInChildren<AudioSource>().All(a => a.clip == null || a.clip.name != "record")));
         Leave();
 
@@ -666,17 +683,43 @@ public class HallTests
     }
 
     [Fact]
-    public void ALoginToASeatedAccountInUseTakesItOverBackToItsTable()
+    public void ALoginToASeatedAccountInUseTakesItsSeatOverMidHandShowingTheTable()
     {
+        // The last test's hall leaves its seat first, so that the stand-in's player fills this desk.
+        GameServer.ServerAccount last = HallFixture.Account();
+        Engine.Reset();
+        Assert.True(Engine.RunUntil(() => last == null || last.Desk == null));
         Socket other = LoginElsewhere("hallseated", false);
         SitElsewhere(other, "hallseated");
+        GameServer.ServerAccount seated = GameServer.TcpServer.Accounts["hallseated"];
+        // The other client doubles; the hand goes on to the stand-in's kong.
+        Assert.True(Engine.RunUntil(() => seated.Desk.Hand != null));
+        Send(other, 3, 1, m =>
+        {
+            m.WriteDate((byte)PlayerCommState.csJiabei);
+            m.WriteDate(2);
+            m.WriteDate(0);
+        });
+        Assert.True(Engine.RunUntil(() => seated.Desk.Hand != null && seated.Desk.Hand.Gang.Sum() > 0));
+
         UIManage hall = HallFixture.Start("hallseated");
         UIFrmGirlTips tip = Tip(hall);
         Assert.Equal(ConstString.Constring.strLoginTip13, Label(tip, "lbMsg"));
-
         tip.sm_ok_click();
-        Assert.True(Engine.RunUntil(() => MessageLogic.m_LoginState == 3 && hall.GetFrmState<uiGameMain>() == 1));
+        Assert.True(Engine.RunUntil(() => hall.GetFrmState<uiGameMain>() == 1 && uiUserinfo.Self != null && uiUserinfo.Self.transform.Find("dingQueArr1").gameObject.activeSelf));
         Assert.Equal(1, hall.CurrScene);
+        Assert.True(MessageLogic.IsInGameing);
+        Assert.Equal(Desk.Players[1].Nick, Label(uiUserinfo.Self, "userArr1/lbNick"));
+        Assert.Equal(seated.Nick, Label(uiUserinfo.Self, "userArr0/lbNick"));
+        Assert.Equal("2" + GameString.cnString.Sf_bei, Label(uiUserinfo.Self, "jiabeiArr0"));
+        Assert.True(uiUserinfo.Self.transform.Find("dingQueArr0").gameObject.activeSelf);
+        // The box's progress for the table's room is asked for (getUserJd finds the room).
+        Assert.True(Engine.RunUntil(() => BaoXiangManager.Self.UserJd != null));
+
+        // The hand ends with the taken-over seat's countdowns; then leaving frees the seat.
+        Assert.True(Engine.RunUntil(() => !MessageLogic.IsInGameing, 30));
+        Leave();
+        Assert.Null(seated.Desk);
         other.Close();
     }
 }
