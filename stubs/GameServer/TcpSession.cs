@@ -425,11 +425,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 2_74: one of the user's items used. Without it, or with the target offline, the user gets ret
-        /// 0. The horn (item 1) passes its text to every logged-in player (2_72). Any other item is
-        /// used on the target: a flower adds to its charm (coin 3), an egg takes from it; it is counted
-        /// in the target's received gifts, user and target see its effect (2_73), and the target gets
-        /// ret 2 with a line to show. The user gets ret 1; each changed account its items (2_71).
+        /// 2_74: one of the user's items used. Without it, or with the target offline (not the stand-in's
+        /// own player), the user gets ret 0. The horn (item 1) passes its text to every logged-in player
+        /// (2_72). Any other item is used on the target: a flower adds to its charm (coin 3), an egg takes
+        /// from it; it is counted in the target's received gifts, user and target see its effect (2_73),
+        /// and the target gets ret 2 with a line to show. The user gets ret 1; each changed account its
+        /// items (2_71). The stand-in's player has no session to be told.
         /// </summary>
         void UseItem(CDSMessageData msg)
         {
@@ -448,7 +449,7 @@ namespace GameServer
                 Send(ItemMsg(0, itemid, num, usetype, targetUid, "您没有" + name));
                 return;
             }
-            if (itemid != 1 && (target == null || target.Session == null))
+            if (itemid != 1 && (target == null || (target.Session == null && !target.Bot)))
             {
                 Send(ItemMsg(0, itemid, num, usetype, targetUid, "玩家不在线"));
                 return;
@@ -479,7 +480,7 @@ namespace GameServer
                 eff.WriteDate((int)target.Site);
                 eff.WriteDate((int)(target.Coins[3] - charm));
                 Send(eff);
-                if (target != account)
+                if (target != account && target.Session != null)
                 {
                     target.Session.Send(ItemMsg(2, itemid, num, usetype, targetUid, account.Nick + "对你使用了" + name));
                     target.Session.Send(eff);

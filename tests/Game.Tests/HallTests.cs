@@ -471,30 +471,71 @@ public class HallTests
         other.Close();
     }
 
+    // Another client buys one of an item (its shop row) and uses it on the player uid, with text.
+    static void UseElsewhere(Socket s, int srcid, int uid, string text)
+    {
+        Send(s, 2, MessageLogic.SCMD_BUY, m =>
+        {
+            m.WriteDate(GameConfig.ShopList.Find(i => i.Srcid == srcid).Itemid);
+            m.WriteDate(1);
+        });
+        Send(s, 2, 74, m =>
+        {
+            m.WriteDate(srcid);
+            m.WriteDate(1);
+            m.WriteDate(0);
+            m.WriteDate(uid);
+            m.WriteDate((byte)0);
+            MessageLogic.WriteString(m, text);
+        });
+    }
+
     [Fact]
     public void AHornSentByAnotherPlayerReachesTheTableAndTheLobbyBar()
     {
         UIManage hall = EnterRoom(HallFixture.Start());
         Socket other = LoginElsewhere("hallhorn", false);
         GameServer.ServerAccount sender = GameServer.TcpServer.Accounts["hallhorn"];
-        Send(other, 2, MessageLogic.SCMD_BUY, m =>
-        {
-            m.WriteDate(GameConfig.ShopList.Find(i => i.Srcid == 1).Itemid);
-            m.WriteDate(1);
-        });
-        Send(other, 2, 74, m =>
-        {
-            m.WriteDate(1);
-            m.WriteDate(1);
-            m.WriteDate(0);
-            m.WriteDate(sender.Uid);
-            m.WriteDate((byte)0);
-            MessageLogic.WriteString(m, "大家好");
-        });
+        UseElsewhere(other, 1, sender.Uid, "大家好");
         string line = sender.Nick + "：大家好";
         Assert.True(Engine.RunUntil(() => uiGameLaba.Self.transform.Find("txtmsg").GetComponent<UILabel>().text == line));
         Assert.Equal(line, Label(hall.GetFrm<UIFrmLaba>(), "lbMsg"));
         Assert.Empty(sender.Items);
+        other.Close();
+    }
+
+    [Fact]
+    public void AFlowerFromTheBagReachesTheStandInsPlayerWithItsEffectAndShowsOnItsProfile()
+    {
+        UIManage hall = HallFixture.Start();
+        UIFrmShopBuyItem buy = hall.GetFrm<UIFrmShopBuyItem>();
+        buy.ShowBuyItem(GameConfig.ShopList.Find(i => i.Srcid == 5));
+        buy.sm_buy_click();
+        Assert.True(Engine.RunUntil(() => Desk.Players[0].Bag.FindItem(5) != null));
+        EnterRoom(hall);
+        uiUserItem head = uiUserinfo.Self.transform.Find("userArr1").GetComponent<uiUserItem>();
+        Assert.True(Engine.RunUntil(() => head.gameObject.activeSelf));
+        uiUserfrm frm = uiUserinfo.Self.GetComponentInChildren<uiUserfrm>(true);
+        head.sm_userClick();
+        frm.sm_flower_click();
+        UILabel score = uiEffObj.Self.transform.Find("userArr1/piaofen").GetComponent<UILabel>();
+        Assert.True(Engine.RunUntil(() => score.gameObject.activeSelf && score.text == "+1"));
+        Assert.Null(Desk.Players[0].Bag.FindItem(5));
+
+        head.sm_userClick();
+        Assert.True(Engine.RunUntil(() => Label(frm, "txtCharm") == "1"));
+        Assert.Equal("1", Label(frm, "transShoudao/g0/num"));
+    }
+
+    [Fact]
+    public void AMuteCardUsedOnTheHallAtTheTableIsToldWithTheUsersNick()
+    {
+        UIManage hall = EnterRoom(HallFixture.Start());
+        Socket other = SitBeside("hallmute");
+        UseElsewhere(other, 4, Desk.Players[0].Uid, "");
+        AllSuccesTips tip = hall.GetFrm<AllSuccesTips>();
+        string text = string.Format(ConstString.Constring.strJinYan, GameServer.TcpServer.Accounts["hallmute"].Nick);
+        Assert.True(Engine.RunUntil(() => tip.Visible && Label(tip, "lbMsg") == text));
         other.Close();
     }
 
