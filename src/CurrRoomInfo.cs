@@ -4,6 +4,4 @@
 public class CurrRoomInfo
 {
     public int roomIndex = -1;
-    public int roomId = 0;
-    public int deskIndex = -1;
 }

@@ -96,11 +96,6 @@ public class GameConfig
     /// </summary>
     public const string GameSetFile = "gameset.json";
 
-    static GameConfig()
-    {
-        Init();
-    }
-
     /// <summary>
     /// 读取设置文件和配置表, 声音设置有保存的时读取保存的
     /// </summary>

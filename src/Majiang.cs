@@ -17,7 +17,6 @@ public class Majiang : MonoBehaviour
     GameObject gang;
 
     byte paiVal = 0;
-    bool turnRound = false;
 
     void Awake()
     {
@@ -37,7 +36,6 @@ public class Majiang : MonoBehaviour
     /// </summary>
     public byte PaiVal
     {
-        get { return paiVal; }
         set
         {
             paiVal = value;
@@ -50,10 +48,8 @@ public class Majiang : MonoBehaviour
     /// </summary>
     public bool TurnRound
     {
-        get { return turnRound; }
         set
         {
-            turnRound = value;
             face.gameObject.SetActive(!value);
             back.SetActive(value);
         }

@@ -172,7 +172,7 @@ public class MessageLogic : MonoBehaviour
     {
         if (event_beginCheckconfig != null)
             event_beginCheckconfig(0, null);
-        Debug.Log("MessageLogic: 检查配置");
+        Debug.Log("MessageLogic.Start: checking the config");
         GameConfig.Init();
         accountList = Account.ReadeAccountList(AccountFile);
         if (accountList == null)
@@ -278,7 +278,7 @@ public class MessageLogic : MonoBehaviour
         {
             socket = s;
         }
-        Debug.Log("MessageLogic: 连接服务器 " + GameConfig.ServerHost + ":" + GameConfig.ServerPort);
+        Debug.Log("MessageLogic.Connect: connecting to " + GameConfig.ServerHost + ":" + GameConfig.ServerPort);
         Thread t = new Thread(RecvThread);
         t.IsBackground = true;
         t.Start(s);
@@ -462,7 +462,7 @@ public class MessageLogic : MonoBehaviour
 
     static void SendLogin()
     {
-        Debug.Log("MessageLogic: 登录 " + loginUserid);
+        Debug.Log("MessageLogic.SendLogin: logging in " + loginUserid);
         CDSMessageData msg = NewMsg(CMD_LOGIN, SCMD_HALL_LOGIN);
         msg.WriteDate(HallConfig.Hall_Login_Ver);
         WriteString(msg, loginUserid);
@@ -857,7 +857,7 @@ public class MessageLogic : MonoBehaviour
                 DecodeMsg_3_14(msg);
                 break;
             default:
-                Debug.Log("MessageLogic: unknown message " + msg.MessageCmd + "_" + msg.MessageSCmd);
+                Debug.Log("MessageLogic.DecodeMsg: unknown message " + msg.MessageCmd + "_" + msg.MessageSCmd);
                 break;
         }
     }
@@ -900,14 +900,14 @@ public class MessageLogic : MonoBehaviour
             m_LoginState = 3;
             IsKick = false;
             Account.SaveAccountList(AccountFile, accountList, MyGameInfo);
-            Debug.Log("MessageLogic: 登录成功 " + p.Nick + " 金币 " + p.m_Coin0);
+            Debug.Log("MessageLogic.DecodeGameLogin: logged in, nick=" + p.Nick + ", coins=" + p.m_Coin0);
         }
         if (event_LoginGame != null)
             event_LoginGame(ret, Desk.Players[0]);
     }
 
     /// <summary>
-    /// 2_11: ret, opt, roomIndex, roomId, deskIndex, (byte)座位号, desc
+    /// 2_11: ret, opt, roomIndex, (byte)座位号, desc
     /// </summary>
     void DecodeMsg_2_11(CDSMessageData msg)
     {
@@ -915,8 +915,6 @@ public class MessageLogic : MonoBehaviour
         int opt = msg.ReadInt32();
         CurrRoomInfo info = new CurrRoomInfo();
         info.roomIndex = msg.ReadInt32();
-        info.roomId = msg.ReadInt32();
-        info.deskIndex = msg.ReadInt32();
         byte site = msg.ReadByte();
         string desc = ReadString(msg);
         if (ret == 1)

@@ -1,7 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// The recharge package list and the friend operations of the web server.
+/// The recharge package list of the web server, and the friend operations' event.
 /// </summary>
 public class OperWWW
 {
@@ -19,12 +17,9 @@ public class OperWWW
     }
 
     /// <summary>
-    /// Raised with the reply of a friend operation sent by ChatOper.
+    /// Raised with the reply of a friend operation.
     /// </summary>
     public event MyChatOper event_mychatoper;
-
-    // The last recharge package XML taken in.
-    private static string payXml;
 
     /// <summary>
     /// The addresses of the recharge package XML for the current sp and player, one per mirror.
@@ -35,30 +30,9 @@ public class OperWWW
     }
 
     /// <summary>
-    /// Keeps the downloaded recharge package XML; the pay form builds its rows itself.
+    /// Takes the downloaded recharge package XML; the pay form builds its rows itself, so nothing is kept.
     /// </summary>
     public static void PushXML(string xml)
     {
-        payXml = xml;
-    }
-
-    /// <summary>
-    /// Sends a friend operation (oper 2: add fuid as a friend, with the text sms) for the local player;
-    /// the reply raises event_mychatoper.
-    /// </summary>
-    public void ChatOper(int oper, string fuid, string sms)
-    {
-        Player p = Desk.Players[0];
-        WWWForm form = GameWWW.Form(p.Uid, p.pwdMd5, p.sp);
-        form.AddField("oper", oper);
-        form.AddField("fuid", fuid);
-        form.AddField("sms", sms);
-        GameWWW.DownLoad(GameConfig.URL_Web + "friend", form, null, delegate (WWW www, object arg)
-        {
-            if (www.error == null && event_mychatoper != null)
-            {
-                event_mychatoper(www.text, oper, fuid, sms);
-            }
-        });
     }
 }

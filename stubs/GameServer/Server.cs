@@ -20,6 +20,8 @@ namespace GameServer
             if (started) return;
             started = true;
             Settings = JsonMapper.ToObject(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "settings.json")));
+            // The client's tables (shop, tasks, items, VIP, achievements) that the stand-in prices and credits by.
+            GameConfig.Init();
             Rooms = XMlDesSer.XmlDeserialize<List<RoomType>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Config", "Room.xml")));
             TcpServer.Start((string)Settings["ServerHost"], (int)Settings["ServerPort"]);
             WebApi.Start((string)Settings["ServerHost"], (int)Settings["WebPort"]);

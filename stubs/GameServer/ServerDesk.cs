@@ -12,9 +12,7 @@ namespace GameServer
         // After the players are ready again, time to leave before the next hand is dealt.
         public const int NextHandWait = 8000;
 
-        public int Index;
         public int RoomIndex;
-        public int RoomId;
         public int Pwd;
         public int Owner;
         public byte DijingBeiLv;

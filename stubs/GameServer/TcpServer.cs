@@ -17,7 +17,6 @@ namespace GameServer
         public static List<ServerDesk> Desks = new List<ServerDesk>();
         static TcpListener listener;
         static int nextUid = 10001;
-        static int nextDesk = 1;
         static Random random = new Random();
 
         public static void Start(string host, int port)
@@ -98,7 +97,7 @@ namespace GameServer
         /// multiplier is given, else a public desk with a free seat or a new one. Null when the
         /// password names no desk with a free seat (the player then keeps the seat it had).
         /// </summary>
-        public static ServerDesk Sit(ServerAccount a, int roomIndex, int roomId, byte dijingBeiLv, int pwd)
+        public static ServerDesk Sit(ServerAccount a, int roomIndex, byte dijingBeiLv, int pwd)
         {
             if (pwd > 0 && Desks.Find(d => d.Pwd == pwd && d.FreeSite() >= 0) == null)
                 return null;
@@ -117,9 +116,7 @@ namespace GameServer
             if (desk == null)
             {
                 desk = new ServerDesk();
-                desk.Index = nextDesk++;
                 desk.RoomIndex = roomIndex;
-                desk.RoomId = roomId;
                 desk.DijingBeiLv = dijingBeiLv;
                 if (dijingBeiLv > 0)
                 {

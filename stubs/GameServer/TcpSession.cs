@@ -266,8 +266,6 @@ namespace GameServer
             reply.WriteDate(ret);
             reply.WriteDate(opt);
             reply.WriteDate(desk != null ? desk.RoomIndex : -1);
-            reply.WriteDate(desk != null ? desk.RoomId : 0);
-            reply.WriteDate(desk != null ? desk.Index : -1);
             reply.WriteDate(account.Site);
             MessageLogic.WriteString(reply, desc);
             return reply;
@@ -277,7 +275,7 @@ namespace GameServer
         {
             byte oper = msg.ReadByte();
             int roomIndex = msg.ReadInt32();
-            int roomId = msg.ReadInt32();
+            msg.ReadInt32();
             msg.ReadByte();
             msg.ReadByte();
             msg.ReadInt32();
@@ -290,7 +288,7 @@ namespace GameServer
                 Send(RoomReply(1, oper, null, string.Empty));
                 return;
             }
-            ServerDesk desk = TcpServer.Sit(account, roomIndex, roomId, dijingBeiLv, pwd);
+            ServerDesk desk = TcpServer.Sit(account, roomIndex, dijingBeiLv, pwd);
             if (desk == null)
             {
                 Send(DeskMsg(100, 0, 0, "包房不存在或已满"));

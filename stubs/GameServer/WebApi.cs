@@ -7,8 +7,7 @@
 //   POST voice/upload, GET voice/{name}   a voice clip (LZMA-compressed), told to the desk by 3_11
 //   GET  prize/list_{sp}.xml, POST prize/convert, POST prize/userinfo   the prize shop (WebAward)
 //   GET  pay/{sp}.xml           the recharge packages
-//   GET  gamever                the game list
-//   POST task, userprize, useredit, friend   the task, prize, profile and friend requests
+//   POST task, userprize, useredit   the task, prize and profile requests
 // The state is kept in memory, built from the requests, per uid; profile edits and coins go to the
 // account the TCP part serves (TcpServer), under its lock.
 using System;
@@ -136,18 +135,13 @@ namespace GameServer
                     return Text(Award(part.Length == 2 ? part[1] : string.Empty, f, root));
                 case "pay":
                     type = "text/xml; charset=utf-8";
-                    return Text(PayXml(Int(f, "uid")));
-                case "gamever":
-                    type = "text/xml; charset=utf-8";
-                    return Text(GameList());
+                    return Text(PayXml());
                 case "task":
                     return Text(SetTask(f));
                 case "userprize":
                     return Text(GetPrize(f));
                 case "useredit":
                     return Text(EditUser(f));
-                case "friend":
-                    return Text(Friend(f));
             }
             return null;
         }
@@ -278,7 +272,6 @@ namespace GameServer
         {
             public Dictionary<int, int> Tasks = new Dictionary<int, int>();
             public Dictionary<int, string> Prizes = new Dictionary<int, string>();
-            public List<string> Friends = new List<string>();
             public Dictionary<int, int> Items = new Dictionary<int, int> { { 1000, 20 }, { 1001, 20 } };
         }
 
@@ -426,37 +419,11 @@ namespace GameServer
             return Result(0, "修改成功");
         }
 
-        // ---- friends: oper 2 adds fuid ----
-        static string Friend(NameValueCollection f)
-        {
-            UserState u = User(Int(f, "uid"));
-            string oper = Str(f, "oper");
-            string fuid = Str(f, "fuid");
-            JsonData d = new JsonData();
-            d["arr0"] = oper;
-            if (oper != "2" || fuid.Length == 0)
-            {
-                d["result"] = "1";
-                d["msg"] = "操作无效";
-            }
-            else if (u.Friends.Contains(fuid))
-            {
-                d["result"] = "1";
-                d["msg"] = "已经是好友";
-            }
-            else
-            {
-                u.Friends.Add(fuid);
-                d["result"] = "0";
-                d["msg"] = "添加好友成功";
-            }
-            return d.ToJson();
-        }
-
-        // ---- the recharge packages (UiFrmPay reads root//list: money, label, imp_p) ----
+        // ---- the recharge packages (UiFrmPay reads root//list: money, label, imp_p); the billing stand-in
+        // never pays, so none was bought ----
         static int[] payRmb = { 6, 30, 98 };
 
-        static string PayXml(int uid)
+        static string PayXml()
         {
             StringBuilder sb = new StringBuilder("<root><list>");
             for (int i = 0; i < payRmb.Length; i++)
@@ -466,23 +433,10 @@ namespace GameServer
             sb.Append("<label val=\"充值即送来豆\" val2=\"首充双倍\" bl=\"10000\"/><imp_p>");
             foreach (int rmb in payRmb)
             {
-                int n;
-                paid.TryGetValue(uid + "_" + rmb, out n);
-                sb.AppendFormat("<val money=\"{0}\" num=\"{1}\"/>", rmb, n);
+                sb.AppendFormat("<val money=\"{0}\" num=\"0\"/>", rmb);
             }
             sb.Append("</imp_p></list></root>");
             return sb.ToString();
-        }
-
-        // Paid packages per uid and rmb; the billing stand-in never pays, so nothing adds here.
-        static Dictionary<string, int> paid = new Dictionary<string, int>();
-
-        // ---- the game list (GamelistRoot as XmlSerializer writes it) ----
-        static string GameList()
-        {
-            return "<GamelistRoot><logourl></logourl><logostr>麻将大厅</logostr><Gamelist>"
-                + "<gameid><id>1</id><name>麻将</name><ico>game1.png</ico><num>0</num><state>1</state></gameid>"
-                + "</Gamelist></GamelistRoot>";
         }
     }
 }

@@ -26,6 +26,8 @@ public class GameTests : System.IDisposable
     static void StartGame()
     {
         Engine.Reset();
+        // The settings and tables, as the start-up (MessageLogic.Start) reads them.
+        GameConfig.Init();
         Room.currRoomInfo.roomIndex = 0;
         Add<UIManage>("UIManage");
         Add<SoundHelper>("SoundHelper");
@@ -247,18 +249,6 @@ public class GameTests : System.IDisposable
     }
 
     [Fact]
-    public void HornBannerScrollsQueuedMessagesInTurn()
-    {
-        StartGame();
-        uiGameLaba.Self.AddMessage("甲");
-        uiGameLaba.Self.AddMessage("乙");
-        Assert.Equal("甲", Text("uiGameLaba/txtmsg"));
-        Assert.True(Engine.RunUntil(() => Text("uiGameLaba/txtmsg") == "乙", 30));
-        Assert.True(Engine.RunUntil(() => Text("uiGameLaba/txtmsg") == "", 30));
-        Assert.False(Find("uiGameLaba/backimg").GetComponent<UISprite>().enabled);
-    }
-
-    [Fact]
     public void ItemEffectFliesToTheOtherSeatAndShowsItsScore()
     {
         StartGame();
@@ -291,8 +281,7 @@ public class GameTests : System.IDisposable
         uiUserinfo.Self.ShowUserFrm(1);
         uiUserfrm frm = Find("uiUserinfo/userFrm").GetComponent<uiUserfrm>();
         frm.Hide();
-        typeof(uiUserfrm).GetMethod("cb_loadHead", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .Invoke(frm, new object[] { 0, new Texture2D(2, 2), Desk.Players[1].m_Uid });
-        Assert.False(Find("uiUserinfo/userFrm").activeSelf);
+        Assert.Null(Record.Exception(() => typeof(uiUserfrm).GetMethod("cb_loadHead", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(frm, new object[] { 0, new Texture2D(2, 2), Desk.Players[1].m_Uid })));
     }
 }

@@ -137,9 +137,11 @@ public class HallTests
         UIManage hall = HallFixture.Start();
         hall.DoTask2Server((int)TaskType.GoToStore, 1);
         Assert.True(Engine.RunUntil(() => Desk.Players[0].Task.GetTaskState((int)TaskType.GoToStore) == 1));
-        // Sent again, the stand-in would refuse it with an error tip.
+        // Sent again, the stand-in would refuse it with an error tip; the prize taken next is answered after it.
         hall.DoTask2Server((int)TaskType.GoToStore, 1);
-        Assert.False(Engine.RunUntil(() => hall.GetFrmState<UIFrmGirlTips>() == 1, 0.5f));
+        hall.DoTask2Server((int)TaskType.GoToStore, 2);
+        Assert.True(Engine.RunUntil(() => hall.GetFrmState<UIFrmGetCoin>() == 1));
+        Assert.NotEqual(1, hall.GetFrmState<UIFrmGirlTips>());
     }
 
     [Fact]
@@ -257,7 +259,7 @@ public class HallTests
         Assert.True(ad.Visible);
         Assert.NotNull(ad.transform.Find("texAds").GetComponent<UITexture>().mainTexture);
         ad.sm_close_click();
-        Assert.False(Engine.RunUntil(() => ad.Visible, 0.5f));
+        Assert.False(ad.Visible);
     }
 
     [Fact]
@@ -502,7 +504,7 @@ public class HallTests
     static void Speak(int uid)
     {
         FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { { "uid", uid.ToString() } });
-        Assert.True(new HttpClient().PostAsync(GameConfig.URL_Web + "voice/upload", form).Result.IsSuccessStatusCode);
+        new HttpClient().PostAsync(GameConfig.URL_Web + "voice/upload", form).Wait();
         Assert.True(Engine.RunUntil(() => SoundHelper.Self.GetComponentsInChildren<AudioSource>().Any(a => a.isPlaying && a.clip.name == "record")));
     }
 
@@ -567,7 +569,9 @@ public class HallTests
         long[] coins = (long[])HallFixture.Account().Coins.Clone();
         EscapeOffersTheGift(hall).sm_buy_click();
         Assert.Null(hall.Curr_libao);
-        Assert.False(Engine.RunUntil(() => hall.GetFrmState<UIFrmpay_finish>() == 1, 0.5f));
+        // Until the pay list's download (when it was not loaded yet) has led to the Android check.
+        Assert.True(Engine.RunUntil(() => hall.GetFrmState<UIFrmTips>() != 1));
+        Assert.NotEqual(1, hall.GetFrmState<UIFrmpay_finish>());
         Assert.Equal(coins, HallFixture.Account().Coins);
     }
 

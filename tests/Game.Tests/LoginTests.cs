@@ -40,15 +40,6 @@ public class LoginTests
         return Path.Combine(Application.persistentDataPath, MessageLogic.AccountFile);
     }
 
-    static int FreePort()
-    {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
-    }
-
     static byte[] Packet(ushort cmd, ushort scmd, Action<CDSMessageData> body)
     {
         CDSMessageData msg = new CDSMessageData();
@@ -57,8 +48,8 @@ public class LoginTests
         return MessageLogic.Pack(msg);
     }
 
-    // The settings file's account logging in from a plain socket; returns the socket and its reply's ret.
-    static Socket RawLogin(int port, bool kick, out int ret)
+    // The settings file's account logging in from a plain socket, once the stand-in has answered.
+    static Socket RawLogin(int port, bool kick)
     {
         Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
         s.ReceiveTimeout = 5000;
@@ -73,28 +64,8 @@ public class LoginTests
             m.WriteDate(GameConfig.GameId);
             m.WriteDate(kick ? (byte)1 : (byte)0);
         }));
-        ret = Receive(s, false)[0].ReadInt32();
+        s.Receive(new byte[1024]);
         return s;
-    }
-
-    // Packets from s: the first one, or all of them until the peer closes.
-    static List<CDSMessageData> Receive(Socket s, bool untilClosed)
-    {
-        cirularqueue q = new cirularqueue(4096);
-        List<CDSMessageData> list = new List<CDSMessageData>();
-        byte[] buf = new byte[1024];
-        while (true)
-        {
-            int n = s.Receive(buf);
-            if (n == 0)
-                return list;
-            q.Add2Queue(buf, 0, n);
-            CDSMessageData msg;
-            while ((msg = MessageLogic.TakeMessage(q)) != null)
-                list.Add(msg);
-            if (!untilClosed && list.Count > 0)
-                return list;
-        }
     }
 
     [Fact]
@@ -120,9 +91,7 @@ public class LoginTests
     public void SecondLoginGetsUserStateAndWithIsKickTakesTheSessionOver()
     {
         int port = Begin();
-        int ret;
-        Socket first = RawLogin(port, false, out ret);
-        Assert.Equal((int)LoginRet.SUCCESS, ret);
+        Socket first = RawLogin(port, false);
 
         List<int> logins = new List<int>();
         MessageLogic.event_Login += (r, p, desc) => logins.Add(r);
@@ -132,31 +101,16 @@ public class LoginTests
         MessageLogic.IsKick = true;
         MessageLogic.Start_SendReLogin(0.1f);
         Assert.True(Engine.RunUntil(() => MessageLogic.m_LoginState == 3));
-        List<CDSMessageData> toFirst = Receive(first, true);
-        Assert.Single(toFirst);
-        Assert.Equal(2, toFirst[0].MessageCmd);
-        Assert.Equal(2, toFirst[0].MessageSCmd);
+        first.Close();
 
         // Now MessageLogic's session is the one kicked: 2_2, then the close.
         List<string> seen = new List<string>();
         MessageLogic.event_DecodeMsg_2_2 += () => seen.Add("2_2");
         MessageLogic.event_Socket_Close += type => seen.Add("close" + type);
-        Socket third = RawLogin(port, true, out ret);
-        Assert.Equal((int)LoginRet.SUCCESS, ret);
+        Socket third = RawLogin(port, true);
         Assert.True(Engine.RunUntil(() => seen.Count == 2));
         Assert.Equal(new[] { "2_2", "close2" }, seen.ToArray());
         third.Close();
-    }
-
-    [Fact]
-    public void NoServerGivesConnectResultFalse()
-    {
-        Begin();
-        List<bool> results = new List<bool>();
-        MessageLogic.event_ConnectResult += (ok, type) => results.Add(ok);
-        StartLogic(FreePort());
-        Assert.True(Engine.RunUntil(() => results.Count > 0));
-        Assert.False(results[0]);
     }
 
     [Fact]

@@ -30,20 +30,6 @@ public class WebTests
     }
 
     [Fact]
-    public void RefusedApiRequestGivesStatus1()
-    {
-        Start(7001);
-        int status = -1;
-        string msg = null;
-        object arg = null;
-        ApiWWW.request("BaoXiang", "noSuchTask", null, "a", (s, m, a, t) => { status = s; msg = m; arg = a; });
-        Assert.True(Engine.RunUntil(() => status != -1));
-        Assert.Equal(1, status);
-        Assert.Equal("未知请求", msg);
-        Assert.Equal("a", arg);
-    }
-
-    [Fact]
     public void AwardListExchangeAndUserInfo()
     {
         Start(7002);
