@@ -10,14 +10,10 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset,
         Linear,
         InSine,
         OutSine,
-        InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
     }
 
     public enum LoopType
@@ -133,9 +129,6 @@ namespace DG.Tweening
                 case Ease.Linear: return t;
                 case Ease.InSine: return 1f - (float)Math.Cos(t * halfPi);
                 case Ease.OutSine: return (float)Math.Sin(t * halfPi);
-                case Ease.InOutSine: return -0.5f * ((float)Math.Cos(Math.PI * t) - 1f);
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
                 default: return -t * (t - 2f);
             }
         }

@@ -228,15 +228,6 @@ public class TweenRotation : UITweener
     {
         transform.localRotation = Quaternion.Euler(Vector3.LerpUnclamped(from, to, factor));
     }
-
-    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
-    {
-        TweenRotation comp = Begin<TweenRotation>(go, duration);
-        comp.from = go.transform.localEulerAngles;
-        comp.to = rot.eulerAngles;
-        if (duration <= 0f) comp.JumpToEnd();
-        return comp;
-    }
 }
 
 public class TweenScale : UITweener

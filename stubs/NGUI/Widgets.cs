@@ -11,8 +11,6 @@ public class UIWidget : MonoBehaviour
     protected int mWidth = 100;
     [SerializeField]
     protected int mHeight = 100;
-    [SerializeField]
-    protected int mDepth;
 
     public Color color
     {
@@ -36,12 +34,6 @@ public class UIWidget : MonoBehaviour
     {
         get { return mHeight; }
         set { mHeight = value; }
-    }
-
-    public int depth
-    {
-        get { return mDepth; }
-        set { mDepth = value; }
     }
 }
 

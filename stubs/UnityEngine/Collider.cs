@@ -17,19 +17,11 @@ namespace UnityEngine
     {
         [SerializeField]
         Vector3 mSize = Vector3.one;
-        [SerializeField]
-        Vector3 mCenter;
 
         public Vector3 size
         {
             get { return mSize; }
             set { mSize = value; }
-        }
-
-        public Vector3 center
-        {
-            get { return mCenter; }
-            set { mCenter = value; }
         }
     }
 }

@@ -1,7 +1,5 @@
 // Stands in for UnityEngine.Component and UnityEngine.Behaviour: a part of a GameObject;
 // a Behaviour can be enabled and disabled (OnEnable/OnDisable).
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -29,34 +27,14 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return go.GetComponent(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return go.GetComponentInChildren<T>();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentInChildren<T>(includeInactive);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return go.GetComponentsInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            go.SendMessage(methodName);
         }
     }
 

@@ -1,5 +1,5 @@
 // The stand-in's own entry (not a Unity API): runs frames for the host and the tests, and holds the
-// engine's state: live objects, behaviours, coroutines, invokes, deferred destroys, scenes, keys.
+// engine's state: live objects, behaviours, coroutines, deferred destroys, scenes, keys.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -17,21 +17,12 @@ namespace UnityEngine
         static readonly List<Behaviour> behaviours = new List<Behaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Object> destroyQueue = new List<Object>();
-        static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Action> nextFrame = new List<Action>();
         static readonly List<Action> endOfFrame = new List<Action>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-
-        class Invocation
-        {
-            public MonoBehaviour host;
-            public string method;
-            public double due;
-            public float repeat;
-        }
 
         /// <summary>Set by Application.Quit; the host's loop ends on it.</summary>
         public static bool QuitRequested { get; set; }
@@ -42,7 +33,7 @@ namespace UnityEngine
         /// <summary>Raised by Reset so the other stand-ins drop their state.</summary>
         internal static event Action Resetting;
 
-        /// <summary>Runs one frame: Start, FixedUpdate, Update, invokes, coroutines, LateUpdate, tweens,
+        /// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, LateUpdate, tweens,
         /// camera pre-render, end of frame, deferred destroys.</summary>
         public static void Frame()
         {
@@ -66,7 +57,6 @@ namespace UnityEngine
             {
                 if (Ready(b)) Send(b, "Update");
             }
-            RunInvokes();
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.Ready(false)) c.Step();
@@ -125,7 +115,6 @@ namespace UnityEngine
             behaviours.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
-            invokes.Clear();
             nextFrame.Clear();
             endOfFrame.Clear();
             scenes.Clear();
@@ -213,15 +202,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        internal static GameObject FindObject(string name)
-        {
-            foreach (GameObject g in objects)
-            {
-                if (!g.destroyed && g.name == name && g.activeInHierarchy) return g;
-            }
-            return null;
         }
 
         static bool Ready(Behaviour b)
@@ -385,37 +365,6 @@ namespace UnityEngine
             foreach (Transform child in g.transform.children.ToArray()) DestroyTree(child.gameObject);
             g.destroyed = true;
             objects.Remove(g);
-        }
-
-        internal static void AddInvoke(MonoBehaviour host, string method, float time, float repeat)
-        {
-            invokes.Add(new Invocation { host = host, method = method, due = Time.timeAsDouble + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour host, string method)
-        {
-            invokes.RemoveAll(i => i.host == (object)host && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour host, string method)
-        {
-            return invokes.Exists(i => i.host == (object)host && i.method == method);
-        }
-
-        static void RunInvokes()
-        {
-            foreach (Invocation i in invokes.ToArray())
-            {
-                if (i.host.destroyed)
-                {
-                    invokes.Remove(i);
-                    continue;
-                }
-                if (Time.timeAsDouble < i.due - 1e-6 || !i.host.gameObject.activeInHierarchy) continue;
-                if (i.repeat > 0) i.due += i.repeat;
-                else invokes.Remove(i);
-                Send(i.host, i.method);
-            }
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stands in for UnityEngine.MonoBehaviour: the script base class. The engine calls its messages
 // (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy) by name;
-// it runs coroutines and Invoke.
+// it runs coroutines.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -29,11 +29,6 @@ namespace UnityEngine
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in routines.ToArray()) c.Stop();
-        }
-
-        public void Invoke(string methodName, float time)
-        {
-            Engine.AddInvoke(this, methodName, time, -1f);
         }
     }
 }

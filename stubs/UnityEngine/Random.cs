@@ -10,11 +10,5 @@ namespace UnityEngine
         {
             return max <= min ? min : rng.Next(min, max);
         }
-
-        /// <summary>min..max, both included.</summary>
-        public static float Range(float min, float max)
-        {
-            return min + (float)rng.NextDouble() * (max - min);
-        }
     }
 }

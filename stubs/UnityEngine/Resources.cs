@@ -107,11 +107,6 @@ namespace UnityEngine
     {
         readonly byte[] data;
 
-        public TextAsset(string text)
-        {
-            data = Encoding.UTF8.GetBytes(text);
-        }
-
         internal TextAsset(byte[] bytes)
         {
             data = bytes;
@@ -124,11 +119,6 @@ namespace UnityEngine
                 bool bom = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF;
                 return bom ? Encoding.UTF8.GetString(data, 3, data.Length - 3) : Encoding.UTF8.GetString(data);
             }
-        }
-
-        public byte[] bytes
-        {
-            get { return data; }
         }
     }
 }

@@ -4,7 +4,6 @@ namespace UnityEngine
     public static class Time
     {
         internal static double timeAsDouble;
-        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 
         public static float time
         {

@@ -70,11 +70,6 @@ namespace UnityEngine
             return b == 0f ? 0f : a / b;
         }
 
-        public void SetParent(Transform p)
-        {
-            SetParent(p, true);
-        }
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentT) return;

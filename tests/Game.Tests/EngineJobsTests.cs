@@ -33,8 +33,8 @@ public class EngineJobsTests
         button.target = target;
         button.state = false;
 
-        button.SendMessage("OnClick");
-        button.SendMessage("OnClick");
+        button.gameObject.SendMessage("OnClick");
+        button.gameObject.SendMessage("OnClick");
 
         Assert.False(target.activeSelf);
     }

@@ -62,7 +62,7 @@ public class GameTests : System.IDisposable
 
     static UIManage Sit(UIManage hall)
     {
-        hall.GetFrm<UIFrmRoom>().transform.Find("btnRoom0").SendMessage("OnClick");
+        hall.GetFrm<UIFrmRoom>().transform.Find("btnRoom0").gameObject.SendMessage("OnClick");
         Assert.True(Engine.RunUntil(() => GameRun.Self != null && Room.currRoomInfo.roomIndex == 0));
         return hall;
     }
@@ -195,7 +195,7 @@ public class GameTests : System.IDisposable
         Click("uiSuanfen/fenFrm/btnClose");
         UIFrmPayOne pay = hall.GetFrm<UIFrmPayOne>();
         Assert.True(pay.Visible);
-        pay.transform.Find("btnClose").SendMessage("OnClick");
+        pay.transform.Find("btnClose").gameObject.SendMessage("OnClick");
         UIFrmGirlTips tip = hall.GetFrm<UIFrmGirlTips>();
         Assert.True(Engine.RunUntil(() => tip.Visible));
         Assert.Equal(string.Format(ConstString.Constring.strGetDiBao, 2000), tip.transform.Find("lbMsg").GetComponent<UILabel>().text);
@@ -212,7 +212,7 @@ public class GameTests : System.IDisposable
             GameServer.WebApi.AddBoxProgress(Desk.Players[0].Uid, 0);
         }
         UIManage hall = UIManage.Self;
-        hall.GetFrm<UIFrmRoom>().transform.Find("btnRoom0").SendMessage("OnClick");
+        hall.GetFrm<UIFrmRoom>().transform.Find("btnRoom0").gameObject.SendMessage("OnClick");
         BaoXiangManager box = BaoXiangManager.Self;
         Assert.True(Engine.RunUntil(() => box.UserJd != null && box.Done == 2));
 
@@ -221,9 +221,9 @@ public class GameTests : System.IDisposable
         box.Frm.GetComponentInChildren<UIBaoXiangItem>().gameObject.SendMessage("OnClick");
         GameObject detail = box.Frm.transform.Find("detailContent").gameObject;
         Assert.True(detail.activeSelf);
-        detail.transform.Find("btnCloseDetail").SendMessage("OnClick");
+        detail.transform.Find("btnCloseDetail").gameObject.SendMessage("OnClick");
         Assert.False(detail.activeSelf);
-        box.Frm.transform.Find("mainContent/btnClose").SendMessage("OnClick");
+        box.Frm.transform.Find("mainContent/btnClose").gameObject.SendMessage("OnClick");
 
         Assert.True(Engine.RunUntil(() => box.Done == 3, 30));
         box.Icon.gameObject.SendMessage("OnClick");

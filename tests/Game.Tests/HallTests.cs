@@ -38,7 +38,7 @@ public class HallTests
     {
         T edit = hall.GetFrm<T>();
         edit.GetComponentInChildren<UIInput>().value = text;
-        edit.SendMessage("sm_ok_click");
+        edit.gameObject.SendMessage("sm_ok_click");
     }
 
     static UIFrmGirlTips Tip(UIManage hall)
@@ -448,7 +448,7 @@ public class HallTests
     {
         EnterRoom(HallFixture.Start());
         Socket other = SitBeside("hallchat");
-        UIFrmGameChat.Self.transform.Find("btnChat").SendMessage("OnClick");
+        UIFrmGameChat.Self.transform.Find("btnChat").gameObject.SendMessage("OnClick");
         GameObject phrase = Object.FindObjectsOfType<UILabel>().First(l => l.gameObject.name.StartsWith("UILabelDuanYu") && l.gameObject.activeInHierarchy).gameObject;
         string text = phrase.GetComponent<UILabel>().text;
         phrase.SendMessage("OnClick");

@@ -1,11 +1,8 @@
-// Stands in for UnityEngine.SceneManagement.SceneManager: loading a scene calls the builder the host registered.
+// Stands in for UnityEngine.SceneManagement: the namespace that message bodies of the first commit import
+// (nothing of it is called; the code loads scenes through Application).
 namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName)
-        {
-            Engine.BuildScene(sceneName);
-        }
     }
 }
