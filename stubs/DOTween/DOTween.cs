@@ -107,7 +107,7 @@ namespace DG.Tweening
             tw = new Tweener(target, duration, () =>
             {
                 from = target.eulerAngles;
-                to = tw.isRelative || mode == RotateMode.WorldAxisAdd || mode == RotateMode.LocalAxisAdd ? from + endValue : endValue;
+                to = tw.isRelative ? from + endValue : endValue;
                 if (mode == RotateMode.Fast) to = from + new Vector3(Short(to.x - from.x), Short(to.y - from.y), Short(to.z - from.z));
             }, k => target.eulerAngles = from + (to - from) * k);
             return tw;

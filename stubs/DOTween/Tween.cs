@@ -19,7 +19,6 @@ namespace DG.Tweening
     public enum LoopType
     {
         Restart,
-        Yoyo,
         Incremental,
     }
 
@@ -27,8 +26,6 @@ namespace DG.Tweening
     {
         Fast,
         FastBeyond360,
-        WorldAxisAdd,
-        LocalAxisAdd,
     }
 
     public abstract class Tween
@@ -169,7 +166,6 @@ namespace DG.Tweening
         {
             if (TargetGone) return;
             float p = duration > 0f ? t / duration : 1f;
-            if (loopType == LoopType.Yoyo && loop % 2 == 1) p = 1f - p;
             float e = Evaluate(ease, p);
             set(loopType == LoopType.Incremental ? loop + e : e);
         }

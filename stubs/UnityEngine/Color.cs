@@ -1,6 +1,4 @@
-// Stands in for UnityEngine.Color and UnityEngine.Color32: float and byte colours, with Unity's conversions.
-using System;
-
+// Stands in for UnityEngine.Color and UnityEngine.Color32: float and byte colours, with Unity's conversion of bytes to floats.
 namespace UnityEngine
 {
     public struct Color
@@ -24,16 +22,6 @@ namespace UnityEngine
         public static implicit operator Color(Color32 c)
         {
             return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        }
-
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32(To255(c.r), To255(c.g), To255(c.b), To255(c.a));
-        }
-
-        static byte To255(float f)
-        {
-            return (byte)Math.Round(Mathf.Clamp01(f) * 255f);
         }
 
         public override bool Equals(object other)

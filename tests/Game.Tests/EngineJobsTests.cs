@@ -46,7 +46,7 @@ public class EngineJobsTests
 
         Engine.RunFrames(10);
 
-        Assert.Equal(2.5f, ani.transform.localEulerAngles.z, 3);
+        Assert.Equal(2.5f, ani.transform.localRotation.eulerAngles.z, 3);
     }
 
     [Fact]
