@@ -10,20 +10,15 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset,
         Linear,
         InSine,
         OutSine,
-        InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
     }
 
     public enum LoopType
     {
         Restart,
-        Yoyo,
         Incremental,
     }
 
@@ -31,8 +26,6 @@ namespace DG.Tweening
     {
         Fast,
         FastBeyond360,
-        WorldAxisAdd,
-        LocalAxisAdd,
     }
 
     public abstract class Tween
@@ -133,9 +126,6 @@ namespace DG.Tweening
                 case Ease.Linear: return t;
                 case Ease.InSine: return 1f - (float)Math.Cos(t * halfPi);
                 case Ease.OutSine: return (float)Math.Sin(t * halfPi);
-                case Ease.InOutSine: return -0.5f * ((float)Math.Cos(Math.PI * t) - 1f);
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
                 default: return -t * (t - 2f);
             }
         }
@@ -176,7 +166,6 @@ namespace DG.Tweening
         {
             if (TargetGone) return;
             float p = duration > 0f ? t / duration : 1f;
-            if (loopType == LoopType.Yoyo && loop % 2 == 1) p = 1f - p;
             float e = Evaluate(ease, p);
             set(loopType == LoopType.Incremental ? loop + e : e);
         }

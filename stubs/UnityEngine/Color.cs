@@ -1,6 +1,4 @@
-// Stands in for UnityEngine.Color and UnityEngine.Color32: float and byte colours, with Unity's conversions.
-using System;
-
+// Stands in for UnityEngine.Color and UnityEngine.Color32: float and byte colours, with Unity's conversion of bytes to floats.
 namespace UnityEngine
 {
     public struct Color
@@ -21,29 +19,9 @@ namespace UnityEngine
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color black { get { return new Color(0, 0, 0, 1); } }
-        public static bool operator ==(Color x, Color y)
-        {
-            return Math.Abs(x.r - y.r) < 1e-5f && Math.Abs(x.g - y.g) < 1e-5f && Math.Abs(x.b - y.b) < 1e-5f && Math.Abs(x.a - y.a) < 1e-5f;
-        }
-
-        public static bool operator !=(Color x, Color y)
-        {
-            return !(x == y);
-        }
-
         public static implicit operator Color(Color32 c)
         {
             return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        }
-
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32(To255(c.r), To255(c.g), To255(c.b), To255(c.a));
-        }
-
-        static byte To255(float f)
-        {
-            return (byte)Math.Round(Mathf.Clamp01(f) * 255f);
         }
 
         public override bool Equals(object other)
