@@ -517,7 +517,7 @@ public class HallTests
         EnterRoom(hall);
         uiUserItem head = uiUserinfo.Self.transform.Find("userArr1").GetComponent<uiUserItem>();
         Assert.True(Engine.RunUntil(() => head.gameObject.activeSelf));
-        uiUserfrm frm = uiUserinfo.Self.GetComponentInChildren<uiUserfrm>(true);
+        uiUserfrm frm = uiUserinfo.Self.transform.Find("userFrm").GetComponent<uiUserfrm>();
         head.sm_userClick();
         frm.sm_flower_click();
         UILabel score = uiEffObj.Self.transform.Find("userArr1/piaofen").GetComponent<UILabel>();
