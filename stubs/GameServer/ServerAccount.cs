@@ -7,7 +7,6 @@ namespace GameServer
     public class ServerAccount
     {
         public int Uid;
-        public string UserId;
         public string Pwd;
         public string Nick;
         public int Sp;

@@ -63,7 +63,6 @@ namespace GameServer
         {
             ServerAccount a = new ServerAccount();
             a.Uid = nextUid++;
-            a.UserId = userid;
             a.Pwd = pwd;
             a.Nick = nick.Length > 0 ? nick : "玩家" + a.Uid;
             a.Sp = sp;
