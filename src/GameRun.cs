@@ -31,14 +31,14 @@ public class GameRun : MonoBehaviour
             self = this;
         MessageLogic.event_DecodeMsg_2_72 += new Event_DecodeMsg_2_72(MessageLogic_event_DecodeMsg_2_72);
         MessageLogic.event_DecodeMsg_2_73 += new Event_DecodeMsg_2_73(MessageLogic_event_DecodeMsg_2_73);
-        MessageLogic.event_GameState += MessageLogic_event_GameState;
-        MessageLogic.event_DecodeMsg_3_3 += MessageLogic_event_DecodeMsg_3_3;
-        MessageLogic.event_DecodeMsg_3_4 += MessageLogic_event_DecodeMsg_3_4;
-        MessageLogic.event_DecodeMsg_3_5 += MessageLogic_event_DecodeMsg_3_5;
-        MessageLogic.event_DecodeMsg_3_6 += MessageLogic_event_DecodeMsg_3_6;
-        MessageLogic.event_DecodeMsg_3_12 += MessageLogic_event_DecodeMsg_3_12;
-        MessageLogic.event_DecodeMsg_3_13 += MessageLogic_event_DecodeMsg_3_13;
-        MessageLogic.event_DecodeMsg_3_14 += MessageLogic_event_DecodeMsg_3_14;
+        MessageLogic.event_GameState += new Event_GameState(MessageLogic_event_GameState);
+        MessageLogic.event_DecodeMsg_3_3 += new Event_DecodeMsg_3_3(MessageLogic_event_DecodeMsg_3_3);
+        MessageLogic.event_DecodeMsg_3_4 += new Event_DecodeMsg_3_4(MessageLogic_event_DecodeMsg_3_4);
+        MessageLogic.event_DecodeMsg_3_5 += new Event_DecodeMsg_3_5(MessageLogic_event_DecodeMsg_3_5);
+        MessageLogic.event_DecodeMsg_3_6 += new Event_DecodeMsg_3_6(MessageLogic_event_DecodeMsg_3_6);
+        MessageLogic.event_DecodeMsg_3_12 += new Event_DecodeMsg_3_12(MessageLogic_event_DecodeMsg_3_12);
+        MessageLogic.event_DecodeMsg_3_13 += new Event_DecodeMsg_3_13(MessageLogic_event_DecodeMsg_3_13);
+        MessageLogic.event_DecodeMsg_3_14 += new Event_DecodeMsg_3_14(MessageLogic_event_DecodeMsg_3_14);
     }
 
     void OnDestroy()
@@ -47,14 +47,14 @@ public class GameRun : MonoBehaviour
         MessageLogic.event_DecodeMsg_2_73 -= new Event_DecodeMsg_2_73(MessageLogic_event_DecodeMsg_2_73);
         if (self == this)
             self = null;
-        MessageLogic.event_GameState -= MessageLogic_event_GameState;
-        MessageLogic.event_DecodeMsg_3_3 -= MessageLogic_event_DecodeMsg_3_3;
-        MessageLogic.event_DecodeMsg_3_4 -= MessageLogic_event_DecodeMsg_3_4;
-        MessageLogic.event_DecodeMsg_3_5 -= MessageLogic_event_DecodeMsg_3_5;
-        MessageLogic.event_DecodeMsg_3_6 -= MessageLogic_event_DecodeMsg_3_6;
-        MessageLogic.event_DecodeMsg_3_12 -= MessageLogic_event_DecodeMsg_3_12;
-        MessageLogic.event_DecodeMsg_3_13 -= MessageLogic_event_DecodeMsg_3_13;
-        MessageLogic.event_DecodeMsg_3_14 -= MessageLogic_event_DecodeMsg_3_14;
+        MessageLogic.event_GameState -= new Event_GameState(MessageLogic_event_GameState);
+        MessageLogic.event_DecodeMsg_3_3 -= new Event_DecodeMsg_3_3(MessageLogic_event_DecodeMsg_3_3);
+        MessageLogic.event_DecodeMsg_3_4 -= new Event_DecodeMsg_3_4(MessageLogic_event_DecodeMsg_3_4);
+        MessageLogic.event_DecodeMsg_3_5 -= new Event_DecodeMsg_3_5(MessageLogic_event_DecodeMsg_3_5);
+        MessageLogic.event_DecodeMsg_3_6 -= new Event_DecodeMsg_3_6(MessageLogic_event_DecodeMsg_3_6);
+        MessageLogic.event_DecodeMsg_3_12 -= new Event_DecodeMsg_3_12(MessageLogic_event_DecodeMsg_3_12);
+        MessageLogic.event_DecodeMsg_3_13 -= new Event_DecodeMsg_3_13(MessageLogic_event_DecodeMsg_3_13);
+        MessageLogic.event_DecodeMsg_3_14 -= new Event_DecodeMsg_3_14(MessageLogic_event_DecodeMsg_3_14);
     }
 
     /// <summary>
