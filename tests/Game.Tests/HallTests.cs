@@ -522,7 +522,7 @@ public class HallTests
         frm.sm_flower_click();
         UILabel score = uiEffObj.Self.transform.Find("userArr1/piaofen").GetComponent<UILabel>();
         Assert.True(Engine.RunUntil(() => score.gameObject.activeSelf && score.text == "+1"));
-        Assert.Null(Desk.Players[0].Bag.FindItem(5));
+        Assert.True(Engine.RunUntil(() => Desk.Players[0].Bag.FindItem(5) == null));
 
         head.sm_userClick();
         Assert.True(Engine.RunUntil(() => Label(frm, "txtCharm") == "1"));
