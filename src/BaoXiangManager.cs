@@ -181,11 +181,9 @@ public class BaoXiangManager
     private bool isReqUserJd = false;
     public void getUserJd(int type)
     {
-        if (isReqUserJd) return;
-        isReqUserJd = true;
-        // Throws when the current room has no box; the request flag then stays set and later calls
-        // are dropped.
         BaoXiangBoxInfo info = getBoxInfoCurRoom();
+        if (isReqUserJd || info == null) return;
+        isReqUserJd = true;
         var pars = new System.Collections.Generic.Dictionary<string, string>()
         {
             { "boxid", info.id.ToString() }
@@ -217,9 +215,9 @@ public class BaoXiangManager
     private bool isReqBoxPrize = false;
     public void getBoxPrize(bool isShow)
     {
-        if (isReqBoxPrize) return;
-        isReqBoxPrize = true;
         BaoXiangBoxInfo info = getBoxInfoCurRoom();
+        if (isReqBoxPrize || info == null) return;
+        isReqBoxPrize = true;
         var pars = new System.Collections.Generic.Dictionary<string, string>()
         {
             { "boxid", info.id.ToString() }

@@ -6,6 +6,7 @@ public class ConstStr
     public string strAskPrize;
     public string strBaoFangTip1;
     public string strBaoFangTip2;
+    public string strBaoFangHao;        //{0} 房号
     public string strCaifuIndex;        //{0} 名次
     public string strCaifuIndex1;       //{0} 名次
     public string strCoinRank;

@@ -8,6 +8,7 @@ public class Desk
     public static int DeskPwd;      //包房号
     public static int DeskType;     //0 普通桌, 1 包房
     public static int Owner;        //包房房主的 Uid
+    public static int Dijin;        //桌子的底金, 包房的由房主设置
 
     /// <summary>
     /// 玩家数据变化

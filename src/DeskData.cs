@@ -24,7 +24,7 @@ public class DeskData
     public List<byte> GangArr = new List<byte>();
 
     /// <summary>
-    /// 底金: the base stake of the room the player is in, 0 outside a room.
+    /// 底金: the base stake of the room the player is in (a private room's is its desk's), 0 outside a room.
     /// </summary>
     public int DeskDijin
     {
@@ -35,7 +35,7 @@ public class DeskData
             {
                 return 0;
             }
-            return (int)room.DiJin;
+            return Desk.DeskType == 1 ? Desk.Dijin : (int)room.DiJin;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -91,14 +92,25 @@ public class GameRun : MonoBehaviour
     }
 
     /// <summary>
-    /// 接管座位后: 重新显示座位, 以及已定的倍数和缺门
+    /// 接管座位后: 重新显示座位, 局中的底金, 以及已定的倍数和缺门
     /// </summary>
     void MessageLogic_event_DecodeMsg_3_6(bool inHand, int[] bei, byte[] que)
     {
         uiUserinfo.Self.Reconnect();
+        if (inHand)
+            StartCoroutine(reShowDijin());
         uiUserinfo.Self.ReShowUserBei(bei);
         if (que[0] > 0)
             uiUserinfo.Self.ReShowDingque(que);
+    }
+
+    /// <summary>
+    /// 底金: 下一帧, 在刚载入的 uiBtnFunction 开始(Start)之后
+    /// </summary>
+    IEnumerator reShowDijin()
+    {
+        yield return null;
+        uiBtnFunction.Self.ReShow();
     }
 
     void MessageLogic_event_DecodeMsg_3_12(byte oper, int seconds)
@@ -153,6 +165,7 @@ public class GameRun : MonoBehaviour
     {
         gameUI.SetActive(false);
         gameCamera.gameObject.SetActive(false);
+        uiGameBegin.Self.gameObject.SetActive(false);
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ public class MessageLogic : MonoBehaviour
     /// </summary>
     public const ushort SCMD_GAME_STATE = 12;
     /// <summary>
-    /// 2_13 包房: type, 密码, 房主 uid, desc
+    /// 2_13 桌子, 坐下时: type, 包房的密码(普通桌为 0), 房主 uid, 底金, desc
     /// </summary>
     public const ushort SCMD_DESK = 13;
     /// <summary>
@@ -38,6 +38,10 @@ public class MessageLogic : MonoBehaviour
     /// 2_71 下行的物品, 登录后和每次变化后: 持有的物品(见 ReadItems), 收到的礼物(同)
     /// </summary>
     public const ushort SCMD_ITEMS = 71;
+    /// <summary>
+    /// 2_75 下行的任务状态, 登录后: 个数 n, n 个 (任务编号, 状态), 写入 Desk.Players[0].Task
+    /// </summary>
+    public const ushort SCMD_TASKS = 75;
     /// <summary>
     /// 2_72 下行的喇叭, 发给每个在线的玩家: 发送者昵称, 内容
     /// </summary>
@@ -632,6 +636,7 @@ public class MessageLogic : MonoBehaviour
                     int type = msg.ReadInt32();
                     Desk.DeskPwd = msg.ReadInt32();
                     Desk.Owner = msg.ReadInt32();
+                    Desk.Dijin = msg.ReadInt32();
                     Desk.DeskType = Desk.DeskPwd > 0 ? 1 : 0;
                     string desc = ReadString(msg);
                     if (event_Desk != null)
@@ -703,6 +708,17 @@ public class MessageLogic : MonoBehaviour
             case 2000 + SCMD_ITEMS:
                 ReadItems(msg, Desk.Players[0].Bag.ItemList);
                 ReadItems(msg, Desk.Players[0].Bag.RevItemList);
+                break;
+            case 2000 + SCMD_TASKS:
+                {
+                    Desk.Players[0].Task.States.Clear();
+                    int n = msg.ReadInt32();
+                    for (int i = 0; i < n; i++)
+                    {
+                        int taskid = msg.ReadInt32();
+                        Desk.Players[0].Task.States[taskid] = msg.ReadInt32();
+                    }
+                }
                 break;
             case 2000 + SCMD_LABA:
                 {
@@ -977,7 +993,7 @@ public class MessageLogic : MonoBehaviour
 
     /// <summary>
     /// 3_7: ret, uid, 金币 0, 魅力 3, vip 经验 6, 魅力等级, 胜, 负, 签名, 上传的头像, 收到的礼物(见 ReadItems).
-    /// 写入牌桌上的该玩家. 服务器给自己加了金币(任务, 奖励)时也发来自己的 3_7.
+    /// 写入牌桌上的该玩家, 并通知玩家数据变化. 服务器给自己加了金币(任务, 奖励, 兑换)时也发来自己的 3_7.
     /// </summary>
     void DecodeMsg_3_7(CDSMessageData msg)
     {
@@ -1006,6 +1022,7 @@ public class MessageLogic : MonoBehaviour
         p.Autograph = ReadString(msg);
         p.Newhead = ReadString(msg);
         ReadItems(msg, p.Bag.RevItemList);
+        Desk.PlayerChange(p, (int)TaskVal.pInfo);
         if (event_DecodeMsg_3_7 != null)
             event_DecodeMsg_3_7(ret, p);
     }

@@ -49,6 +49,7 @@ public class UIFrmCharteredRoom : UIFrmBase
             if (Desk.DeskPwd > 0 && isCreateing)
             {
                 Hide();
+                UIManage.Self.GetFrm<UIFrmGirlTips>().Show(1, string.Format(ConstString.Constring.strBaoFangHao, Desk.DeskPwd));
             }
             isCreateing = false;
         }

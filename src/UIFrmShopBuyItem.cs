@@ -30,16 +30,12 @@ public class UIFrmShopBuyItem : UIFrmBase
     }
 
     /// <summary>
-    /// 购买的结果: 买到时大厅的金币重新显示, 并显示购买结果; 否则显示服务器给的原因
+    /// 购买的结果: 买到时显示购买结果, 否则显示服务器给的原因
     /// </summary>
     void MessageLogic_event_DecodeMsg_2_70(int ret, int itemid, int num, int cointype, int coinval, string desc)
     {
         if (ret == 1)
         {
-            if (UIManage.Self.GetFrmState<UIFrmSystem>() == (int)UIFrmHide.Visible)
-            {
-                UIManage.Self.GetFrm<UIFrmSystem>().Show();
-            }
             ShopItem item = GameConfig.ShopList.Find(s => s.Itemid == itemid);
             UIManage.Self.GetFrm<UIFrmBuyResult>().Show(item, num, cointype, coinval, desc);
         }

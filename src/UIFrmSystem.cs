@@ -27,7 +27,7 @@ public class UIFrmSystem : UIFrmBase
     protected override void Init()
     {
         base.Init();
-        MessageLogic.event_DecodeMsg_3_7 += new Event_DecodeMsg_3_7(MessageLogic_event_DecodeMsg_3_7);
+        Desk.event_DeskPlayerChangeInfo += new Event_Player_Change(Desk_event_DeskPlayerChangeInfo);
     }
 
     public override void Show()
@@ -38,9 +38,9 @@ public class UIFrmSystem : UIFrmBase
     }
 
     /// <summary>
-    /// The server's data of the player itself (coins it was given) arrived.
+    /// The player's own data changed (coins it was given or spent).
     /// </summary>
-    void MessageLogic_event_DecodeMsg_3_7(int ret, Player player)
+    void Desk_event_DeskPlayerChangeInfo(Player player, int type)
     {
         if (player == Desk.Players[0])
         {

@@ -6,6 +6,9 @@
 //   type <object> <text>            typed text into the active UIInput on the object of that name
 //   send <object> <method> <text>   a message from the Android host, as UnitySendMessage delivers it: the
 //                                   method taking a text, called with text on the active object of that name
+//   award [pid [contact]]           the prize shop (Award), which has no screen: lists the prizes and the
+//                                   player's 兑换券, or exchanges prize pid with contact as every contact
+//                                   detail, once its CheckAward passes (wait for the answer)
 //   screen                          prints the visible screens and their labels
 //   wait <seconds>                  runs frames for that long
 //   quit                            Application.Quit
@@ -45,6 +48,9 @@ public static class HostInput
                 break;
             case "send":
                 Send(words[1], words.Length > 2 ? words[2] : "");
+                break;
+            case "award":
+                Prize(words.Length > 1 ? int.Parse(words[1]) : 0, words.Length > 2 ? words[2] : "");
                 break;
             case "screen":
                 Console.Write(Screen());
@@ -112,6 +118,41 @@ public static class HostInput
         }
         target.gameObject.SendMessage(args[0], args.Length > 1 ? args[1] : "");
         Engine.Frame();
+    }
+
+    static void Prize(int pid, string contact)
+    {
+        if (Award.mon == null)
+        {
+            Award.mon = UIManage.Self;
+            Award.mon.StartCoroutine(Award.askAwardXml());
+            DateTime until = DateTime.Now.AddSeconds(5);
+            while (!Award.IsLoadXml && DateTime.Now < until)
+            {
+                Engine.Frame();
+                Thread.Sleep(20);
+            }
+        }
+        Player p = Desk.Players[0];
+        GameAwards[] all = Award.awardCurrAwardArr.Skip(1).Where(l => l != null).SelectMany(l => l).ToArray();
+        GameAwards award = all.FirstOrDefault(a => a.awardID == pid);
+        if (award == null)
+        {
+            foreach (GameAwards a in all)
+            {
+                Console.WriteLine(a.awardID + " " + a.strName + " " + a.strCoin);
+            }
+            Console.WriteLine(ConstString.CoinName[5] + " " + p.m_Coin5);
+            return;
+        }
+        int check = award.CheckAward(p);
+        if (check != (int)GameConfig.enNewAwardRslt.enSuccess)
+        {
+            Console.WriteLine("CheckAward " + (GameConfig.enNewAwardRslt)check);
+            return;
+        }
+        Award.dh_myinfo = new dh_userInfo() { QQ = contact, TelMoney = contact, Name = contact, Bianma = contact, Addr = contact, Tel = contact };
+        Award.askGetPrize(award, ret => Console.WriteLine("askGetPrize " + ret + ", " + ConstString.CoinName[5] + " " + p.m_Coin5));
     }
 
     /// <summary>

@@ -11,8 +11,8 @@ namespace GameServer
         public string Nick;
         public int Sp;
         public int Usex = 1;
-        // 金币 0..7, 新用户送 10000 金币和 10 来豆
-        public long[] Coins = new long[] { 10000, 10, 0, 0, 0, 0, 0, 0 };
+        // 金币 0..7, 新用户送 10000 金币, 10 来豆和 500 兑换券
+        public long[] Coins = new long[] { 10000, 10, 0, 0, 0, 500, 0, 0 };
         public int VipPoints;
         public int LoginDay = 1;
         public int KingHuKG;
@@ -24,10 +24,14 @@ namespace GameServer
         public string Head = string.Empty;
         public string Newhead = string.Empty;
         public int ReliefCount;
+        // 禁言卡: no desk chat before this time (TcpServer.Now)
+        public int MuteUntil;
         public bool FirstGameDone;
         // 物品 id → 数量: 持有的, 收到的礼物
         public Dictionary<int, int> Items = new Dictionary<int, int>();
         public Dictionary<int, int> RevItems = new Dictionary<int, int>();
+        // 任务 id → 状态(1 完成, 2 已领奖)
+        public Dictionary<int, int> Tasks = new Dictionary<int, int>();
 
         public TcpSession Session;
         public ServerDesk Desk;

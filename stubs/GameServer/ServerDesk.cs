@@ -21,6 +21,14 @@ namespace GameServer
         // When Tick fills the free seat or deals (TickCount64 ms), 0 for nothing to do.
         long due;
 
+        /// <summary>
+        /// The stake: the room's base, times the owner's multiplier at a private desk.
+        /// </summary>
+        public long Dijin()
+        {
+            return Server.Room(RoomIndex).DiJin * Math.Max(1, (int)DijingBeiLv);
+        }
+
         public int FreeSite()
         {
             for (int i = 0; i < Seats.Length; i++)

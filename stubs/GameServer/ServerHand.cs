@@ -5,7 +5,7 @@
 // discard when it holds three, and discards its missing suit first, then its loneliest tile. A
 // player's turn waits for the client's lapse (3_1), or lapses here Margin after its countdown, and is
 // then played for it: the drawn tile discarded, a kong let pass. After DrawsPerSeat draws each the
-// hand ends: each kong wins the room's base times its multiplier from the other seat, times both
+// hand ends: each kong wins the desk's stake times its multiplier from the other seat, times both
 // seats' doubling, at most what that seat holds.
 using System;
 using System.Collections.Generic;
@@ -273,7 +273,7 @@ namespace GameServer
         /// </summary>
         void End()
         {
-            long won = (Gang[0] - Gang[1]) * room.DiJin * Bei[0] * Bei[1];
+            long won = (Gang[0] - Gang[1]) * desk.Dijin() * Bei[0] * Bei[1];
             int loser = won > 0 ? 1 : 0;
             long pay = Math.Min(Math.Abs(won), desk.Seats[loser].Coins[0]);
             long[] defen = new long[2];

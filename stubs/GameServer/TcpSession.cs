@@ -9,6 +9,8 @@ namespace GameServer
 {
     public class TcpSession
     {
+        // How long a 禁言卡 mutes its target's desk chat, s.
+        const int MuteSeconds = 30;
         Socket socket;
         cirularqueue queue = new cirularqueue(64 * 1024);
         ServerAccount account;
@@ -214,10 +216,12 @@ namespace GameServer
             WritePlayer(reply, a);
             Send(reply);
             Send(ItemsMsg(a));
+            Send(TasksMsg(a));
             // Still seated (the session that held the seat was kicked): the table, then reconnect to it.
             if (a.Desk != null)
             {
                 Send(RoomReply(1, (int)BeginOper.Begin, a.Desk, string.Empty));
+                Send(DeskMsg(1, a.Desk, string.Empty));
                 foreach (ServerAccount o in a.Desk.Seats)
                 {
                     if (o != null && o != a)
@@ -291,13 +295,12 @@ namespace GameServer
             ServerDesk desk = TcpServer.Sit(account, roomIndex, dijingBeiLv, pwd);
             if (desk == null)
             {
-                Send(DeskMsg(100, 0, 0, "包房不存在或已满"));
+                Send(DeskMsg(100, null, "包房不存在或已满"));
                 Send(RoomReply(0, oper, null, "包房不存在或已满"));
                 return;
             }
             Send(RoomReply(1, oper, desk, string.Empty));
-            if (desk.Pwd > 0)
-                Send(DeskMsg(1, desk.Pwd, desk.Owner, string.Empty));
+            Send(DeskMsg(1, desk, string.Empty));
             desk.Seated(account);
         }
 
@@ -322,12 +325,13 @@ namespace GameServer
             }
         }
 
-        static CDSMessageData DeskMsg(int type, int pwd, int owner, string desc)
+        static CDSMessageData DeskMsg(int type, ServerDesk desk, string desc)
         {
             CDSMessageData msg = NewMsg(2, MessageLogic.SCMD_DESK);
             msg.WriteDate(type);
-            msg.WriteDate(pwd);
-            msg.WriteDate(owner);
+            msg.WriteDate(desk != null ? desk.Pwd : 0);
+            msg.WriteDate(desk != null ? desk.Owner : 0);
+            msg.WriteDate(desk != null ? (int)desk.Dijin() : 0);
             MessageLogic.WriteString(msg, desc);
             return msg;
         }
@@ -412,6 +416,16 @@ namespace GameServer
             return msg;
         }
 
+        /// <summary>
+        /// 2_75: the account's task states.
+        /// </summary>
+        static CDSMessageData TasksMsg(ServerAccount a)
+        {
+            CDSMessageData msg = NewMsg(2, MessageLogic.SCMD_TASKS);
+            WriteItems(msg, a.Tasks);
+            return msg;
+        }
+
         static void WriteItems(CDSMessageData msg, Dictionary<int, int> items)
         {
             msg.WriteDate(items.Count);
@@ -466,6 +480,8 @@ namespace GameServer
             }
             else
             {
+                if (itemid == 4)
+                    target.MuteUntil = TcpServer.Now() + MuteSeconds;
                 long charm = target.Coins[3];
                 if (itemid == 5)
                     target.Coins[3] += num;
@@ -529,7 +545,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Desk chat: to everyone at the desk, the sender included, with the sender's seat.
+        /// Desk chat: to everyone at the desk, the sender included, with the sender's seat; a muted
+        /// sender's (禁言卡) goes nowhere.
         /// </summary>
         void Chat(CDSMessageData msg)
         {
@@ -538,7 +555,7 @@ namespace GameServer
             msg.ReadByte();
             msg.ReadInt32();
             string text = MessageLogic.ReadString(msg);
-            if (account.Desk == null)
+            if (account.Desk == null || account.MuteUntil > TcpServer.Now())
                 return;
             CDSMessageData chat = NewMsg(3, MessageLogic.SCMD_CHAT);
             chat.WriteDate((int)type);

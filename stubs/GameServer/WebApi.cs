@@ -270,7 +270,6 @@ namespace GameServer
         // ---- per-user state ----
         class UserState
         {
-            public Dictionary<int, int> Tasks = new Dictionary<int, int>();
             public Dictionary<int, string> Prizes = new Dictionary<int, string>();
             public Dictionary<int, int> Items = new Dictionary<int, int> { { 1000, 20 }, { 1001, 20 } };
         }
@@ -288,17 +287,20 @@ namespace GameServer
             return u;
         }
 
-        // ---- tasks: a state moves one step at a time (1 done, 2 its prize taken); the prize puts the
-        // task's coins (Task.xml) on the account. The billing stand-in never pays, so the first
-        // recharge is never done. ----
+        // ---- tasks, kept on the account: a state moves one step at a time (1 done, 2 its prize
+        // taken); the prize puts the task's coins (Task.xml) on the account. The billing stand-in
+        // never pays, so the first recharge is never done. ----
         static string SetTask(NameValueCollection f)
         {
-            int uid = Int(f, "uid");
-            UserState u = User(uid);
+            ServerAccount a = TcpServer.FindByUid(Int(f, "uid"));
             int id = Int(f, "taskid");
             int state = Int(f, "taskstate");
+            if (a == null)
+            {
+                return Result(1, "用户不存在");
+            }
             int old;
-            u.Tasks.TryGetValue(id, out old);
+            a.Tasks.TryGetValue(id, out old);
             if (state != old + 1 || state > 2)
             {
                 return Result(1, "任务状态无效");
@@ -310,14 +312,13 @@ namespace GameServer
             if (state == 2)
             {
                 Task task = GameConfig.TaskConfig.GetTaskByID(id);
-                ServerAccount a = TcpServer.FindByUid(uid);
-                if (task == null || a == null)
+                if (task == null)
                 {
                     return Result(1, "任务不存在");
                 }
                 TcpServer.Credit(a, task.CoinType, task.CoinVal);
             }
-            u.Tasks[id] = state;
+            a.Tasks[id] = state;
             return Result(0, "任务已更新");
         }
 

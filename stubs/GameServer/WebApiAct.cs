@@ -281,7 +281,8 @@ namespace GameServer
             return Reply(0, "分享奖励领取成功", d);
         }
 
-        // ---- the ticket exchange: type 2 pays with item 1000, type 3 (goods, sent by post) with 1001 ----
+        // ---- the ticket exchange: type 2 pays with item 1000, type 3 (goods, sent by post) with 1001;
+        // item 0 is coins, credited to the account, the others are sent outside the game ----
         class Ticket
         {
             public int Id, Type, Item, Val, ExItem, ExVal, Left, Total, UserMax;
@@ -327,6 +328,8 @@ namespace GameServer
         {
             Ticket t = tickets.Find(x => x.Id == id && x.Type == type);
             if (t == null) return Reply(1, "兑换物品不存在", null);
+            ServerAccount a = TcpServer.FindByUid(uid);
+            if (t.Item == 0 && a == null) return Reply(1, "用户不存在", null);
             JsonData c;
             contacts.TryGetValue(uid, out c);
             if (c == null || (string)c["tel"] == string.Empty || (t.Type == 3 && ((string)c["name"] == string.Empty || (string)c["address"] == string.Empty)))
@@ -341,6 +344,10 @@ namespace GameServer
             int used;
             ticketUsed.TryGetValue(key, out used);
             ticketUsed[key] = used + 1;
+            if (t.Item == 0)
+            {
+                TcpServer.Credit(a, 0, t.Val);
+            }
             string msg = "兑换成功";
             return Reply(0, msg, Obj("req_id", t.Id, "req_type", t.Type, "my_val", Has(uid, t.ExItem), "ex_item", t.ExItem,
                 "g_left", t.Left, "g_val", t.Total, "u_left", UserLeft(uid, t), "u_val", t.UserMax, "msg", msg));

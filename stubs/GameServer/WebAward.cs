@@ -1,6 +1,6 @@
 // The server stand-in's prize shop, read by Award (AwardMgr.cs): GET prize/list_{sp}.xml lists the
-// prizes, POST prize/convert exchanges one for the user's exchange coins (dhk, the client's
-// m_Coin5), POST prize/userinfo gives back the contact details the last exchange sent.
+// prizes, POST prize/convert exchanges one for the account's exchange coins (its coin 5, dhk, the
+// client's m_Coin5), POST prize/userinfo gives back the contact details the last exchange sent.
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Security;
@@ -24,25 +24,9 @@ namespace GameServer
             new AwardRow { Pid = 103, Name = "麻将礼盒", Coin = 5, Val = 300, Str = "寄往填写的地址", AddrType = 3, PType = 3, Hot = 1, Sort = 1 },
         };
 
-        class AwardUser
-        {
-            public long Dhk = 500;
-            public string[] Info;
-        }
-
-        static Dictionary<int, AwardUser> awardUsers = new Dictionary<int, AwardUser>();
+        // The contact details of each uid's last exchange.
+        static Dictionary<int, string[]> awardInfo = new Dictionary<int, string[]>();
         static readonly string[] infoKeys = { "qq", "telmoney", "uname", "bianma", "addr", "tel" };
-
-        static AwardUser AwardOf(int uid)
-        {
-            AwardUser a;
-            if (!awardUsers.TryGetValue(uid, out a))
-            {
-                a = new AwardUser();
-                awardUsers[uid] = a;
-            }
-            return a;
-        }
 
         static string Award(string name, NameValueCollection f, string root)
         {
@@ -65,10 +49,10 @@ namespace GameServer
         {
             string uid = Str(f, "uid");
             string ckey = Md5(uid + Str(f, "pid") + Str(f, "qq") + Str(f, "telmoney") + Str(f, "bianma") + Str(f, "tel") + Str(f, "time"));
-            AwardUser u = AwardOf(Int(f, "uid"));
+            ServerAccount u = TcpServer.FindByUid(Int(f, "uid"));
             AwardRow a = awards.Find(x => x.Pid == Int(f, "pid"));
             int state;
-            if (ckey != Str(f, "ckey") || a == null)
+            if (ckey != Str(f, "ckey") || a == null || u == null)
             {
                 state = -1;
             }
@@ -77,32 +61,33 @@ namespace GameServer
             {
                 state = (int)GameConfig.enPrizeRetState.enNoUserInfo;
             }
-            else if (u.Dhk < a.Val)
+            else if (u.Coins[5] < a.Val)
             {
                 // Not enough exchange coins: neither success nor missing details.
                 state = -2;
             }
             else
             {
-                u.Dhk -= a.Val;
-                u.Info = new string[infoKeys.Length];
+                u.Coins[5] -= a.Val;
+                string[] info = new string[infoKeys.Length];
                 for (int i = 0; i < infoKeys.Length; i++)
                 {
-                    u.Info[i] = Str(f, infoKeys[i]);
+                    info[i] = Str(f, infoKeys[i]);
                 }
+                awardInfo[u.Uid] = info;
                 state = (int)GameConfig.enPrizeRetState.enSuccess;
             }
-            return "<root><user state=\"" + state + "\" dhk=\"" + u.Dhk + "\"/></root>";
+            return "<root><user state=\"" + state + "\" dhk=\"" + (u != null ? u.Coins[5] : 0) + "\"/></root>";
         }
 
         static string UserInfo(NameValueCollection f)
         {
-            AwardUser u = AwardOf(Int(f, "uid"));
-            bool ok = Str(f, "ckey") == Md5(Str(f, "uid") + Str(f, "time")) && u.Info != null;
+            string[] info;
+            bool ok = awardInfo.TryGetValue(Int(f, "uid"), out info) && Str(f, "ckey") == Md5(Str(f, "uid") + Str(f, "time"));
             StringBuilder sb = new StringBuilder("<root><userAddr state=\"" + (ok ? 1 : 0) + "\"");
             for (int i = 0; i < infoKeys.Length; i++)
             {
-                sb.AppendFormat(" {0}=\"{1}\"", infoKeys[i], ok ? SecurityElement.Escape(u.Info[i]) : string.Empty);
+                sb.AppendFormat(" {0}=\"{1}\"", infoKeys[i], ok ? SecurityElement.Escape(info[i]) : string.Empty);
             }
             sb.Append("/></root>");
             return sb.ToString();

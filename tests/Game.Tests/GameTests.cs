@@ -203,6 +203,7 @@ public class GameTests : System.IDisposable
         Assert.Equal(string.Format(ConstString.Constring.strGetDiBao, 2000), tip.transform.Find("lbMsg").GetComponent<UILabel>().text);
         Assert.Equal(left + 2000, Desk.Players[0].m_Coin0);
         Assert.True(Engine.RunUntil(() => HallFixture.Account().Desk == null && hall.CurrScene == 0));
+        Assert.Equal((left + 2000).ToString(), hall.GetFrm<UIFrmSystem>().transform.Find("btnHead/lbCoin").GetComponent<UILabel>().text);
     }
 
     [Fact]

@@ -75,7 +75,7 @@ public class HallTests
         return s;
     }
 
-    static void SitElsewhere(Socket s, string userid)
+    static void SitElsewhere(Socket s, string userid, int pwd = 0)
     {
         Send(s, 2, 11, m =>
         {
@@ -86,7 +86,7 @@ public class HallTests
             m.WriteDate((byte)0);
             m.WriteDate(0);
             m.WriteDate((byte)0);
-            m.WriteDate(0);
+            m.WriteDate(pwd);
         });
         Assert.True(Engine.RunUntil(() => GameServer.TcpServer.Accounts[userid].Desk != null));
     }
@@ -119,6 +119,16 @@ public class HallTests
         Assert.Equal(coins + 500, HallFixture.Account().Coins[0]);
         Assert.True(Engine.RunUntil(() => Label(hall.GetFrm<UIFrmSystem>(), "btnHead/lbCoin") == (coins + 500).ToString()));
         Assert.Equal((coins + 500).ToString(), Label(Profile(hall), "lbCoin"));
+
+        // The next start shows the claimed task done with no prize, and a task not done still to do.
+        hall = HallFixture.Restart(MessageLogic.CurAccount.userid);
+        Assert.True(Engine.RunUntil(() => Desk.Players[0].Task.States.Count > 0));
+        hall.GetFrm<UIFrmSystem>().sm_task_click();
+        UITaskItem[] items = hall.GetFrm<UIFrmTask>().GetComponentsInChildren<UITaskItem>();
+        UITaskItem done = items.First(i => i.GetTask().TaskID == (int)TaskType.GoToStore);
+        UITaskItem todo = items.First(i => i.GetTask().TaskID == (int)TaskType.GoPay);
+        Assert.Equal(new[] { true, false, false }, new[] { done.transform.Find("lbTaskFinish").GetComponent<UILabel>().enabled, done.transform.Find("btnDoTask").gameObject.activeSelf, done.transform.Find("btnPrize").gameObject.activeSelf });
+        Assert.Equal(new[] { false, true, false }, new[] { todo.transform.Find("lbTaskFinish").GetComponent<UILabel>().enabled, todo.transform.Find("btnDoTask").gameObject.activeSelf, todo.transform.Find("btnPrize").gameObject.activeSelf });
     }
 
     [Fact]
@@ -399,11 +409,64 @@ public class HallTests
         hall.GetFrm<UIFrmRoom>().sm_baofang_click();
         UIFrmCharteredRoom chartered = hall.GetFrm<UIFrmCharteredRoom>();
         chartered.btnAdd1OnClick();
+        chartered.btnAdd1OnClick();
         chartered.btnCreate1OnClick();
         Assert.True(Engine.RunUntil(() => Desk.DeskPwd > 0 && !chartered.Visible));
         Assert.Equal(HallFixture.Account().Desk.Pwd, Desk.DeskPwd);
-        Assert.Equal(2, HallFixture.Account().Desk.DijingBeiLv);
+        Assert.Equal(3, HallFixture.Account().Desk.DijingBeiLv);
         Assert.Equal(1, hall.CurrScene);
+        Assert.Equal(string.Format(ConstString.Constring.strBaoFangHao, Desk.DeskPwd), Label(Tip(hall), "lbMsg"));
+
+        // A friend joins by the number; the hand's settlement is at the owner's stake. The friend
+        // lets its turns lapse at once, the owner does not double.
+        Socket other = LoginElsewhere("hallfriend", false);
+        SitElsewhere(other, "hallfriend", Desk.DeskPwd);
+        Assert.True(Engine.RunUntil(() => HallFixture.Account().Desk.Hand != null));
+        Send(other, 3, 1, m =>
+        {
+            m.WriteDate((byte)PlayerCommState.csJiabei);
+            m.WriteDate(1);
+            m.WriteDate(0);
+        });
+        System.Threading.Timer lapse = new System.Threading.Timer(_ => Send(other, 3, 1, m =>
+        {
+            m.WriteDate((byte)PlayerCommState.csTimeout);
+            m.WriteDate(0);
+            m.WriteDate(0);
+        }), null, 0, 200);
+        GameObject noDouble = GameRun.Self.transform.Find("gameUI/uiGameBegin/jiabeiFrm/btnBujiabei").gameObject;
+        Assert.True(Engine.RunUntil(() => noDouble.activeInHierarchy));
+        noDouble.SendMessage("OnClick");
+        GameObject fen = GameRun.Self.transform.Find("gameUI/uiSuanfen/fenFrm").gameObject;
+        Assert.True(Engine.RunUntil(() => fen.activeInHierarchy, 40));
+        lapse.Dispose();
+        Assert.Equal("300", Label(fen.transform, "txtDijin"));
+        other.Close();
+    }
+
+    [Fact]
+    public void ARoomLeftAtOnceThrowsNothingAndTheNextEntryShowsTheBoxProgress()
+    {
+        UIManage hall = HallFixture.Start();
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.IO.TextWriter was = System.Console.Out;
+        System.Console.SetOut(log);
+        try
+        {
+            EnterRoom(hall);
+            Leave();
+            // The box's progress is asked for half a second after the entry.
+            Engine.RunUntil(() => log.ToString().Contains("BaoXiangManager.initIcon"));
+            Engine.RunFrames(2);
+        }
+        finally
+        {
+            System.Console.SetOut(was);
+        }
+        Assert.DoesNotContain("Exception", log.ToString());
+
+        EnterRoom(hall);
+        Assert.True(Engine.RunUntil(() => BaoXiangManager.Self.UserJd != null && BaoXiangManager.Self.Icon.gameObject.activeSelf));
     }
 
     [Fact]
@@ -538,6 +601,15 @@ public class HallTests
         AllSuccesTips tip = hall.GetFrm<AllSuccesTips>();
         string text = string.Format(ConstString.Constring.strJinYan, GameServer.TcpServer.Accounts["hallmute"].Nick);
         Assert.True(Engine.RunUntil(() => tip.Visible && Label(tip, "lbMsg") == text));
+
+        // A phrase said while muted is refused: the profile asked for after it comes back, and no bubble.
+        UIFrmGameChat.Self.transform.Find("btnChat").gameObject.SendMessage("OnClick");
+        Object.FindObjectsOfType<UILabel>().First(l => l.gameObject.name.StartsWith("UILabelDuanYu") && l.gameObject.activeInHierarchy).gameObject.SendMessage("OnClick");
+        bool profile = false;
+        MessageLogic.event_DecodeMsg_3_7 += (ret, p) => profile = true;
+        uiUserinfo.Self.transform.Find("userArr1/imgHead").gameObject.SendMessage("OnClick");
+        Assert.True(Engine.RunUntil(() => profile));
+        Assert.False(UIFrmGameChat.Self.transform.Find("chatBoxArr0").gameObject.activeSelf);
         other.Close();
     }
 
@@ -758,6 +830,8 @@ public class HallTests
         Assert.Equal(seated.Nick, Label(uiUserinfo.Self, "userArr0/lbNick"));
         Assert.Equal("2" + GameString.cnString.Sf_bei, Label(uiUserinfo.Self, "jiabeiArr0"));
         Assert.True(uiUserinfo.Self.transform.Find("dingQueArr0").gameObject.activeSelf);
+        Assert.True(Engine.RunUntil(() => uiBtnFunction.Self != null && uiBtnFunction.Self.transform.Find("txtCurrShow").gameObject.activeSelf));
+        Assert.Equal("100", Label(uiBtnFunction.Self, "txtCurrShow"));
         // The box's progress for the table's room is asked for (getUserJd finds the room).
         Assert.True(Engine.RunUntil(() => BaoXiangManager.Self.UserJd != null));
 

@@ -152,9 +152,10 @@ public class ManagerTests : IDisposable
     // ---- the ticket exchange ----
 
     [Fact]
-    public void TicketExchangeAsksForAContactThenPays()
+    public void TicketExchangeAsksForAContactThenPaysItsCoins()
     {
-        StartHall(7401);
+        HallFixture.Start();
+        long coins = HallFixture.Account().Coins[0];
         TicketExchangeManager tickets = TicketExchangeManager.Self;
         tickets.InfoList = new List<TicketExchangeInfo>();
         tickets.init(2);
@@ -170,6 +171,8 @@ public class ManagerTests : IDisposable
         tickets.exchange(2, 1);
         Assert.True(Engine.RunUntil(() => tickets.GetInfoById(1).my_val == 10));
         Assert.Equal(99, tickets.GetInfoById(1).g_left);
+        Assert.True(Engine.RunUntil(() => Desk.Players[0].m_Coin0 == coins + 10000));
+        Assert.Equal(coins + 10000, HallFixture.Account().Coins[0]);
     }
 
     [Fact]

@@ -32,8 +32,8 @@ public class WebTests
     [Fact]
     public void AwardListExchangeAndUserInfo()
     {
-        Start(7002);
-        MessageLogic.MyGameInfo = new MyInifo() { uid = 7002, sp = GameConfig.GameCurrSP };
+        HallFixture.Start();
+        Assert.Equal(500, Desk.Players[0].m_Coin5);
         Award.mon = new GameObject("award").AddComponent<Host>();
         Award.mon.StartCoroutine(Award.askAwardXml());
         Assert.True(Engine.RunUntil(() => Award.IsLoadXml));
@@ -41,7 +41,8 @@ public class WebTests
         Assert.Equal(1, tel.awardType);
         Assert.Equal(2, Award.awardCurrAwardArr[0].Count);
 
-        // Without a phone number the exchange is refused, with one it is paid from m_Coin5.
+        // Without a phone number the exchange is refused, with one it is paid from the account's
+        // 兑换券, m_Coin5.
         Award.dh_myinfo = new dh_userInfo();
         int ret = -1;
         Award.askGetPrize(tel, r => ret = r);
@@ -53,6 +54,7 @@ public class WebTests
         Assert.True(Engine.RunUntil(() => ret != -1));
         Assert.Equal((int)GameConfig.enPrizeRetState.enSuccess, ret);
         Assert.Equal(500 - tel.coinVal, Desk.Players[0].m_Coin5);
+        Assert.Equal(500 - tel.coinVal, HallFixture.Account().Coins[5]);
 
         Award.dh_myinfo = new dh_userInfo();
         Award.askGetUserInfo();
