@@ -126,12 +126,7 @@ public static class HostInput
         {
             Award.mon = UIManage.Self;
             Award.mon.StartCoroutine(Award.askAwardXml());
-            DateTime until = DateTime.Now.AddSeconds(5);
-            while (!Award.IsLoadXml && DateTime.Now < until)
-            {
-                Engine.Frame();
-                Thread.Sleep(20);
-            }
+            Engine.RunUntil(() => Award.IsLoadXml, 5);
         }
         Player p = Desk.Players[0];
         GameAwards[] all = Award.awardCurrAwardArr.Skip(1).Where(l => l != null).SelectMany(l => l).ToArray();

@@ -125,10 +125,14 @@ public class HallTests
         Assert.True(Engine.RunUntil(() => Desk.Players[0].Task.States.Count > 0));
         hall.GetFrm<UIFrmSystem>().sm_task_click();
         UITaskItem[] items = hall.GetFrm<UIFrmTask>().GetComponentsInChildren<UITaskItem>();
-        UITaskItem done = items.First(i => i.GetTask().TaskID == (int)TaskType.GoToStore);
-        UITaskItem todo = items.First(i => i.GetTask().TaskID == (int)TaskType.GoPay);
-        Assert.Equal(new[] { true, false, false }, new[] { done.transform.Find("lbTaskFinish").GetComponent<UILabel>().enabled, done.transform.Find("btnDoTask").gameObject.activeSelf, done.transform.Find("btnPrize").gameObject.activeSelf });
-        Assert.Equal(new[] { false, true, false }, new[] { todo.transform.Find("lbTaskFinish").GetComponent<UILabel>().enabled, todo.transform.Find("btnDoTask").gameObject.activeSelf, todo.transform.Find("btnPrize").gameObject.activeSelf });
+        // Each row's 已完成 hint, 去完成 and 领取.
+        System.Func<int, bool[]> row = id =>
+        {
+            Transform t = items.First(i => i.GetTask().TaskID == id).transform;
+            return new[] { t.Find("lbTaskFinish").GetComponent<UILabel>().enabled, t.Find("btnDoTask").gameObject.activeSelf, t.Find("btnPrize").gameObject.activeSelf };
+        };
+        Assert.Equal(new[] { true, false, false }, row((int)TaskType.GoToStore));
+        Assert.Equal(new[] { false, true, false }, row((int)TaskType.GoPay));
     }
 
     [Fact]
