@@ -369,7 +369,7 @@ public class GameAwards
                 }
                 break;
             case (int)GameConfig.enNewAwardCoinType.enCoin5:
-                if (p.m_Coin3 < coinVal)
+                if (p.m_Coin4 < coinVal)
                 {
                     result = (int)GameConfig.enNewAwardRslt.enFailCoin5;
                     break;

@@ -267,9 +267,9 @@ public class BaoXiangManager
     /// </summary>
     public void getReward(int idx)
     {
-        if (isReqGetReward) return;
-        isReqGetReward = true;
         BaoXiangBoxInfo info = getBoxInfoCurRoom();
+        if (isReqGetReward || info == null) return;
+        isReqGetReward = true;
         var pars = new System.Collections.Generic.Dictionary<string, string>()
         {
             { "boxid", info.id.ToString() }
@@ -429,6 +429,10 @@ public class BaoXiangManager
         else if (++initIconTryTime <= 10)
         {
             UIManage.Self.StartCoroutine(initIcon(type));
+        }
+        else
+        {
+            initIconTryTime = 0;
         }
     }
 }

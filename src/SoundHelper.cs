@@ -137,9 +137,6 @@ public class SoundHelper : MonoBehaviour {
         if (tingTmp != null) {
             tingTmp.Stop();
             tingTmp = null;
-            // Also clears backSound, so the next PlayBackSound takes a fresh pool source for the
-            // music.
-            backSound = null;
         }
     }
     public void PlayBackSound() {
@@ -152,6 +149,9 @@ public class SoundHelper : MonoBehaviour {
         string name = scene == 0 ? "back" : "back2";
         if(backSound == null) {
             AudioSource source = PlaySound(name, true);
+            if(source == null) {
+                return;
+            }
             // Starts silent; SetBackSound then fades it up.
             source.volume = 0f;
             backSource = source;

@@ -218,6 +218,8 @@ public class uiBtnFunction : MonoBehaviour
         transOther.SetActive(false);
         isOnclick = true;
         shotName = GameConfig.GameName + ".png";
+        // The name is fixed, so the last capture's file goes first and the poll waits for this one.
+        System.IO.File.Delete(Application.persistentDataPath + "/" + shotName);
         Application.CaptureScreenshot(shotName);
         yield return new WaitForEndOfFrame();
         int btime = (int)Time.time;

@@ -31,6 +31,7 @@ public class uiFenFrm : MonoBehaviour
     [SerializeField]
     Transform transHands;
 
+    Coroutine aniCoroutine;
     List<Transform> aniItems = new List<Transform>();
     List<UILabel> anilb0 = new List<UILabel>();
     List<UILabel> anilb1 = new List<UILabel>();
@@ -109,8 +110,13 @@ public class uiFenFrm : MonoBehaviour
             btnClose.SetActive(false);
             btnShared.SetActive(false);
             // Runs on UIManage's coroutine host, which keeps it going when this panel is
-            // deactivated. That is why the end checks activeSelf before closing again.
-            UIManage.Self.StartCoroutine(playAni(ret));
+            // deactivated. That is why the end checks activeSelf before closing again. A new
+            // result stops the last one's run, so only its own closes the panel.
+            if (aniCoroutine != null)
+            {
+                UIManage.Self.StopCoroutine(aniCoroutine);
+            }
+            aniCoroutine = UIManage.Self.StartCoroutine(playAni(ret));
         }
         else
         {

@@ -74,6 +74,11 @@ public class uiUserfrm : MonoBehaviour {
         Hide();
     }
 
+    void OnDestroy() {
+        OperWWW.Self.event_mychatoper -= new MyChatOper(Self_event_mychatoper);
+        MessageLogic.event_DecodeMsg_3_7 -= new Event_DecodeMsg_3_7(MessageLogic_event_DecodeMsg_3_7);
+    }
+
     void MessageLogic_event_DecodeMsg_3_7(int ret, Player player){
         // Charm and coins refresh for any reply, but gifts only when the reply matches the shown
         // uid.
@@ -139,8 +144,9 @@ public class uiUserfrm : MonoBehaviour {
                     }
                 }
             }
-            catch(System.Exception)
+            catch(System.Exception e)
             {
+                Debug.LogError("uiUserfrm.Self_event_mychatoper: StackTrace=" + e.StackTrace + ", Message=" + e.Message);
             }
         }
         

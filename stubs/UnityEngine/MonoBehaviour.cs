@@ -1,6 +1,6 @@
 // Stands in for UnityEngine.MonoBehaviour: the script base class. The engine calls its messages
 // (Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy) by name;
-// it runs coroutines.
+// it runs and stops coroutines.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -24,6 +24,11 @@ namespace UnityEngine
             Engine.AddCoroutine(c);
             c.Step();
             return c;
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.Stop();
         }
 
         public void StopAllCoroutines()

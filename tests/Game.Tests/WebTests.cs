@@ -55,6 +55,10 @@ public class WebTests
         Assert.Equal((int)GameConfig.enPrizeRetState.enSuccess, ret);
         Assert.Equal(500 - tel.coinVal, Desk.Players[0].m_Coin5);
         Assert.Equal(500 - tel.coinVal, HallFixture.Account().Coins[5]);
+        // A prize priced in coin type 4 is checked against the player's coin 4.
+        GameAwards points = new GameAwards() { coinType = 4, coinVal = 10 };
+        Desk.Players[0].m_Coin4 = 10;
+        Assert.Equal((int)GameConfig.enNewAwardRslt.enSuccess, points.CheckAward(Desk.Players[0]));
 
         Award.dh_myinfo = new dh_userInfo();
         Award.askGetUserInfo();
