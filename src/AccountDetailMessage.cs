@@ -8,8 +8,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class AccountDetailMessage : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public int AccountLevel =212;
 	public long AccountCreatedTime =50;
 	public ushort AccountRegion =142;
@@ -45,10 +43,9 @@ public class AccountDetailMessage : CDSMessageBody
 	msg.WriteDate(AccountGold);
 	msg.WriteDate(AccountDiamond);
 	msg.WriteDate(IsVerified?(byte)1:(byte)0);
-	// Both account ids pass through long.Parse. A value above long.MaxValue throws here before
-	// anything else is written.
-	msg.WriteDate(long.Parse(AccountPrimaryId.ToString()));
-	msg.WriteDate(long.Parse(AccountSecondaryId.ToString()));
+	// Both account ids go out as the long with the same eight bytes.
+	msg.WriteDate((long)AccountPrimaryId);
+	msg.WriteDate((long)AccountSecondaryId);
 	msg.WriteDate(IsOnline?(byte)1:(byte)0);
 	msg.WriteDate(AccountExperience);
 	// AccountGender is a short, so two bytes are written. It must be read back with ReadInt16, not

@@ -4,8 +4,6 @@
 /// </summary>
 public class AccountInfoMessage : CDSMessageBody
 {
-    public int cmd;         //协议的cmd请求  1024
-    public int sCmd;        //sCmd协议号 5
 
     public bool                 IsReady = false;
     public bool                 IsHidden = false;
@@ -37,18 +35,17 @@ public class AccountInfoMessage : CDSMessageBody
     {
         msg.WriteDate(Power);
         msg.WriteDate(Balance);
-        // Seed, Checksum and Identifier are each parsed through long, so values above
-        // long.MaxValue make encode throw.
-        long seedValue = (long)(long.Parse(Seed.ToString()));
+        // Seed, Checksum and Identifier go out as the long with the same eight bytes.
+        long seedValue = (long)Seed;
         msg.WriteDate(seedValue);
-        long checksumValue = (long)(long.Parse(Checksum.ToString()));
+        long checksumValue = (long)Checksum;
         msg.WriteDate(checksumValue);
         msg.WriteDate(Category);
         msg.WriteDate(Quantity);
         // One byte per flag, sitting between Quantity and Description.
         msg.WriteDate((IsReady) ? (byte)('\x1') : (byte)('\0'));
         _writeString(msg, Description);
-        long identifierValue = (long)(long.Parse(Identifier.ToString()));
+        long identifierValue = (long)Identifier;
         msg.WriteDate(identifierValue);
         msg.WriteDate((IsHidden) ? (byte)('\x1') : (byte)('\0'));
         msg.WriteDate(Offset);

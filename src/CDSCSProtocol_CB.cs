@@ -4,8 +4,6 @@
 /// </summary>
 public class ActionRequestBody : CDSMessageBody
     {
-        public int cmd;
-        public int sCmd;
         /// <summary>
         /// These initial values only matter for an outgoing message; _decode overwrites every field
         /// it reads.
@@ -62,10 +60,9 @@ public class ActionRequestBody : CDSMessageBody
             msg.WriteDate(this.type);
             msg.WriteDate(this.serverTime);
             this._writeString(msg, this.Tag);
-            // A ulong is sent as a signed long by round-tripping through its decimal text. Token
-            // up to long.MaxValue passes unchanged. Anything larger makes long.Parse throw
-            // OverflowException, so the message is never fully written.
-            msg.WriteDate(long.Parse(this.Token.ToString()));
+            // A ulong is sent as the signed long with the same eight bytes, so Token comes back
+            // unchanged whatever its value.
+            msg.WriteDate((long)this.Token);
             msg.WriteDate(this.Amount);
             msg.WriteDate((byte)(this.allowCreate ? 1 : 0));
             msg.WriteDate(this.mNetWorkSpeed);
@@ -74,9 +71,8 @@ public class ActionRequestBody : CDSMessageBody
             msg.WriteDate((byte)(this.IsReady ? 1 : 0));
             msg.WriteDate(this.Limit);
             msg.WriteDate(this.Slot);
-            // Key goes through the same text round trip as Token and has the same long.MaxValue
-            // ceiling.
-            msg.WriteDate(long.Parse(this.Key.ToString()));
+            // Key goes out the same way as Token.
+            msg.WriteDate((long)this.Key);
             msg.WriteDate(this.Sequence);
             msg.WriteDate((byte)(this.IsActive ? 1 : 0));
             msg.WriteDate((byte)(this.IsHidden ? 1 : 0));
@@ -99,7 +95,7 @@ public class ActionRequestBody : CDSMessageBody
             this.serverTime = msg.ReadUInt32();
             this.Tag = this._readString(msg);
             // Token was written as a signed 8-byte long and is read back as an unsigned 8-byte
-            // value of the same width. Values within long's positive range come back unchanged.
+            // value of the same width, so every value comes back unchanged.
             this.Token = msg.ReadUInt64();
             this.Amount = msg.ReadInt64();
             this.allowCreate = (msg.ReadByte() != 0);
@@ -123,8 +119,6 @@ public class ActionRequestBody : CDSMessageBody
 /// </summary>
 public class PlayerProfileBody : CDSMessageBody
     {
-        public int cmd;
-        public int sCmd;
         public uint ProfileVersion = 244;
         public short Stage = 217;
         public int Level = 134;
@@ -165,9 +159,8 @@ public class PlayerProfileBody : CDSMessageBody
             msg.WriteDate((byte)(this.IsMuted ? 1 : 0));
             msg.WriteDate(this.Stage);
             msg.WriteDate(this.Level);
-            // Session is sent through the ulong text round trip. Values above long.MaxValue throw
-            // OverflowException here.
-            msg.WriteDate(long.Parse(this.Session.ToString()));
+            // Session is sent as the signed long with the same eight bytes.
+            msg.WriteDate((long)this.Session);
             msg.WriteDate(this.Quota);
             msg.WriteDate((byte)(this.IsVisible ? 1 : 0));
             msg.WriteDate(this.Revision);

@@ -14,9 +14,7 @@ public class CDSMessageBody
     {
     }
     /// <summary>
-    /// Subclasses declare public int fields named cmd and sCmd that hide these properties, so the
-    /// values set in their constructors never reach encode. Unless these properties are assigned,
-    /// the header cmd and scmd are 0.
+    /// The header's cmd and scmd, which each subclass sets in its constructor.
     /// </summary>
     public ushort cmd { get; set; }
     public ushort sCmd { get; set; }

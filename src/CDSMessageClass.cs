@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class PlayerProfile : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool IsActive;
     public int Level = 211;
     public short Rank = 120;
@@ -37,21 +35,19 @@ public class PlayerProfile : CDSMessageBody {
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0) {
         msg.WriteDate(Level);
         msg.WriteDate(Rank);
-        // long.Parse of the decimal text throws OverflowException when the ulong is above
-        // long.MaxValue (for example 9223372036854775808), so these fields must stay at or below
-        // 9223372036854775807 before encoding. The value then goes out as a signed 64-bit write,
-        // while _decode reads it back with ReadUInt64.
-        msg.WriteDate(long.Parse(field_data_seq.ToString()));
+        // These ulong fields go out as a signed 64-bit write of the same eight bytes, while
+        // _decode reads them back with ReadUInt64.
+        msg.WriteDate((long)field_data_seq);
         msg.WriteDate(Vitality);
         msg.WriteDate(Gold);
         msg.WriteDate((byte)(IsActive ? 1 : 0));
         msg.WriteDate(field_list_num);
-        msg.WriteDate(long.Parse(Experience.ToString()));
-        msg.WriteDate(long.Parse(field_price_max.ToString()));
+        msg.WriteDate((long)Experience);
+        msg.WriteDate((long)field_price_max);
         msg.WriteDate(Category);
         msg.WriteDate(Flags);
         msg.WriteDate(Priority);
-        msg.WriteDate(long.Parse(SessionId.ToString()));
+        msg.WriteDate((long)SessionId);
         msg.WriteDate(Weight);
         msg.WriteDate(Quantity);
         _writeString(msg, field_name);
@@ -85,8 +81,6 @@ public class PlayerProfile : CDSMessageBody {
 }
 
 public class InventoryUpdate : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool IsLocked;
     public short Durability = 61;
     public uint Stock = 77u;
@@ -121,9 +115,8 @@ public class InventoryUpdate : CDSMessageBody {
         msg.WriteDate(SlotIndex);
         _writeString(msg, ItemName);
         msg.WriteDate(Price);
-        // Throws OverflowException if ItemId is above long.MaxValue, because the unsigned value is
-        // parsed as a signed long.
-        msg.WriteDate(long.Parse(ItemId.ToString()));
+        // ItemId goes out as the long with the same eight bytes.
+        msg.WriteDate((long)ItemId);
         msg.WriteDate(Amount);
         msg.WriteDate(Grade);
         msg.WriteDate(PosX);
@@ -161,8 +154,6 @@ public class InventoryUpdate : CDSMessageBody {
 }
 
 public class MSG_S2CItemRecord : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool field_unknow3;
     public bool IsRanked;
     public short Kills = 120;
@@ -214,21 +205,20 @@ public class MSG_S2CItemRecord : CDSMessageBody {
         msg.WriteDate(Damage);
         _writeString(msg, Comment);
         msg.WriteDate(Healing);
-        // Each long.Parse conversion here throws OverflowException for ReplayId, MatchId,
-        // field_price_one or field_price_sum above long.MaxValue, which aborts the encode partway
-        // through the buffer.
-        msg.WriteDate(long.Parse(ReplayId.ToString()));
+        // ReplayId, MatchId, field_price_one and field_price_sum go out as the long with the same
+        // eight bytes.
+        msg.WriteDate((long)ReplayId);
         msg.WriteDate(Placement);
         _writeString(msg, RegionName);
         msg.WriteDate(Level);
         msg.WriteDate(field_timestamp);
         msg.WriteDate(field_quality);
-        msg.WriteDate(long.Parse(MatchId.ToString()));
+        msg.WriteDate((long)MatchId);
         msg.WriteDate(field_state2);
         msg.WriteDate((byte)(IsRanked ? 1 : 0));
-        msg.WriteDate(long.Parse(field_price_one.ToString()));
+        msg.WriteDate((long)field_price_one);
         msg.WriteDate(Rating);
-        msg.WriteDate(long.Parse(field_price_sum.ToString()));
+        msg.WriteDate((long)field_price_sum);
     }
 
     protected override void _decode(CDSMessageData msg) {
@@ -261,8 +251,6 @@ public class MSG_S2CItemRecord : CDSMessageBody {
 }
 
 public class ChatMessage : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool IsMuted;
     public long Timestamp;
     public string field_senderName = string.Empty;
@@ -304,21 +292,21 @@ public class ChatMessage : CDSMessageBody {
         msg.WriteDate(ChannelId);
         msg.WriteDate(TargetId);
         _writeString(msg, TargetName);
-        // MessageId, GroupId, Flags, ReplyToId and OwnerId go through long.Parse. Values above
-        // long.MaxValue throw instead of being written.
-        msg.WriteDate(long.Parse(MessageId.ToString()));
+        // MessageId, GroupId, Flags, ReplyToId and OwnerId go out as the long with the same eight
+        // bytes.
+        msg.WriteDate((long)MessageId);
         msg.WriteDate(field_sequence);
         msg.WriteDate(SentAt);
-        msg.WriteDate(long.Parse(GroupId.ToString()));
+        msg.WriteDate((long)GroupId);
         // IsMuted is one byte placed between GroupId and Flags. It is read back as true for any
         // nonzero byte.
         msg.WriteDate((byte)(IsMuted ? 1 : 0));
-        msg.WriteDate(long.Parse(Flags.ToString()));
+        msg.WriteDate((long)Flags);
         msg.WriteDate(field_kind);
-        msg.WriteDate(long.Parse(ReplyToId.ToString()));
+        msg.WriteDate((long)ReplyToId);
         msg.WriteDate(field_editedAt);
         msg.WriteDate(Channel);
-        msg.WriteDate(long.Parse(OwnerId.ToString()));
+        msg.WriteDate((long)OwnerId);
         _writeString(msg, field_content);
         msg.WriteDate(Color);
         msg.WriteDate(Font);
@@ -354,8 +342,6 @@ public class ChatMessage : CDSMessageBody {
 }
 
 public class MSG_C2SListRecord : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool quanshen;
     public bool IsPublic;
     public ulong field_quality = 221ul;
@@ -394,31 +380,31 @@ public class MSG_C2SListRecord : CDSMessageBody {
     /// order must keep each one at the same place.
     /// </summary>
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0) {
-        // Seven ulong fields here go through long.Parse, including field_name, which is numeric
-        // despite its name. Each throws OverflowException above 9223372036854775807.
-        msg.WriteDate(long.Parse(field_quality.ToString()));
+        // Seven ulong fields here go out as the long with the same eight bytes, including
+        // field_name, which is numeric despite its name.
+        msg.WriteDate((long)field_quality);
         msg.WriteDate(field_unknow62);
         msg.WriteDate(LeaderId);
         msg.WriteDate((byte)(quanshen ? 1 : 0));
-        msg.WriteDate(long.Parse(field_searchW.ToString()));
+        msg.WriteDate((long)field_searchW);
         msg.WriteDate(field_field50);
         _writeString(msg, Motto);
-        msg.WriteDate(long.Parse(field_price_sum.ToString()));
-        msg.WriteDate(long.Parse(HallId.ToString()));
+        msg.WriteDate((long)field_price_sum);
+        msg.WriteDate((long)HallId);
         msg.WriteDate((byte)(IsPublic ? 1 : 0));
         msg.WriteDate(field_num3);
         msg.WriteDate(MemberCount);
-        msg.WriteDate(long.Parse(field_name.ToString()));
+        msg.WriteDate((long)field_name);
         msg.WriteDate(Emblem);
         msg.WriteDate(Banner);
         msg.WriteDate(Funds);
-        msg.WriteDate(long.Parse(ChannelId.ToString()));
+        msg.WriteDate((long)ChannelId);
         _writeString(msg, Description);
         msg.WriteDate(Level);
         msg.WriteDate(field_num5);
-        msg.WriteDate(long.Parse(field_price_max.ToString()));
+        msg.WriteDate((long)field_price_max);
         msg.WriteDate(Reputation);
-        msg.WriteDate(long.Parse(field_num.ToString()));
+        msg.WriteDate((long)field_num);
         msg.WriteDate(field_searchName);
     }
 

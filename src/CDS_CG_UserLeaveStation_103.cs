@@ -5,8 +5,6 @@ using System;
 /// length-framed strings, so every numeric field's offset depends on Headline and imso.
 /// </summary>
 public class CDS_CG_UserLeaveStation_103 : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool IsEnabled;
     public bool IsSilent;
     public bool IsPrivate;
@@ -35,10 +33,9 @@ public class CDS_CG_UserLeaveStation_103 : CDSMessageBody {
         msg.WriteDate(Group);
         msg.WriteDate(Generation);
         msg.WriteDate(Delay);
-        // Stamp and Nonce are UInt64 written as Int64 through long.Parse. Values above
-        // Int64.MaxValue throw OverflowException.
-        msg.WriteDate(long.Parse((Stamp).ToString()));
-        msg.WriteDate(long.Parse((Nonce).ToString()));
+        // Stamp and Nonce are UInt64 written as the Int64 with the same eight bytes.
+        msg.WriteDate((long)Stamp);
+        msg.WriteDate((long)Nonce);
         msg.WriteDate(lib_version);
         msg.WriteDate((byte)((IsSilent) ? 1 : 0));
         msg.WriteDate(Step);

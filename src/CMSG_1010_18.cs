@@ -7,8 +7,6 @@ using System;
 /// </summary>
 public class CMSG_1010_18 : CDSMessageBody
 { 
-	public int cmd;//1010
-	public int sCmd;//18
 	public uint	Interval = 8;
 	public bool	IsActive;
 	public ushort	memberId = 146;
@@ -48,12 +46,10 @@ public class CMSG_1010_18 : CDSMessageBody
 		msg.WriteDate(Interval);
 		msg.WriteDate(memberId);
 		msg.WriteDate(Timestamp);
-		// Serial is sent as a signed 64-bit value. Any value above long.MaxValue
-		// (9223372036854775807) makes long.Parse throw an OverflowException, so the message is
-		// never encoded.
-		msg.WriteDate(long.Parse(Serial.ToString()));
+		// Serial is sent as the signed 64-bit value with the same eight bytes.
+		msg.WriteDate((long)Serial);
 		msg.WriteDate(Revision);
-		msg.WriteDate(long.Parse(Token.ToString()));
+		msg.WriteDate((long)Token);
 		msg.WriteDate(Offset);
 		msg.WriteDate(taxPercent);
 		msg.WriteDate(Slot);
@@ -75,7 +71,7 @@ public class CMSG_1010_18 : CDSMessageBody
 		msg.WriteDate(everyMemberTaxCanUse);
 		msg.WriteDate(Scale);
 		msg.WriteDate(Rank);
-		msg.WriteDate(long.Parse(Checksum.ToString()));
+		msg.WriteDate((long)Checksum);
 		msg.WriteDate(Flags);
 	}
 	/// <summary>

@@ -5,8 +5,6 @@ using System;
 /// the two apart.
 /// </summary>
 public class ChannelInfoNotice : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public string Caption = string.Empty;
     public UInt32 Flags = 34;
     public Int16 Priority = 133;
@@ -45,9 +43,8 @@ public class ChannelInfoNotice : CDSMessageBody {
         msg.WriteDate(lib_version);
         msg.WriteDate(Balance);
         msg.WriteDate(Quota);
-        // Key is UInt64 sent as Int64 through long.Parse. Values above Int64.MaxValue throw
-        // OverflowException.
-        msg.WriteDate(long.Parse((Key).ToString()));
+        // Key is UInt64 sent as the Int64 with the same eight bytes.
+        msg.WriteDate((long)Key);
         msg.WriteDate(swim);
         msg.WriteDate(Phase);
         msg.WriteDate(Checksum);

@@ -7,8 +7,6 @@ using System;
 public class ChatHistoryMessage : CDSMessageBody
 {
 
-    public int cmd;//1012
-    public int sCmd;//10
     public string SenderName = String.Empty;
     public string MessageText = String.Empty;
     public short Channel = 71;
@@ -49,9 +47,9 @@ public class ChatHistoryMessage : CDSMessageBody
         msg.WriteDate((UInt16)this.Color);
         msg.WriteDate((Int64)this.SentAt);
         msg.WriteDate((UInt16)this.Emote);
-        // The long.Parse round trip throws OverflowException when ThreadId exceeds long.MaxValue.
-        // All other 64-bit fields here are already signed and are cast directly.
-        msg.WriteDate(long.Parse(this.ThreadId.ToString()));
+        // ThreadId goes out as the long with the same eight bytes. All other 64-bit fields here are
+        // already signed and are cast directly.
+        msg.WriteDate((long)this.ThreadId);
         this._writeString(msg, this.ReplyTo);
         msg.WriteDate((UInt16)this.Visibility);
         msg.WriteDate((Int16)this.Reaction);

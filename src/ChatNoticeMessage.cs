@@ -4,8 +4,6 @@
 /// </summary>
 public class ChatNoticeMessage : CDSMessageBody
 {
-    public int cmd;         //协议的cmd请求  1013
-    public int sCmd;        //sCmd协议号 8
 
     public bool                 IsSystem = false;
     public bool                 IsRead = false;
@@ -38,8 +36,8 @@ public class ChatNoticeMessage : CDSMessageBody
     {
         _writeString(msg, Content);
         msg.WriteDate((IsSystem) ? (byte)('\x1') : (byte)('\0'));
-        // SentAt values above long.MaxValue make encode throw.
-        long sentAtValue = (long)(long.Parse(SentAt.ToString()));
+        // SentAt goes out as the long with the same eight bytes.
+        long sentAtValue = (long)SentAt;
         msg.WriteDate(sentAtValue);
         msg.WriteDate(Channel);
         msg.WriteDate(Sender);

@@ -8,8 +8,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class ChatRecordMessage : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public uint ChatChannelId =90;
 	public ulong ChatSenderId =34;
 	public string ChatSenderName =string.Empty;
@@ -38,9 +36,9 @@ public class ChatRecordMessage : CDSMessageBody
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
 	msg.WriteDate(ChatChannelId);
-	// The sender id is widened to eight bytes through long.Parse, which throws above
-	// long.MaxValue. ChatReceiverId is only a four-byte uint.
-	msg.WriteDate(long.Parse(ChatSenderId.ToString()));
+	// The sender id goes out as the long with the same eight bytes. ChatReceiverId is only a
+	// four-byte uint.
+	msg.WriteDate((long)ChatSenderId);
 	_writeString(msg,ChatSenderName);
 	msg.WriteDate(ChatReceiverId);
 	msg.WriteDate(IsMuted?(byte)1:(byte)0);
@@ -51,9 +49,8 @@ public class ChatRecordMessage : CDSMessageBody
 	msg.WriteDate(ChatReadCount);
 	msg.WriteDate(IsPinned?(byte)1:(byte)0);
 	msg.WriteDate(ChatReplyIndex);
-	// The thread id passes through the same long.Parse conversion. It must stay at or below
-	// long.MaxValue to encode.
-	msg.WriteDate(long.Parse(ChatThreadId.ToString()));
+	// The thread id goes out the same way.
+	msg.WriteDate((long)ChatThreadId);
 	msg.WriteDate(ChatReceivedTime);
 	// IsDeleted is written before IsEdited. Swapping these two single bytes would go unnoticed
 	// until the flags read wrong.

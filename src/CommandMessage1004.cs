@@ -8,8 +8,6 @@ using System.Net.Sockets;
 /// </summary>
 public class CommandMessage1004 : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public ushort power = 162;
 	public short FirstShort = 192;
 	public bool IsEnabled;
@@ -61,9 +59,8 @@ public class CommandMessage1004 : CDSMessageBody
 		msg.WriteDate(SecondUInt);
 		msg.WriteDate(FirstLong);
 		msg.WriteDate(SecondUShort);
-		// The ulong is sent as a long via its decimal text. long.Parse throws an OverflowException
-		// for values above long.MaxValue, so encoding fails for any value of 2^63 or more.
-		msg.WriteDate(long.Parse(FirstULong.ToString()));
+		// The ulong is sent as the long with the same eight bytes.
+		msg.WriteDate((long)FirstULong);
 		msg.WriteDate(SecondLong);
 		msg.WriteDate(ThirdUInt);
 		msg.WriteDate(ThirdShort);
@@ -86,7 +83,7 @@ public class CommandMessage1004 : CDSMessageBody
 		// method.
 		_writeString(msg, this.token);
 		msg.WriteDate(activity_end_time);
-		msg.WriteDate(long.Parse(SecondULong.ToString()));
+		msg.WriteDate((long)SecondULong);
 	}
 	
 	protected override void _decode(CDSMessageData msg)

@@ -7,8 +7,6 @@ using System.Net.Sockets;
 /// </summary>
 public class CommandMessage1007Sub13 : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public bool IsActive;
 	public bool IsLocked;
 	public int FirstInt = 69;
@@ -50,23 +48,23 @@ public class CommandMessage1007Sub13 : CDSMessageBody
 		msg.WriteDate(FirstInt);
 		msg.WriteDate(FirstLong);
 		msg.WriteDate(FirstShort);
-		// Converting through the decimal text makes long.Parse throw for any ulong above
-		// long.MaxValue. FirstULong = 53 is written as the long 53.
-		msg.WriteDate(long.Parse(FirstULong.ToString()));
+		// Each ulong is sent as the long with the same eight bytes. FirstULong = 53 is written as
+		// the long 53.
+		msg.WriteDate((long)FirstULong);
 		msg.WriteDate(SecondShort);
 		msg.WriteDate(SecondInt);
-		msg.WriteDate(long.Parse(SecondULong.ToString()));
+		msg.WriteDate((long)SecondULong);
 		msg.WriteDate(activity_id);
 		msg.WriteDate(FourthShort);
 		msg.WriteDate(FirstUShort);
-		msg.WriteDate(long.Parse(ThirdULong.ToString()));
+		msg.WriteDate((long)ThirdULong);
 		msg.WriteDate(FirstUInt);
 		msg.WriteDate(SecondUInt);
 		msg.WriteDate(ThirdUInt);
 		msg.WriteDate(FourthUInt);
 		msg.WriteDate(defendTotal);
 		msg.WriteDate(forceLevel);
-		msg.WriteDate(long.Parse(FourthULong.ToString()));
+		msg.WriteDate((long)FourthULong);
 		_writeString(msg, Text);
 		// The two flags are written after Text, in the middle of the body, not where they are
 		// declared. Decoding depends on this write order.

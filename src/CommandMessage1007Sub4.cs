@@ -7,8 +7,6 @@ using System.Net.Sockets;
 /// </summary>
 public class CommandMessage1007Sub4 : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public bool IsPrimary;
 	public bool IsSecondary;
 	public ulong season_task_time = 33;
@@ -40,12 +38,11 @@ public class CommandMessage1007Sub4 : CDSMessageBody
 	
 	protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
-		// Each ulong is written as a long parsed from its decimal text. Values of 2^63 or more
-		// make long.Parse throw, so the message cannot be encoded.
-		msg.WriteDate(long.Parse(season_task_time.ToString()));
+		// Each ulong is written as the long with the same eight bytes.
+		msg.WriteDate((long)season_task_time);
 		msg.WriteDate((byte)(IsPrimary ? 1 : 0));
-		msg.WriteDate(long.Parse(season_next_time_local.ToString()));
-		msg.WriteDate(long.Parse(season_next_time.ToString()));
+		msg.WriteDate((long)season_next_time_local);
+		msg.WriteDate((long)season_next_time);
 		_writeString(msg, Text);
 		_writeString(msg, Label);
 		_writeString(msg, Note);
@@ -60,8 +57,8 @@ public class CommandMessage1007Sub4 : CDSMessageBody
 		msg.WriteDate((byte)(IsSecondary ? 1 : 0));
 		msg.WriteDate(SecondUShort);
 		msg.WriteDate(FirstLong);
-		msg.WriteDate(long.Parse(FourthULong.ToString()));
-		msg.WriteDate(long.Parse(FifthULong.ToString()));
+		msg.WriteDate((long)FourthULong);
+		msg.WriteDate((long)FifthULong);
 		_writeString(msg, Key);
 		msg.WriteDate(granted_times);
 		msg.WriteDate(SecondLong);

@@ -4,8 +4,6 @@
 /// </summary>
 public class CommandMessage1011Sub1 : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public bool IsReady;
 	public bool IsVisible;
 	public bool IsClosed;

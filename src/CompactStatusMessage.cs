@@ -4,8 +4,6 @@
 /// </summary>
 public class CompactStatusMessage : CDSMessageBody
 { 
-	public int cmd;//1027
-	public int sCmd;//4
 	public ushort	assetId = 165;
 	public uint	Frame = 154;
 	public long	salePrice = 216;
@@ -30,8 +28,8 @@ public class CompactStatusMessage : CDSMessageBody
 		msg.WriteDate(Frame);
 		msg.WriteDate(salePrice);
 		msg.WriteDate(color);
-		// Ticket must not exceed long.MaxValue, or long.Parse throws an OverflowException.
-		msg.WriteDate(long.Parse(Ticket.ToString()));
+		// Ticket goes out as the long with the same eight bytes.
+		msg.WriteDate((long)Ticket);
 		msg.WriteDate(Bearing);
 		msg.WriteDate(Lane);
 		msg.WriteDate(Sector);

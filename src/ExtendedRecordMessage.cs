@@ -6,8 +6,6 @@ using System;
 /// </summary>
 public class ExtendedRecordMessage : CDSMessageBody
 { 
-	public int cmd;//1007
-	public int sCmd;//11
 	public bool	IsSealed;
 	public bool	isUpdated;
 	public ulong	gold = 149;
@@ -46,15 +44,14 @@ public class ExtendedRecordMessage : CDSMessageBody
 
 	protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
-		// The ulong fields gold and Signature are sent as signed 64-bit values via long.Parse. Any
-		// value over long.MaxValue throws an OverflowException. The decoder reads them back as
-		// UInt64, so values within range round-trip unchanged.
-		msg.WriteDate(long.Parse(gold.ToString()));
+		// The ulong fields gold and Signature are sent as the signed 64-bit values with the same
+		// eight bytes. The decoder reads them back as UInt64, so every value round-trips unchanged.
+		msg.WriteDate((long)gold);
 		msg.WriteDate(Origin);
 		msg.WriteDate(Group);
 		msg.WriteDate(Ordinal);
 		msg.WriteDate(Version);
-		msg.WriteDate(long.Parse(Signature.ToString()));
+		msg.WriteDate((long)Signature);
 		msg.WriteDate(Anchor);
 		msg.WriteDate(Span);
 		_writeString(msg, userName);

@@ -4,8 +4,6 @@
 /// </summary>
 public class FlagListMessage : CDSMessageBody
 { 
-	public int cmd;//1014
-	public int sCmd;//3
 	public bool	IsLocked;
 	public uint	Capacity = 182;
 	public uint	Budget = 216;

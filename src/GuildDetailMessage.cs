@@ -8,8 +8,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class GuildDetailMessage : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public int GuildLevel =24;
 	public string GuildName =string.Empty;
 	public int GuildMemberCount =224;
@@ -52,18 +50,18 @@ public class GuildDetailMessage : CDSMessageBody
 	msg.WriteDate(GuildMemberCount);
 	_writeString(msg,GuildLeaderName);
 	msg.WriteDate(GuildRank);
-	// GuildId, GuildBaseMapId, GuildEventId and GuildSeasonId all pass through long.Parse. Each
-	// one throws above long.MaxValue and stops the encode partway through.
-	msg.WriteDate(long.Parse(GuildId.ToString()));
+	// GuildId, GuildBaseMapId, GuildEventId and GuildSeasonId go out as the long with the same
+	// eight bytes.
+	msg.WriteDate((long)GuildId);
 	_writeString(msg,GuildMotto);
 	msg.WriteDate(GuildFunds);
 	msg.WriteDate(GuildFoundedTime);
-	msg.WriteDate(long.Parse(GuildBaseMapId.ToString()));
+	msg.WriteDate((long)GuildBaseMapId);
 	msg.WriteDate(GuildTerritoryId);
 	msg.WriteDate(GuildWarCount);
 	msg.WriteDate(GuildAllianceIndex);
 	msg.WriteDate(GuildHallLevel);
-	msg.WriteDate(long.Parse(GuildEventId.ToString()));
+	msg.WriteDate((long)GuildEventId);
 	// IsGuildOpen is declared near the top but written here, after GuildEventId. _decode must keep
 	// this same position.
 	msg.WriteDate(IsGuildOpen?(byte)1:(byte)0);
@@ -71,7 +69,7 @@ public class GuildDetailMessage : CDSMessageBody
 	msg.WriteDate(IsRecruiting?(byte)1:(byte)0);
 	_writeString(msg,GuildBulletin);
 	msg.WriteDate(GuildActivity);
-	msg.WriteDate(long.Parse(GuildSeasonId.ToString()));
+	msg.WriteDate((long)GuildSeasonId);
 	msg.WriteDate(GuildScore);
 	msg.WriteDate(GuildDuesRate);
 	// GuildWebsite and GuildLanguage are written back to back. Reordering them would swap their

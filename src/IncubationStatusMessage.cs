@@ -11,9 +11,7 @@ public class IncubationStatusMessage : CDSMessageBody
 
 	public bool IsEnabled;
 
-	public int cmd;
 
-	public int sCmd;
 
 	public short Depth = 50;
 
@@ -74,11 +72,10 @@ public class IncubationStatusMessage : CDSMessageBody
 	protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
 		msg.WriteDate(Total);
-		// Serial, Handle, Scale and Ceiling must be at most long.MaxValue; above that, long.Parse
-		// throws OverflowException partway through the write.
+		// Serial, Handle, Scale and Ceiling go out as the long with the same eight bytes.
 		CDSMessageData cDSMessageData = msg;
 		ulong num = Serial;
-		cDSMessageData.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData.WriteDate((long)num);
 		// Flags are written as a single byte, 1 or 0.
 		msg.WriteDate(IsEnabled ? ((byte)1) : ((byte)0));
 		msg.WriteDate(Depth);
@@ -94,7 +91,7 @@ public class IncubationStatusMessage : CDSMessageBody
 		msg.WriteDate(Interval);
 		CDSMessageData cDSMessageData2 = msg;
 		num = Handle;
-		cDSMessageData2.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData2.WriteDate((long)num);
 		msg.WriteDate(IsLoop ? ((byte)1) : ((byte)0));
 		msg.WriteDate(Port);
 		msg.WriteDate(Size);
@@ -104,14 +101,14 @@ public class IncubationStatusMessage : CDSMessageBody
 		msg.WriteDate(Radius);
 		CDSMessageData cDSMessageData3 = msg;
 		num = Scale;
-		cDSMessageData3.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData3.WriteDate((long)num);
 		msg.WriteDate(Bias);
 		msg.WriteDate(Offset);
 		msg.WriteDate(Weight);
 		msg.WriteDate(Increment);
 		CDSMessageData cDSMessageData4 = msg;
 		num = Ceiling;
-		cDSMessageData4.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData4.WriteDate((long)num);
 		msg.WriteDate(Floor);
 		msg.WriteDate(Margin);
 	}

@@ -4,8 +4,6 @@
 /// </summary>
 public class InventorySyncReply : CDSMessageBody
 {
-    public int cmd;
-    public int sCmd;
 
     public bool IsHidden;
     public long Expiry = 254;
@@ -48,24 +46,24 @@ public class InventorySyncReply : CDSMessageBody
         msg.WriteDate((uint)Gems);
         msg.WriteDate((uint)Coins);
         msg.WriteDate((ushort)Chapter);
-        // A ulong above long.MaxValue cannot pass long.Parse and throws OverflowException here.
-        // Guild, Clan, Pool, Cap and Reserve all share this limit.
-        msg.WriteDate(long.Parse(Guild.ToString()));
+        // A ulong goes out as the long with the same eight bytes. Guild, Clan, Pool, Cap and
+        // Reserve all go this way.
+        msg.WriteDate((long)Guild);
         msg.WriteDate((uint)Kills);
         msg.WriteDate((short)PlayerLevel);
         msg.WriteDate((short)Country);
-        msg.WriteDate(long.Parse(Clan.ToString()));
+        msg.WriteDate((long)Clan);
         msg.WriteDate((ushort)HeroId);
         msg.WriteDate((long)HeroUid);
         msg.WriteDate((short)Hp);
         msg.WriteDate((short)Mp);
         msg.WriteDate((uint)Armor);
         msg.WriteDate((short)Standing);
-        msg.WriteDate(long.Parse(Pool.ToString()));
+        msg.WriteDate((long)Pool);
         msg.WriteDate((uint)Stock);
-        msg.WriteDate(long.Parse(Cap.ToString()));
+        msg.WriteDate((long)Cap);
         msg.WriteDate((byte)(IsFlagged ? 1 : 0));
-        msg.WriteDate(long.Parse(Reserve.ToString()));
+        msg.WriteDate((long)Reserve);
     }
 
     /// <summary>

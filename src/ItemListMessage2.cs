@@ -7,8 +7,6 @@ using System;
 public class ItemListMessage2 : CDSMessageBody
 {
 
-    public int cmd;//1004
-    public int sCmd;//8
     public bool IsPinned;
     public bool IsLocked;
     public bool IsHidden;
@@ -49,17 +47,16 @@ public class ItemListMessage2 : CDSMessageBody
         msg.WriteDate((Int16)this.Slot);
         msg.WriteDate((UInt32)this.Count);
         msg.WriteDate((byte)(this.IsHidden ? 1 : 0));
-        // Price, ItemId, Expiry and TemplateId pass through long.Parse of their decimal text. A
-        // value above long.MaxValue throws OverflowException and aborts encoding.
-        msg.WriteDate(long.Parse(this.Price.ToString()));
+        // Price, ItemId, Expiry and TemplateId go out as the long with the same eight bytes.
+        msg.WriteDate((long)this.Price);
         msg.WriteDate((byte)(this.IsNew ? 1 : 0));
         msg.WriteDate((Int64)this.Discount);
         msg.WriteDate((Int32)this.Durability);
         msg.WriteDate((Int64)this.Bonus);
-        msg.WriteDate(long.Parse(this.ItemId.ToString()));
+        msg.WriteDate((long)this.ItemId);
         msg.WriteDate((Int16)this.Quality);
         msg.WriteDate((Int16)this.Stack);
-        msg.WriteDate(long.Parse(this.Expiry.ToString()));
+        msg.WriteDate((long)this.Expiry);
         msg.WriteDate((UInt32)this.Weight);
         msg.WriteDate((byte)(this.IsBound ? 1 : 0));
         msg.WriteDate((Int16)this.Grade);
@@ -68,7 +65,7 @@ public class ItemListMessage2 : CDSMessageBody
         msg.WriteDate((byte)(this.IsEquipped ? 1 : 0));
         msg.WriteDate((Int32)this.Cooldown);
         msg.WriteDate((UInt32)this.SellPrice);
-        msg.WriteDate(long.Parse(this.TemplateId.ToString()));
+        msg.WriteDate((long)this.TemplateId);
         // IsTradable is the last byte of the body.
         msg.WriteDate((byte)(this.IsTradable ? 1 : 0));
     }

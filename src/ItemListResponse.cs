@@ -5,8 +5,6 @@ using System;
 /// Title depend on string lengths. Keep the encode and decode order identical.
 /// </summary>
 public class ItemListResponse : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool IsReady;
     public bool free_chair;
     public UInt64 door_id = 125;
@@ -39,9 +37,9 @@ public class ItemListResponse : CDSMessageBody {
 
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0) {
 
-        // door_id, Seed and Expiry are UInt64 but are written as Int64 via long.Parse of their
-        // text. Anything above Int64.MaxValue throws OverflowException here.
-        msg.WriteDate(long.Parse((door_id).ToString()));
+        // door_id, Seed and Expiry are UInt64 but are written as the Int64 with the same eight
+        // bytes.
+        msg.WriteDate((long)door_id);
         msg.WriteDate(Index);
         msg.WriteDate(Offset);
         _writeString(msg, Title);
@@ -63,11 +61,11 @@ public class ItemListResponse : CDSMessageBody {
         // IsReady is encoded after lib_version, not beside free_chair. Its position in the stream
         // is fixed by this order, not by where the field is declared.
         msg.WriteDate((byte)((IsReady) ? 1 : 0));
-        msg.WriteDate(long.Parse((Seed).ToString()));
+        msg.WriteDate((long)Seed);
         msg.WriteDate(machine_id);
         // free_chair is one byte, 1 or 0, placed between machine_id and Expiry.
         msg.WriteDate((byte)((free_chair) ? 1 : 0));
-        msg.WriteDate(long.Parse((Expiry).ToString()));
+        msg.WriteDate((long)Expiry);
     }
 
     /// <summary>

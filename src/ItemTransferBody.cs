@@ -4,8 +4,6 @@
 /// </summary>
 public class ItemTransferBody: CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public short SlotIndex     = 39;
 	public ulong       ItemUid          = 190;
 	public string  ItemName       = string.Empty;
@@ -31,17 +29,16 @@ public class ItemTransferBody: CDSMessageBody
 		msg.WriteDate(SlotIndex);
 		msg.WriteDate((byte)(IsLocked ? 1:0));
 		msg.WriteDate((byte)(IsEquipped ? 1:0));
-		// ItemUid, OwnerUid and SourceUid go through long.Parse. Values above long.MaxValue throw
-		// an OverflowException instead of being sent.
-		msg.WriteDate(long.Parse(ItemUid.ToString()));
+		// ItemUid, OwnerUid and SourceUid go out as the long with the same eight bytes.
+		msg.WriteDate((long)ItemUid);
 		_writeString( msg, ItemName );
-		msg.WriteDate(long.Parse(OwnerUid.ToString()));
+		msg.WriteDate((long)OwnerUid);
 		msg.WriteDate(ItemTypeId);
 		msg.WriteDate(ItemCount);
 		msg.WriteDate((byte)(IsStackable ? 1:0));
 		msg.WriteDate(Durability);
 		msg.WriteDate(EnhanceLevel);
-		msg.WriteDate(long.Parse(SourceUid.ToString()));
+		msg.WriteDate((long)SourceUid);
 		msg.WriteDate(RemainingUses);
 		msg.WriteDate((byte)(IsBound ? 1:0));
 		msg.WriteDate((byte)(IsNew ? 1:0));

@@ -8,8 +8,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class ItemUseMessage : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public ulong UsedItemId =222;
 	public bool IsConsumed;
 	public ushort UsedItemKind =207;
@@ -33,15 +31,15 @@ public class ItemUseMessage : CDSMessageBody
 	
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
-	// Ids above long.MaxValue make long.Parse throw. The decoder reads the eight bytes back as
+	// Ids go out as the long with the same eight bytes. The decoder reads the eight bytes back as
 	// ulong.
-	msg.WriteDate(long.Parse(UsedItemId.ToString()));
+	msg.WriteDate((long)UsedItemId);
 	msg.WriteDate(UsedItemKind);
 	// Each flag goes out as a single byte, 1 or 0. It sits after UsedItemKind even though it is
 	// declared before it.
 	msg.WriteDate(IsConsumed?(byte)1:(byte)0);
 	msg.WriteDate(UsedItemSlot);
-	msg.WriteDate(long.Parse(UsedItemSerial.ToString()));
+	msg.WriteDate((long)UsedItemSerial);
 	_writeString(msg,UsedItemNote);
 	msg.WriteDate(IsRepeated?(byte)1:(byte)0);
 	msg.WriteDate(UseCount);

@@ -5,8 +5,6 @@
 /// </summary>
 public class MailDeliveryBody: CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public uint         MailId    = 4;
 	public bool     HasAttachment               ;
 	public ushort       MailType    = 188;

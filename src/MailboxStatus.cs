@@ -5,8 +5,6 @@ using System;
 /// every later field is offset by its length.
 /// </summary>
 public class MailboxStatus : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool IsConfirmed;
     public string Note = string.Empty;
     public Int32 viplevel = 120;
@@ -26,8 +24,7 @@ public class MailboxStatus : CDSMessageBody {
     }
 
     /// <summary>
-    /// Target, Anchor, Horizon and Pivot are UInt64 sent as Int64 via long.Parse of their text. Any
-    /// of them above Int64.MaxValue throws OverflowException.
+    /// Target, Anchor, Horizon and Pivot are UInt64 sent as the Int64 with the same eight bytes.
     /// </summary>
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0) {
 
@@ -39,12 +36,12 @@ public class MailboxStatus : CDSMessageBody {
         // IsConfirmed is one byte, 1 or 0, placed between Grade and Target. On decode, any nonzero
         // byte reads back as true.
         msg.WriteDate((byte)((IsConfirmed) ? 1 : 0));
-        msg.WriteDate(long.Parse((Target).ToString()));
-        msg.WriteDate(long.Parse((Anchor).ToString()));
-        msg.WriteDate(long.Parse((Horizon).ToString()));
+        msg.WriteDate((long)Target);
+        msg.WriteDate((long)Anchor);
+        msg.WriteDate((long)Horizon);
         msg.WriteDate(Lane2);
         msg.WriteDate(Layer);
-        msg.WriteDate(long.Parse((Pivot).ToString()));
+        msg.WriteDate((long)Pivot);
     }
 
     /// <summary>

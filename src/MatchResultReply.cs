@@ -6,8 +6,6 @@ using System;
 /// </summary>
 public class MatchResultReply : CDSMessageBody
 {
-    public int cmd;
-    public int sCmd;
 
     public bool IsRanked;
     public bool IsSpectator;
@@ -52,12 +50,11 @@ public class MatchResultReply : CDSMessageBody
     /// </summary>
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
     {
-        // Unsigned 64-bit values go out as signed longs via decimal text. This throws
-        // OverflowException for values above 9223372036854775807, and it applies to MatchId, Seed,
-        // Progress, Token, Window, Bucket and Quota.
-        msg.WriteDate(long.Parse(MatchId.ToString()));
+        // Unsigned 64-bit values go out as the signed longs with the same eight bytes. This applies
+        // to MatchId, Seed, Progress, Token, Window, Bucket and Quota.
+        msg.WriteDate((long)MatchId);
         msg.WriteDate((int)Round);
-        msg.WriteDate(long.Parse(Seed.ToString()));
+        msg.WriteDate((long)Seed);
         msg.WriteDate((int)Wave);
         msg.WriteDate((ushort)Mode);
         _writeString(msg, Map);
@@ -68,8 +65,8 @@ public class MatchResultReply : CDSMessageBody
         _writeString(msg, Host);
         msg.WriteDate((uint)Version);
         msg.WriteDate((int)Streak);
-        msg.WriteDate(long.Parse(Progress.ToString()));
-        msg.WriteDate(long.Parse(Token.ToString()));
+        msg.WriteDate((long)Progress);
+        msg.WriteDate((long)Token);
         msg.WriteDate((byte)(IsSpectator ? 1 : 0));
         msg.WriteDate((long)Score);
         msg.WriteDate((long)Reward);
@@ -79,12 +76,12 @@ public class MatchResultReply : CDSMessageBody
         msg.WriteDate((long)Bounty);
         msg.WriteDate((uint)Rank);
         msg.WriteDate((uint)Tier);
-        msg.WriteDate(long.Parse(Window.ToString()));
+        msg.WriteDate((long)Window);
         msg.WriteDate((byte)(IsAway ? 1 : 0));
         msg.WriteDate((long)ComboId);
-        msg.WriteDate(long.Parse(Bucket.ToString()));
+        msg.WriteDate((long)Bucket);
         msg.WriteDate((long)Limit);
-        msg.WriteDate(long.Parse(Quota.ToString()));
+        msg.WriteDate((long)Quota);
         msg.WriteDate((int)Capacity);
     }
 

@@ -4,8 +4,6 @@
 /// </summary>
 public class MatchSettingsBody: CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public ulong        MatchId = 229;
 	public int       MaxPlayers       = 128;
 	public int       MinPlayers       = 162;
@@ -29,9 +27,8 @@ public class MatchSettingsBody: CDSMessageBody
 		this.sCmd = 16;
 	}
 	protected override void _encode( CDSMessageData msg, int uid = 0, int token = 0) {
-		// MatchId, HostUid and LobbyId pass through long.Parse. Any value above long.MaxValue
-		// throws an OverflowException during encoding.
-		msg.WriteDate(long.Parse(MatchId.ToString()));
+		// MatchId, HostUid and LobbyId go out as the long with the same eight bytes.
+		msg.WriteDate((long)MatchId);
 		msg.WriteDate(MaxPlayers);
 		msg.WriteDate(MinPlayers);
 		_writeString( msg, RoomTitle );
@@ -44,8 +41,8 @@ public class MatchSettingsBody: CDSMessageBody
 		msg.WriteDate(StartDelay);
 		msg.WriteDate(SeedValue);
 		msg.WriteDate(RegionIndex);
-		msg.WriteDate(long.Parse(HostUid.ToString()));
-		msg.WriteDate(long.Parse(LobbyId.ToString()));
+		msg.WriteDate((long)HostUid);
+		msg.WriteDate((long)LobbyId);
 		msg.WriteDate(EntryFee);
 		msg.WriteDate(ColorIndex);
 		msg.WriteDate((byte)(IsPrivate ? 1:0));

@@ -6,8 +6,6 @@ using System;
 /// on only one side shifts every later read.
 /// </summary>
 public class PlayerProfileSync : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool auto_room;
     public bool IsVerified;
     public bool IsPremium;
@@ -46,13 +44,11 @@ public class PlayerProfileSync : CDSMessageBody {
         msg.WriteDate(Level);
         // Bools travel as one byte, 1 or 0. On decode, any nonzero byte reads back as true.
         msg.WriteDate((byte)((auto_room) ? 1 : 0));
-        // UInt64 fields go out through long.Parse of their text, so they are written as Int64. A
-        // value above Int64.MaxValue, for example 9223372036854775808, makes long.Parse throw
-        // OverflowException and stops the encode.
-        msg.WriteDate(long.Parse((user_resource_id_l).ToString()));
+        // UInt64 fields go out as the Int64 with the same eight bytes.
+        msg.WriteDate((long)user_resource_id_l);
         msg.WriteDate(Gold);
         msg.WriteDate(Experience);
-        msg.WriteDate(long.Parse((this.uid).ToString()));
+        msg.WriteDate((long)this.uid);
         // Strings use _writeString's own framing, so Nickname has no fixed width. Everything after
         // it is located only by reading this string first.
         _writeString(msg, Nickname);
@@ -68,7 +64,7 @@ public class PlayerProfileSync : CDSMessageBody {
         msg.WriteDate(Wins);
         msg.WriteDate((byte)((IsPremium) ? 1 : 0));
         msg.WriteDate((byte)((IsBanned) ? 1 : 0));
-        msg.WriteDate(long.Parse((fish_resource_id_l).ToString()));
+        msg.WriteDate((long)fish_resource_id_l);
         msg.WriteDate(Slot);
         msg.WriteDate(Attack);
         msg.WriteDate(Defense);

@@ -9,8 +9,6 @@ using System;
 /// </summary>
 public class ProfileDetailMessage : CDSMessageBody
 {
-    public int cmd;         //协议的cmd请求  1008
-    public int sCmd;        //sCmd协议号 11
 
     public bool                 IsEnabled = false;
     public bool                 IsPremium = false;
@@ -80,11 +78,11 @@ public class ProfileDetailMessage : CDSMessageBody
         msg.WriteDate(Mana);
         msg.WriteDate(Energy);
         msg.WriteDate(Points);
-        // CreatedAt and UpdatedAt above long.MaxValue make encode throw while parsing.
-        long createdAtValue = (long)(long.Parse(CreatedAt.ToString()));
+        // CreatedAt and UpdatedAt go out as the long with the same eight bytes.
+        long createdAtValue = (long)CreatedAt;
         msg.WriteDate(createdAtValue);
         msg.WriteDate(Revision);
-        long updatedAtValue = (long)(long.Parse(UpdatedAt.ToString()));
+        long updatedAtValue = (long)UpdatedAt;
         msg.WriteDate(updatedAtValue);
     }
 

@@ -12,9 +12,7 @@ public class ProfileSettingsMessage : CDSMessageBody
 
 	public bool IsSealed;
 
-	public int cmd;
 
-	public int sCmd;
 
 	public int Code = 206;
 
@@ -78,23 +76,21 @@ public class ProfileSettingsMessage : CDSMessageBody
 		msg.WriteDate(IsVisible ? ((byte)1) : ((byte)0));
 		msg.WriteDate(IsOpen ? ((byte)1) : ((byte)0));
 		msg.WriteDate(Code);
-		// Serial, Origin, Debit and Nonce are sent through long.Parse of their decimal text, so
-		// each must be at most long.MaxValue. A larger value throws OverflowException and the body
-		// is only partly written.
+		// Serial, Origin, Debit and Nonce go out as the long with the same eight bytes.
 		CDSMessageData cDSMessageData = msg;
 		ulong num = Serial;
-		cDSMessageData.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData.WriteDate((long)num);
 		msg.WriteDate(Start);
 		msg.WriteDate(End);
 		CDSMessageData cDSMessageData2 = msg;
 		num = Origin;
-		cDSMessageData2.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData2.WriteDate((long)num);
 		msg.WriteDate(Phase);
 		msg.WriteDate(IsShared ? ((byte)1) : ((byte)0));
 		msg.WriteDate(Credit);
 		CDSMessageData cDSMessageData3 = msg;
 		num = Debit;
-		cDSMessageData3.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData3.WriteDate((long)num);
 		msg.WriteDate(Balance);
 		msg.WriteDate(Lane);
 		msg.WriteDate(Sector);
@@ -108,7 +104,7 @@ public class ProfileSettingsMessage : CDSMessageBody
 		msg.WriteDate(IsSealed ? ((byte)1) : ((byte)0));
 		CDSMessageData cDSMessageData4 = msg;
 		num = Nonce;
-		cDSMessageData4.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData4.WriteDate((long)num);
 		msg.WriteDate(Revision);
 		msg.WriteDate(Yaw);
 		msg.WriteDate(Pitch);

@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class ProfileUpdateBody2: CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public int Version = 2;
 	public ulong        CreatedAtTicks      = 34;
 	public uint         Level               = 142;
@@ -44,9 +42,8 @@ public class ProfileUpdateBody2: CDSMessageBody
 	protected override void _encode( CDSMessageData msg, int uid = 0, int token = 0 ) {
 		// Version goes first as an Int32, so the receiver reads it before any other field.
 		msg.WriteDate(Version);
-		// Each ulong is sent as a long through its decimal text. Values above long.MaxValue make
-		// long.Parse throw an OverflowException, so encoding stops before the field is written.
-		msg.WriteDate(long.Parse(CreatedAtTicks.ToString()));
+		// Each ulong is sent as the long with the same eight bytes.
+		msg.WriteDate((long)CreatedAtTicks);
 		msg.WriteDate(Level);
 		msg.WriteDate(LastActiveTime);
 		msg.WriteDate(LastMatchTime);
@@ -57,7 +54,7 @@ public class ProfileUpdateBody2: CDSMessageBody
 		msg.WriteDate(RankIndex);
 		msg.WriteDate(ZoneId);
 		msg.WriteDate(LastLoginTime);
-		msg.WriteDate(long.Parse(AccountId.ToString()));
+		msg.WriteDate((long)AccountId);
 		// NeedRefresh is written before DisplayName even though it is declared after it. _decode
 		// reads it in the same slot.
 		msg.WriteDate((byte)(NeedRefresh ? 1:0));
@@ -71,8 +68,8 @@ public class ProfileUpdateBody2: CDSMessageBody
 		msg.WriteDate(MedalCount);
 		msg.WriteDate(LossCount);
 		msg.WriteDate(DrawCount);
-		msg.WriteDate(long.Parse(FirstSeenTime.ToString()));
-		msg.WriteDate(long.Parse(SessionId.ToString()));
+		msg.WriteDate((long)FirstSeenTime);
+		msg.WriteDate((long)SessionId);
 		msg.WriteDate(SkinId);
 		msg.WriteDate(FrameId);
 		_writeString(msg, StatusText);

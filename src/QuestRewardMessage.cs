@@ -8,9 +8,7 @@ public class QuestRewardMessage : CDSMessageBody
 
 	public bool Flag;
 
-	public int cmd;
 
-	public int sCmd;
 
 	public short Level = 252;
 
@@ -66,29 +64,27 @@ public class QuestRewardMessage : CDSMessageBody
 
 	protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
-		// Each ulong goes out through long.Parse of its decimal text, so it must be at most
-		// long.MaxValue. For example, 9223372036854775808 makes long.Parse throw OverflowException
-		// and the encode stops.
+		// Each ulong goes out as the long with the same eight bytes.
 		CDSMessageData cDSMessageData = msg;
 		ulong num = Serial;
-		cDSMessageData.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData.WriteDate((long)num);
 		msg.WriteDate(Level);
 		msg.WriteDate(Count);
 		msg.WriteDate(Slot);
 		msg.WriteDate(Offset);
 		CDSMessageData cDSMessageData2 = msg;
 		num = Mask;
-		cDSMessageData2.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData2.WriteDate((long)num);
 		CDSMessageData cDSMessageData3 = msg;
 		num = Seed;
-		cDSMessageData3.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData3.WriteDate((long)num);
 		CDSMessageData cDSMessageData4 = msg;
 		num = Key;
-		cDSMessageData4.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData4.WriteDate((long)num);
 		msg.WriteDate(Rank);
 		CDSMessageData cDSMessageData5 = msg;
 		num = Token;
-		cDSMessageData5.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData5.WriteDate((long)num);
 		msg.WriteDate(Score);
 		_writeString(msg, Title);
 		msg.WriteDate(Quality);
@@ -99,17 +95,17 @@ public class QuestRewardMessage : CDSMessageBody
 		msg.WriteDate(Time);
 		CDSMessageData cDSMessageData6 = msg;
 		num = Reward;
-		cDSMessageData6.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData6.WriteDate((long)num);
 		msg.WriteDate(Kind);
 		CDSMessageData cDSMessageData7 = msg;
 		num = Owner;
-		cDSMessageData7.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData7.WriteDate((long)num);
 		msg.WriteDate(Delta);
 		msg.WriteDate(Tier);
 		msg.WriteDate(Region);
 		CDSMessageData cDSMessageData8 = msg;
 		num = Stamp;
-		cDSMessageData8.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData8.WriteDate((long)num);
 	}
 
 	protected override void _decode(CDSMessageData msg)

@@ -8,8 +8,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class ResourceSyncMessage : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public ushort ResourceKind =200;
 	public uint ResourceVersion =166;
 	public ulong ResourceOwnerId =9;
@@ -31,11 +29,10 @@ public class ResourceSyncMessage : CDSMessageBody
 	{
 	msg.WriteDate(ResourceKind);
 	msg.WriteDate(ResourceVersion);
-	// Going through text turns the ulong into a signed long, so an id above long.MaxValue makes
-	// long.Parse throw an OverflowException. On decode the same eight bytes are read back as
-	// ulong.
-	msg.WriteDate(long.Parse(ResourceOwnerId.ToString()));
-	msg.WriteDate(long.Parse(ResourceTargetId.ToString()));
+	// The ulong goes out as the signed long with the same eight bytes. On decode the same eight
+	// bytes are read back as ulong.
+	msg.WriteDate((long)ResourceOwnerId);
+	msg.WriteDate((long)ResourceTargetId);
 	msg.WriteDate(ResourceAmount);
 	msg.WriteDate(ResourceSlot);
 	msg.WriteDate(ResourceFlags);

@@ -4,8 +4,6 @@
 /// </summary>
 public class ResultNotifyBody : CDSMessageBody
     {
-        public int cmd;
-        public int sCmd;
         public ulong TargetUID = 40;
         public ushort Page = 121;
         public short Category = 192;
@@ -43,10 +41,10 @@ public class ResultNotifyBody : CDSMessageBody
 
         protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
         {
-            // num is reused for TargetUID, NameSvrTime and Seed. Each goes through the text round
-            // trip, which throws OverflowException above long.MaxValue.
+            // num is reused for TargetUID, NameSvrTime and Seed. Each goes out as the long with the
+            // same eight bytes.
             ulong num = this.TargetUID;
-            msg.WriteDate(long.Parse(num.ToString()));
+            msg.WriteDate((long)num);
             msg.WriteDate(this.Page);
             msg.WriteDate(this.Category);
             this._writeString(msg, this.Message);
@@ -57,7 +55,7 @@ public class ResultNotifyBody : CDSMessageBody
             msg.WriteDate(this.RoleID);
             msg.WriteDate(this.Started);
             num = this.NameSvrTime;
-            msg.WriteDate(long.Parse(num.ToString()));
+            msg.WriteDate((long)num);
             msg.WriteDate(this.Elapsed);
             msg.WriteDate(this.Attempts);
             // UseID_Len is written as a plain Int16. Its value has no effect on how the strings
@@ -78,7 +76,7 @@ public class ResultNotifyBody : CDSMessageBody
             msg.WriteDate((byte)(this.IsPinned ? 1 : 0));
             this._writeString(msg, this.Note);
             num = this.Seed;
-            msg.WriteDate(long.Parse(num.ToString()));
+            msg.WriteDate((long)num);
             msg.WriteDate((byte)(this.IsDeleted ? 1 : 0));
         }
 

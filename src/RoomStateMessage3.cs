@@ -8,8 +8,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class RoomStateMessage3 : CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public ushort RoomMapId =169;
 	public ulong RoomInstanceId =102;
 	public bool IsRoomPrivate;
@@ -40,9 +38,8 @@ public class RoomStateMessage3 : CDSMessageBody
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
 	msg.WriteDate(RoomMapId);
-	// RoomInstanceId, RoomOwnerId and RoomSeedId go through long.Parse. Any of them above
-	// long.MaxValue throws an OverflowException during encoding.
-	msg.WriteDate(long.Parse(RoomInstanceId.ToString()));
+	// RoomInstanceId, RoomOwnerId and RoomSeedId go out as the long with the same eight bytes.
+	msg.WriteDate((long)RoomInstanceId);
 	msg.WriteDate(IsRoomPrivate?(byte)1:(byte)0);
 	msg.WriteDate(RoomPlayerCount);
 	// Difficulty and weather are two-byte shorts written back to back. Their order is the only
@@ -58,9 +55,9 @@ public class RoomStateMessage3 : CDSMessageBody
 	msg.WriteDate(RoomTimeLimit);
 	_writeString(msg,RoomName);
 	_writeString(msg,RoomDescription);
-	msg.WriteDate(long.Parse(RoomOwnerId.ToString()));
+	msg.WriteDate((long)RoomOwnerId);
 	_writeString(msg,RoomRuleText);
-	msg.WriteDate(long.Parse(RoomSeedId.ToString()));
+	msg.WriteDate((long)RoomSeedId);
 	msg.WriteDate(RoomLastUpdateTime);
 	// RoomNotice is written last, so it is the final thing in the stream and nothing is read after
 	// it.

@@ -4,8 +4,6 @@
 /// </summary>
 public class RoomStateReply : CDSMessageBody
 {
-    public int cmd;
-    public int sCmd;
 
     public ushort Level = 77;
     public short Rank = 198;
@@ -56,10 +54,8 @@ public class RoomStateReply : CDSMessageBody
         msg.WriteDate((int)Experience);
         msg.WriteDate((ushort)MapId);
         _writeString(msg, Title);
-        // An unsigned 64-bit id goes out as a signed long through its decimal text. A value above
-        // long.MaxValue (9223372036854775807) makes long.Parse throw OverflowException, so the
-        // encode stops at this field.
-        msg.WriteDate(long.Parse(AccountId.ToString()));
+        // An unsigned 64-bit id goes out as the signed long with the same eight bytes.
+        msg.WriteDate((long)AccountId);
         msg.WriteDate((short)ChannelType);
         // A bool takes one byte, 1 or 0.
         msg.WriteDate((byte)(IsReady ? 1 : 0));
@@ -67,15 +63,15 @@ public class RoomStateReply : CDSMessageBody
         msg.WriteDate((int)Gold);
         msg.WriteDate((short)Penalty);
         _writeString(msg, Nickname);
-        msg.WriteDate(long.Parse(SessionId.ToString()));
+        msg.WriteDate((long)SessionId);
         msg.WriteDate((byte)(IsVisible ? 1 : 0));
         msg.WriteDate((byte)(IsMuted ? 1 : 0));
-        msg.WriteDate(long.Parse(Timestamp.ToString()));
+        msg.WriteDate((long)Timestamp);
         msg.WriteDate((ushort)Region);
         msg.WriteDate((byte)(IsPinned ? 1 : 0));
         msg.WriteDate((short)Bonus);
         msg.WriteDate((uint)Revision);
-        msg.WriteDate(long.Parse(OwnerId.ToString()));
+        msg.WriteDate((long)OwnerId);
         msg.WriteDate((byte)(IsLocked ? 1 : 0));
         msg.WriteDate((byte)(IsActive ? 1 : 0));
         _writeString(msg, Tag);

@@ -6,8 +6,6 @@ using System;
 /// position.
 /// </summary>
 public class RoomStateSync : CDSMessageBody {
-    public int cmd;
-    public int sCmd;
     public bool IsHidden;
     public bool IsPinned;
     public bool noauto;
@@ -56,12 +54,11 @@ public class RoomStateSync : CDSMessageBody {
     }
 
     /// <summary>
-    /// RoomId, angle and Token are UInt64 written as Int64 via long.Parse of their text. A value
-    /// above Int64.MaxValue throws OverflowException before the rest of the body is written.
+    /// RoomId, angle and Token are UInt64 written as the Int64 with the same eight bytes.
     /// </summary>
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0) {
 
-        msg.WriteDate(long.Parse((RoomId).ToString()));
+        msg.WriteDate((long)RoomId);
         msg.WriteDate(Capacity);
         msg.WriteDate(MaxPlayers);
         msg.WriteDate(force_tag);
@@ -69,8 +66,8 @@ public class RoomStateSync : CDSMessageBody {
         msg.WriteDate(Turn);
         msg.WriteDate(Round);
         msg.WriteDate((byte)((IsPinned) ? 1 : 0));
-        msg.WriteDate(long.Parse((angle).ToString()));
-        msg.WriteDate(long.Parse((Token).ToString()));
+        msg.WriteDate((long)angle);
+        msg.WriteDate((long)Token);
         msg.WriteDate(Mode);
         // room_name and Greeting are length-framed by _writeString. Rating sits between them, and
         // everything from noauto on follows the second string.

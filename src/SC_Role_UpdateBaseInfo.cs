@@ -5,8 +5,6 @@
 /// </summary>
 public class SC_Role_UpdateBaseInfo : CDSMessageBody
 {
-    public int cmd;         //协议的cmd请求  1003
-    public int sCmd;        //sCmd协议号 9
 
     public bool             IsActive = false;
     public bool             IsAvailable = false;
@@ -48,9 +46,8 @@ public class SC_Role_UpdateBaseInfo : CDSMessageBody
         msg.WriteDate(Bonus);
         msg.WriteDate((IsActive) ? (byte)('\x1') : (byte)('\0'));
         msg.WriteDate((IsAvailable) ? (byte)('\x1') : (byte)('\0'));
-        // The round trip through text throws an OverflowException for values above long.MaxValue,
-        // and encode rethrows that as a general exception.
-        long timestampValue = (long)(long.Parse(Timestamp.ToString()));
+        // Timestamp goes out as the long with the same eight bytes.
+        long timestampValue = (long)Timestamp;
         msg.WriteDate(timestampValue);
         msg.WriteDate(Stage);
         msg.WriteDate((IsVisible) ? (byte)('\x1') : (byte)('\0'));

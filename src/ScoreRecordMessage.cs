@@ -11,9 +11,7 @@ public class ScoreRecordMessage : CDSMessageBody
 
 	public bool IsLocked;
 
-	public int cmd;
 
-	public int sCmd;
 
 	public int Count = 73;
 
@@ -51,11 +49,10 @@ public class ScoreRecordMessage : CDSMessageBody
 	{
 		msg.WriteDate(Gain);
 		msg.WriteDate(Cost);
-		// Identifier and Epoch must not exceed long.MaxValue, or long.Parse throws
-		// OverflowException while encoding.
+		// Identifier and Epoch go out as the long with the same eight bytes.
 		CDSMessageData cDSMessageData = msg;
 		ulong num = Identifier;
-		cDSMessageData.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData.WriteDate((long)num);
 		msg.WriteDate(Count);
 		msg.WriteDate(Threshold);
 		msg.WriteDate(Grade);
@@ -66,7 +63,7 @@ public class ScoreRecordMessage : CDSMessageBody
 		msg.WriteDate(Height);
 		CDSMessageData cDSMessageData2 = msg;
 		num = Epoch;
-		cDSMessageData2.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData2.WriteDate((long)num);
 		msg.WriteDate(Hash);
 		// IsLocked is a single byte placed between Hash and Shift; moving it on one side only
 		// shifts every later field.

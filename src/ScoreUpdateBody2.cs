@@ -4,9 +4,7 @@
 /// </summary>
 public class ScoreUpdateBody2 : CDSMessageBody
     {
-        public int cmd;
 
-        public int sCmd;
 
         public long StartTime = 138;
 
@@ -55,13 +53,12 @@ public class ScoreUpdateBody2 : CDSMessageBody
             msg.WriteDate(this.StartTime);
             msg.WriteDate(this.LuckServerID);
             msg.WriteDate(this.Multiplier);
-            // PlayerId, TeamId and Owner are sent as signed longs through their decimal text.
-            // Example: 251 is written as the long 251, while a value of long.MaxValue + 1 throws
-            // OverflowException.
+            // PlayerId, TeamId and Owner are sent as the signed longs with the same eight bytes.
+            // Example: 251 is written as the long 251.
             ulong num = this.PlayerId;
-            msg.WriteDate(long.Parse(num.ToString()));
+            msg.WriteDate((long)num);
             num = this.TeamId;
-            msg.WriteDate(long.Parse(num.ToString()));
+            msg.WriteDate((long)num);
             msg.WriteDate(this.Account);
             msg.WriteDate(this.Bits);
             this._writeString(msg, this.Label);
@@ -71,7 +68,7 @@ public class ScoreUpdateBody2 : CDSMessageBody
             msg.WriteDate((byte)(this.IsCharged ? 1 : 0));
             msg.WriteDate(this.LuckTimes);
             num = this.Owner;
-            msg.WriteDate(long.Parse(num.ToString()));
+            msg.WriteDate((long)num);
             msg.WriteDate(this.Lives);
             // LoginIP and Footer are back-to-back length-prefixed strings. Only the prefixes
             // separate them, so both must be written and read in this order.

@@ -4,8 +4,6 @@
 /// </summary>
 public class ServerNoticeBody: CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public bool IsPinned           ;
 	public bool IsRead;
 	public bool IsUrgent;
@@ -28,9 +26,8 @@ public class ServerNoticeBody: CDSMessageBody
 		msg.WriteDate((byte)(IsRead ? 1:0));
 		msg.WriteDate(NoticeId);
 		msg.WriteDate(PublishTime);
-		// SenderUid goes through long.Parse. A value above long.MaxValue throws an
-		// OverflowException.
-		msg.WriteDate(long.Parse(SenderUid.ToString()));
+		// SenderUid goes out as the long with the same eight bytes.
+		msg.WriteDate((long)SenderUid);
 		msg.WriteDate(NoticeVersion);
 		msg.WriteDate(Priority);
 		msg.WriteDate(ExpiryTime);

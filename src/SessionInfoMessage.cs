@@ -7,8 +7,6 @@ using System;
 public class SessionInfoMessage : CDSMessageBody
 {
 
-    public int cmd;//1011
-    public int sCmd;//2
     public bool IsEnabled;
     public short Version = 132;
     public ulong AccountId = 60;
@@ -37,11 +35,10 @@ public class SessionInfoMessage : CDSMessageBody
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
     {
         msg.WriteDate((Int16)this.Version);
-        // AccountId, SessionId, ClientTicks and Nonce go through long.Parse, so encoding throws
-        // OverflowException when one of them exceeds long.MaxValue. _decode reads them back as
-        // unsigned 64-bit values.
-        msg.WriteDate(long.Parse(this.AccountId.ToString()));
-        msg.WriteDate(long.Parse(this.SessionId.ToString()));
+        // AccountId, SessionId, ClientTicks and Nonce go out as the long with the same eight bytes.
+        // _decode reads them back as unsigned 64-bit values.
+        msg.WriteDate((long)this.AccountId);
+        msg.WriteDate((long)this.SessionId);
         msg.WriteDate((UInt16)this.Region);
         msg.WriteDate((Int64)this.LockedUntil);
         // IsEnabled is written as a single byte, 1 or 0, between LockedUntil and Channel rather
@@ -50,9 +47,9 @@ public class SessionInfoMessage : CDSMessageBody
         msg.WriteDate((UInt16)this.Channel);
         msg.WriteDate((Int16)this.Quality);
         msg.WriteDate((Int32)this.RetryCount);
-        msg.WriteDate(long.Parse(this.ClientTicks.ToString()));
+        msg.WriteDate((long)this.ClientTicks);
         msg.WriteDate((UInt32)this.Sequence);
-        msg.WriteDate(long.Parse(this.Nonce.ToString()));
+        msg.WriteDate((long)this.Nonce);
         msg.WriteDate((Int16)this.Platform);
         // Each string uses the base class's string format. UserName sits between Platform and
         // ClientPort, and DeviceToken between ClientPort and Build, so these reads depend on

@@ -4,8 +4,6 @@
 /// </summary>
 public class ShopItemBody: CDSMessageBody
 {
-	public int cmd;
-	public int sCmd;
 	public short ItemIndex           = 215;
 	public ulong ShopId        = 183;
 	public ushort QuantityLimit     = 200;
@@ -26,14 +24,13 @@ public class ShopItemBody: CDSMessageBody
 	}
 	protected override void _encode( CDSMessageData msg, int uid = 0, int token = 0) {
 		msg.WriteDate(ItemIndex);
-		// ShopId and RestockTime are ulongs sent as long through their text. Values above
-		// long.MaxValue throw an OverflowException.
-		msg.WriteDate(long.Parse(ShopId.ToString()));
+		// ShopId and RestockTime are ulongs sent as the long with the same eight bytes.
+		msg.WriteDate((long)ShopId);
 		msg.WriteDate((byte)(IsLimited ? 1:0));
 		msg.WriteDate(QuantityLimit);
 		msg.WriteDate(Discount);
 		_writeString( msg, ItemLabel );
-		msg.WriteDate(long.Parse(RestockTime.ToString()));
+		msg.WriteDate((long)RestockTime);
 		msg.WriteDate(BasePrice);
 		msg.WriteDate(CategoryId);
 		msg.WriteDate(MinLevel);

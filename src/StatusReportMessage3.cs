@@ -7,8 +7,6 @@ using System;
 public class StatusReportMessage3 : CDSMessageBody
 {
 
-    public int cmd;//1022
-    public int sCmd;//5
     public short Level = 59;
     public short Rank = 30;
     public string Title = String.Empty;
@@ -35,9 +33,8 @@ public class StatusReportMessage3 : CDSMessageBody
         this._writeString(msg, this.Title);
         msg.WriteDate((UInt32)this.Gold);
         msg.WriteDate((UInt32)this.Experience);
-        // The round trip through long.Parse throws OverflowException for any Timestamp above
-        // long.MaxValue, for example 9223372036854775808. Smaller values keep the same 8 bytes.
-        msg.WriteDate(long.Parse(this.Timestamp.ToString()));
+        // Timestamp goes out as the long with the same eight bytes.
+        msg.WriteDate((long)this.Timestamp);
         msg.WriteDate((UInt32)this.Energy);
         msg.WriteDate((UInt16)this.Flags);
         msg.WriteDate((UInt32)this.Points);

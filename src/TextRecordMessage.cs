@@ -4,8 +4,6 @@
 /// </summary>
 public class TextRecordMessage : CDSMessageBody
 { 
-	public int cmd;//1003
-	public int sCmd;//12
 	public bool	IsEnabled;
 	public uint	Amount = 149;
 	public ushort	boatStyleType = 14;
@@ -42,9 +40,8 @@ public class TextRecordMessage : CDSMessageBody
 		_writeString(msg, sellerName);
 		msg.WriteDate(Step);
 		msg.WriteDate(Rate);
-		// ashetktypeId goes on the wire as a signed 64-bit value. Values above long.MaxValue make
-		// long.Parse throw, and encoding stops there.
-		msg.WriteDate(long.Parse(ashetktypeId.ToString()));
+		// ashetktypeId goes on the wire as the signed 64-bit value with the same eight bytes.
+		msg.WriteDate((long)ashetktypeId);
 		msg.WriteDate(isRentMoneyType);
 		msg.WriteDate(rentPrie);
 		msg.WriteDate(Balance);

@@ -7,8 +7,6 @@ using System;
 public class TradeOrderMessage : CDSMessageBody
 {
 
-    public int cmd;//1013
-    public int sCmd;//6
     public uint TradeId = 188;
     public uint Quota = 72;
     public bool IsConfirmed;
@@ -43,25 +41,25 @@ public class TradeOrderMessage : CDSMessageBody
         msg.WriteDate((UInt32)this.Quota);
         msg.WriteDate((byte)(this.IsConfirmed ? 1 : 0));
         this._writeString(msg, this.PartnerName);
-        // TradeValue, SellerId, BuyerId, Escrow, Deadline and Checksum go through long.Parse. Any
-        // of them above long.MaxValue makes encoding throw OverflowException.
-        msg.WriteDate(long.Parse(this.TradeValue.ToString()));
+        // TradeValue, SellerId, BuyerId, Escrow, Deadline and Checksum go out as the long with the
+        // same eight bytes.
+        msg.WriteDate((long)this.TradeValue);
         msg.WriteDate((Int16)this.Fee);
         // IsCancelled and IsUrgent are two consecutive bytes. Swapping them here without swapping
         // them in _decode would exchange their meanings silently.
         msg.WriteDate((byte)(this.IsCancelled ? 1 : 0));
         msg.WriteDate((byte)(this.IsUrgent ? 1 : 0));
-        msg.WriteDate(long.Parse(this.SellerId.ToString()));
-        msg.WriteDate(long.Parse(this.BuyerId.ToString()));
-        msg.WriteDate(long.Parse(this.Escrow.ToString()));
+        msg.WriteDate((long)this.SellerId);
+        msg.WriteDate((long)this.BuyerId);
+        msg.WriteDate((long)this.Escrow);
         msg.WriteDate((byte)(this.IsPublic ? 1 : 0));
         msg.WriteDate((UInt16)this.Slots);
-        msg.WriteDate(long.Parse(this.Deadline.ToString()));
+        msg.WriteDate((long)this.Deadline);
         this._writeString(msg, this.Note);
         msg.WriteDate((UInt16)this.Zone);
         msg.WriteDate((Int16)this.Status);
         msg.WriteDate((UInt16)this.Stock);
-        msg.WriteDate(long.Parse(this.Checksum.ToString()));
+        msg.WriteDate((long)this.Checksum);
         msg.WriteDate((Int64)this.Balance);
         msg.WriteDate((byte)(this.IsArchived ? 1 : 0));
     }

@@ -6,8 +6,6 @@ using System;
 /// </summary>
 public class UnitStateReply : CDSMessageBody
 {
-    public int cmd;
-    public int sCmd;
 
     public short Kind = 57;
     public ushort Skin = 76;
@@ -55,14 +53,13 @@ public class UnitStateReply : CDSMessageBody
         msg.WriteDate((short)Kind);
         msg.WriteDate((ushort)Skin);
         _writeString(msg, DisplayName);
-        // A ulong goes out as a long parsed from its decimal text. It round-trips only for values
-        // up to long.MaxValue; anything larger throws OverflowException inside long.Parse.
-        msg.WriteDate(long.Parse(Serial.ToString()));
+        // A ulong goes out as the long with the same eight bytes.
+        msg.WriteDate((long)Serial);
         msg.WriteDate((uint)Rate);
         msg.WriteDate((uint)Volume);
         // UnitUid has no initializer, so it is sent as 0 unless it is set first.
         msg.WriteDate((long)UnitUid);
-        msg.WriteDate(long.Parse(OwnerUid.ToString()));
+        msg.WriteDate((long)OwnerUid);
         _writeString(msg, Notes);
         msg.WriteDate((long)Bias);
         msg.WriteDate((short)NextKind);
@@ -73,17 +70,17 @@ public class UnitStateReply : CDSMessageBody
         msg.WriteDate((uint)Stamp);
         msg.WriteDate((byte)(IsEnabled ? 1 : 0));
         msg.WriteDate((long)Delta);
-        msg.WriteDate(long.Parse(SourceUid.ToString()));
+        msg.WriteDate((long)SourceUid);
         _writeString(msg, Caption);
         msg.WriteDate((long)Margin);
-        msg.WriteDate(long.Parse(Threshold.ToString()));
+        msg.WriteDate((long)Threshold);
         msg.WriteDate((uint)MaxHp);
         msg.WriteDate((uint)MaxTp);
-        msg.WriteDate(long.Parse(Epoch.ToString()));
+        msg.WriteDate((long)Epoch);
         msg.WriteDate((short)Tilt);
         msg.WriteDate((int)Steps);
         msg.WriteDate((ushort)Flags);
-        msg.WriteDate(long.Parse(Cooldown.ToString()));
+        msg.WriteDate((long)Cooldown);
         msg.WriteDate((int)Phase);
     }
 
@@ -96,8 +93,8 @@ public class UnitStateReply : CDSMessageBody
         Kind = msg.ReadInt16();
         Skin = msg.ReadUInt16();
         DisplayName = _readString(msg);
-        // The 8 bytes written as a signed long are read back unsigned. This gives the same value
-        // for anything that passed the encode-side parse.
+        // The 8 bytes written as a signed long are read back unsigned. This gives back the value
+        // that was encoded.
         Serial = msg.ReadUInt64();
         Rate = msg.ReadUInt32();
         Volume = msg.ReadUInt32();

@@ -12,11 +12,9 @@ public class WalletUpdateMessage : CDSMessageBody
 
 	public bool IsActive;
 
-	public int cmd;
 
 	public string Name = string.Empty;
 
-	public int sCmd;
 
 	public uint Points = 238u;
 
@@ -41,11 +39,10 @@ public class WalletUpdateMessage : CDSMessageBody
 	protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
 		msg.WriteDate(Balance);
-		// Gold, Limit and Silver must fit in a long; long.Parse throws OverflowException for
-		// values above long.MaxValue.
+		// Gold, Limit and Silver go out as the long with the same eight bytes.
 		CDSMessageData cDSMessageData = msg;
 		ulong num = Gold;
-		cDSMessageData.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData.WriteDate((long)num);
 		msg.WriteDate(Amount);
 		// IsActive is one byte, 1 or 0.
 		msg.WriteDate(IsActive ? ((byte)1) : ((byte)0));
@@ -55,10 +52,10 @@ public class WalletUpdateMessage : CDSMessageBody
 		msg.WriteDate(Weight);
 		CDSMessageData cDSMessageData2 = msg;
 		num = Limit;
-		cDSMessageData2.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData2.WriteDate((long)num);
 		CDSMessageData cDSMessageData3 = msg;
 		num = Silver;
-		cDSMessageData3.WriteDate(long.Parse(num.ToString()));
+		cDSMessageData3.WriteDate((long)num);
 		_writeString(msg, Label);
 		msg.WriteDate(Timestamp);
 	}

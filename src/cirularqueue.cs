@@ -39,7 +39,8 @@ public class cirularqueue
     /// <returns></returns>
     public int GetFreeDateNum()
     {
-        if(IsFull()) return 0;
+        // Every count here takes in the one slot that is kept empty, so a full queue has 1.
+        if(IsFull()) return 1;
         if(IsEmpty()) return MaxSize;
         if (rear > front) return MaxSize - (rear - front);
         return front - rear;

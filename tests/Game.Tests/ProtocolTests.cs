@@ -51,7 +51,7 @@ public class ProtocolTests
     {
         if (t == typeof(string)) return "麻将" + seed;
         if (t == typeof(bool)) return true;
-        if (t == typeof(ulong)) return (ulong)long.MaxValue - (ulong)seed;
+        if (t == typeof(ulong)) return (ulong)long.MaxValue + (ulong)seed;
         if (t == typeof(long)) return long.MinValue + seed;
         if (t == typeof(byte) || t == typeof(sbyte)) return Convert.ChangeType(seed % 100 + 1, t);
         return Convert.ChangeType(seed % 30000 + 1000, t);
@@ -73,7 +73,9 @@ public class ProtocolTests
                 fields[i].SetValue(sent, Sample(fields[i].FieldType, i + 1));
             }
             CDSMessageBody got = (CDSMessageBody)Activator.CreateInstance(t);
-            got.decode(sent.encode());
+            CDSMessageData data = sent.encode();
+            Assert.True(data.MessageCmd > 0 && data.MessageCmd == sent.cmd && data.MessageSCmd == sent.sCmd, t.Name + " goes out as " + data.MessageCmd + "/" + data.MessageSCmd);
+            got.decode(data);
             foreach (FieldInfo f in fields)
             {
                 Assert.True(Equals(f.GetValue(sent), f.GetValue(got)), t.Name + "." + f.Name + ": " + f.GetValue(got));
