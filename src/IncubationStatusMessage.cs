@@ -11,8 +11,6 @@ public class IncubationStatusMessage : CDSMessageBody
 
 	public bool IsEnabled;
 
-
-
 	public short Depth = 50;
 
 	public ushort Angle = 177;

@@ -12,8 +12,6 @@ public class ProfileSettingsMessage : CDSMessageBody
 
 	public bool IsSealed;
 
-
-
 	public int Code = 206;
 
 	public ulong Serial = 94uL;

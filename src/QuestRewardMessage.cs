@@ -8,8 +8,6 @@ public class QuestRewardMessage : CDSMessageBody
 
 	public bool Flag;
 
-
-
 	public short Level = 252;
 
 	public uint Count = 50u;

@@ -11,8 +11,6 @@ public class ScoreRecordMessage : CDSMessageBody
 
 	public bool IsLocked;
 
-
-
 	public int Count = 73;
 
 	public long Threshold = 178L;

@@ -4,8 +4,6 @@
 /// </summary>
 public class ScoreUpdateBody2 : CDSMessageBody
     {
-
-
         public long StartTime = 138;
 
         public long LuckServerID = 199;
