@@ -66,7 +66,7 @@ public class ProtocolTests
         foreach (Type t in bodies)
         {
             FieldInfo[] fields = t.GetFields(BindingFlags.Public | BindingFlags.Instance)
-                .Where(f => f.Name != "cmd" && f.Name != "sCmd" && f.DeclaringType == t).ToArray();
+                .Where(f => f.DeclaringType == t).ToArray();
             CDSMessageBody sent = (CDSMessageBody)Activator.CreateInstance(t);
             for (int i = 0; i < fields.Length; i++)
             {
