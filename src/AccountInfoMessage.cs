@@ -36,18 +36,15 @@ public class AccountInfoMessage : CDSMessageBody
         msg.WriteDate(Power);
         msg.WriteDate(Balance);
         // Seed, Checksum and Identifier go out as the long with the same eight bytes.
-        long seedValue = (long)Seed;
-        msg.WriteDate(seedValue);
-        long checksumValue = (long)Checksum;
-        msg.WriteDate(checksumValue);
+        msg.WriteDate((long)Seed);
+        msg.WriteDate((long)Checksum);
         msg.WriteDate(Category);
         msg.WriteDate(Quantity);
         // One byte per flag, sitting between Quantity and Description.
-        msg.WriteDate((IsReady) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((byte)(IsReady ? 1 : 0));
         _writeString(msg, Description);
-        long identifierValue = (long)Identifier;
-        msg.WriteDate(identifierValue);
-        msg.WriteDate((IsHidden) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((long)Identifier);
+        msg.WriteDate((byte)(IsHidden ? 1 : 0));
         msg.WriteDate(Offset);
         _writeString(msg, Signature);
         msg.WriteDate(Mode);

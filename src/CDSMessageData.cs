@@ -116,10 +116,10 @@ public class CDSMessageData
         {
             HeadPad = data[0];
             MessageFree = data[1];
-            MessageSize = (ushort)BitConverter.ToUInt16(data, 2);
-            MessageOrder = (ushort)BitConverter.ToUInt16(data, 4);
-            MessageCmd = (ushort)BitConverter.ToUInt16(data, 6);
-            MessageSCmd = (ushort)BitConverter.ToUInt16(data, 8);
+            MessageSize = BitConverter.ToUInt16(data, 2);
+            MessageOrder = BitConverter.ToUInt16(data, 4);
+            MessageCmd = BitConverter.ToUInt16(data, 6);
+            MessageSCmd = BitConverter.ToUInt16(data, 8);
             MessageUid = BitConverter.ToInt32(data, 10);
             MessageToken = BitConverter.ToInt32(data, 14);
             MessageCheck = data[18];
@@ -315,13 +315,12 @@ public class CDSMessageData
     /// <returns></returns>
     public int ReadDate(ref byte[] date)
     {
-        byte[] data = (byte[])date;
-        int len = data.Length;
+        int len = date.Length;
         // Every reader advances only when the whole value fits inside the written body; otherwise
         // the cursor stays where it is.
         if (ReadIndex + len <= MessageSize)
         {
-            System.Array.Copy(MessageValue, (int)ReadIndex, data, 0, len);
+            System.Array.Copy(MessageValue, (int)ReadIndex, date, 0, len);
             ReadIndex += (ushort)len;
             return len;
         }
@@ -375,7 +374,7 @@ public class CDSMessageData
        
         if (ReadIndex + len <= MessageSize)
         {
-            date = (ushort)System.BitConverter.ToUInt16(MessageValue, ReadIndex);
+            date = System.BitConverter.ToUInt16(MessageValue, ReadIndex);
           
             ReadIndex += (ushort)len;
             return len;
@@ -388,7 +387,7 @@ public class CDSMessageData
         int len = 2;
         if (ReadIndex + len <= MessageSize)
         {
-            date = (short)System.BitConverter.ToInt16(MessageValue, (int)ReadIndex);
+            date = System.BitConverter.ToInt16(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return len;
         }
@@ -412,7 +411,7 @@ public class CDSMessageData
         int len = 2;
         if (ReadIndex + len <= MessageSize)
         {
-            ushort v = (ushort)System.BitConverter.ToUInt16(MessageValue, (int)ReadIndex);
+            ushort v = System.BitConverter.ToUInt16(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return v;
         }
@@ -424,7 +423,7 @@ public class CDSMessageData
         int len = 4;
         if (ReadIndex + len <= MessageSize)
         {
-            date = (uint)System.BitConverter.ToUInt32(MessageValue, (int)ReadIndex);
+            date = System.BitConverter.ToUInt32(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return len;
         }
@@ -436,7 +435,7 @@ public class CDSMessageData
         int len = 4;
         if (ReadIndex + len <= MessageSize)
         {
-            date = (int)System.BitConverter.ToInt32(MessageValue, (int)ReadIndex);
+            date = System.BitConverter.ToInt32(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return len;
         }
@@ -448,7 +447,7 @@ public class CDSMessageData
         int len = 4;
         if (ReadIndex + len <= MessageSize)
         {
-            int v = (int)System.BitConverter.ToInt32(MessageValue, (int)ReadIndex);
+            int v = System.BitConverter.ToInt32(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return v;
         }
@@ -460,7 +459,7 @@ public class CDSMessageData
         int len = 4;
         if (ReadIndex + len <= MessageSize)
         {
-            uint v = (uint)System.BitConverter.ToUInt32(MessageValue, (int)ReadIndex);
+            uint v = System.BitConverter.ToUInt32(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return v;
         }
@@ -472,7 +471,7 @@ public class CDSMessageData
         int len = 8;
         if (ReadIndex + len <= MessageSize)
         {
-            date = (ulong)System.BitConverter.ToUInt64(MessageValue, (int)ReadIndex);
+            date = System.BitConverter.ToUInt64(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return len;
         }
@@ -485,7 +484,7 @@ public class CDSMessageData
        
         if (ReadIndex + len <= MessageSize)
         {
-            date = (long)System.BitConverter.ToInt64(MessageValue, (int)ReadIndex);
+            date = System.BitConverter.ToInt64(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return len;
         }
@@ -497,7 +496,7 @@ public class CDSMessageData
         int len = 8;
         if (ReadIndex + len <= MessageSize)
         {
-            ulong v = (ulong)System.BitConverter.ToUInt64(MessageValue, (int)ReadIndex);
+            ulong v = System.BitConverter.ToUInt64(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return v;
         }
@@ -509,7 +508,7 @@ public class CDSMessageData
         int len = 8;
         if (ReadIndex + len <= MessageSize)
         {
-            long v = (long)System.BitConverter.ToInt64(MessageValue, (int)ReadIndex);
+            long v = System.BitConverter.ToInt64(MessageValue, (int)ReadIndex);
             ReadIndex += (ushort)len;
             return v;
         }
@@ -521,7 +520,7 @@ public class CDSMessageData
         if (ReadIndex + len <= MessageSize)
         {
             // This produces BitConverter's hex-with-dashes text of the len bytes at ReadIndex.
-            date = (string)System.BitConverter.ToString(MessageValue, (int)ReadIndex, len);
+            date = System.BitConverter.ToString(MessageValue, (int)ReadIndex, len);
             ReadIndex += (ushort)len;
             return len;
         }

@@ -42,28 +42,28 @@ public class ChatHistoryMessage : CDSMessageBody
         // the middle, and their positions must match _decode exactly.
         this._writeString(msg, this.SenderName);
         this._writeString(msg, this.MessageText);
-        msg.WriteDate((Int16)this.Channel);
-        msg.WriteDate((UInt32)this.Index);
-        msg.WriteDate((UInt16)this.Color);
-        msg.WriteDate((Int64)this.SentAt);
-        msg.WriteDate((UInt16)this.Emote);
+        msg.WriteDate(this.Channel);
+        msg.WriteDate(this.Index);
+        msg.WriteDate(this.Color);
+        msg.WriteDate(this.SentAt);
+        msg.WriteDate(this.Emote);
         // ThreadId goes out as the long with the same eight bytes. All other 64-bit fields here are
-        // already signed and are cast directly.
+        // already signed and are written directly.
         msg.WriteDate((long)this.ThreadId);
         this._writeString(msg, this.ReplyTo);
-        msg.WriteDate((UInt16)this.Visibility);
-        msg.WriteDate((Int16)this.Reaction);
-        msg.WriteDate((UInt16)this.Language);
-        msg.WriteDate((Int16)this.Karma);
-        msg.WriteDate((Int64)this.Duration);
-        msg.WriteDate((UInt32)this.Revision);
+        msg.WriteDate(this.Visibility);
+        msg.WriteDate(this.Reaction);
+        msg.WriteDate(this.Language);
+        msg.WriteDate(this.Karma);
+        msg.WriteDate(this.Duration);
+        msg.WriteDate(this.Revision);
         this._writeString(msg, this.Attachment);
-        msg.WriteDate((UInt32)this.Epoch);
-        msg.WriteDate((Int16)this.Priority);
+        msg.WriteDate(this.Epoch);
+        msg.WriteDate(this.Priority);
         this._writeString(msg, this.Signature);
-        msg.WriteDate((Int64)this.Latency);
-        msg.WriteDate((Int32)this.Bucket);
-        msg.WriteDate((Int16)this.Shard);
+        msg.WriteDate(this.Latency);
+        msg.WriteDate(this.Bucket);
+        msg.WriteDate(this.Shard);
     }
 
     protected override void _decode(CDSMessageData msg)
@@ -72,25 +72,25 @@ public class ChatHistoryMessage : CDSMessageBody
         // fixed-width field starts.
         this.SenderName = this._readString(msg);
         this.MessageText = this._readString(msg);
-        this.Channel = (Int16)msg.ReadInt16();
-        this.Index = (UInt32)msg.ReadUInt32();
-        this.Color = (ushort)msg.ReadUInt16();
-        this.SentAt = (Int64)msg.ReadInt64();
-        this.Emote = (ushort)msg.ReadUInt16();
-        this.ThreadId = (UInt64)msg.ReadUInt64();
+        this.Channel = msg.ReadInt16();
+        this.Index = msg.ReadUInt32();
+        this.Color = msg.ReadUInt16();
+        this.SentAt = msg.ReadInt64();
+        this.Emote = msg.ReadUInt16();
+        this.ThreadId = msg.ReadUInt64();
         this.ReplyTo = this._readString(msg);
-        this.Visibility = (ushort)msg.ReadUInt16();
-        this.Reaction = (Int16)msg.ReadInt16();
-        this.Language = (ushort)msg.ReadUInt16();
-        this.Karma = (Int16)msg.ReadInt16();
-        this.Duration = (Int64)msg.ReadInt64();
-        this.Revision = (UInt32)msg.ReadUInt32();
+        this.Visibility = msg.ReadUInt16();
+        this.Reaction = msg.ReadInt16();
+        this.Language = msg.ReadUInt16();
+        this.Karma = msg.ReadInt16();
+        this.Duration = msg.ReadInt64();
+        this.Revision = msg.ReadUInt32();
         this.Attachment = this._readString(msg);
-        this.Epoch = (UInt32)msg.ReadUInt32();
-        this.Priority = (Int16)msg.ReadInt16();
+        this.Epoch = msg.ReadUInt32();
+        this.Priority = msg.ReadInt16();
         this.Signature = this._readString(msg);
-        this.Latency = (Int64)msg.ReadInt64();
-        this.Bucket = (Int32)msg.ReadInt32();
-        this.Shard = (Int16)msg.ReadInt16();
+        this.Latency = msg.ReadInt64();
+        this.Bucket = msg.ReadInt32();
+        this.Shard = msg.ReadInt16();
     }
 }

@@ -35,17 +35,16 @@ public class ChatNoticeMessage : CDSMessageBody
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
     {
         _writeString(msg, Content);
-        msg.WriteDate((IsSystem) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((byte)(IsSystem ? 1 : 0));
         // SentAt goes out as the long with the same eight bytes.
-        long sentAtValue = (long)SentAt;
-        msg.WriteDate(sentAtValue);
+        msg.WriteDate((long)SentAt);
         msg.WriteDate(Channel);
         msg.WriteDate(Sender);
         msg.WriteDate(MessageId);
         msg.WriteDate(Priority);
         _writeString(msg, Author);
         msg.WriteDate(Color);
-        msg.WriteDate((IsRead) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((byte)(IsRead ? 1 : 0));
         msg.WriteDate(Weight);
         _writeString(msg, Extra);
     }

@@ -30,7 +30,7 @@ public class GameMath {
 
 	public static bool Ushort16ToBytes(ushort value, byte[] data, int dataIndex)
 	{
-		int leng = (int)sizeof(ushort);
+		int leng = sizeof(ushort);
 		if (data.Length < leng)
 			return false;
 
@@ -49,7 +49,7 @@ public class GameMath {
 
 	public static bool Short16ToBytes(short value, byte[] data, int dataIndex)
 	{
-		int leng = (int)sizeof(short);
+		int leng = sizeof(short);
 		if (data.Length < leng)
 			return false;
 
@@ -68,7 +68,7 @@ public class GameMath {
 
 	public static bool Int32ToBytes(int value, byte[] data, int dataIndex)
 	{
-		int leng = (int)sizeof(int);
+		int leng = sizeof(int);
 
 		if (data.Length < leng)
 			return false;
@@ -98,7 +98,7 @@ public class GameMath {
 
 	public static bool LongToBytes(long value, byte[] data, int dataIndex)
 	{
-		int leng = (int)sizeof(long);
+		int leng = sizeof(long);
 
 		if (data.Length < leng)
 			return false;

@@ -71,42 +71,34 @@ public class IncubationStatusMessage : CDSMessageBody
 	{
 		msg.WriteDate(Total);
 		// Serial, Handle, Scale and Ceiling go out as the long with the same eight bytes.
-		CDSMessageData cDSMessageData = msg;
-		ulong num = Serial;
-		cDSMessageData.WriteDate((long)num);
+		msg.WriteDate((long)Serial);
 		// Flags are written as a single byte, 1 or 0.
-		msg.WriteDate(IsEnabled ? ((byte)1) : ((byte)0));
+		msg.WriteDate((byte)(IsEnabled ? 1 : 0));
 		msg.WriteDate(Depth);
 		msg.WriteDate(Angle);
 		msg.WriteDate(Capacity);
 		// Message is the only text field, so it is the only entry here that goes through
 		// _writeString.
 		_writeString(msg, Message);
-		msg.WriteDate(IsVisible ? ((byte)1) : ((byte)0));
+		msg.WriteDate((byte)(IsVisible ? 1 : 0));
 		msg.WriteDate(StartTime);
 		msg.WriteDate(EndTime);
-		msg.WriteDate(IsRepeat ? ((byte)1) : ((byte)0));
+		msg.WriteDate((byte)(IsRepeat ? 1 : 0));
 		msg.WriteDate(Interval);
-		CDSMessageData cDSMessageData2 = msg;
-		num = Handle;
-		cDSMessageData2.WriteDate((long)num);
-		msg.WriteDate(IsLoop ? ((byte)1) : ((byte)0));
+		msg.WriteDate((long)Handle);
+		msg.WriteDate((byte)(IsLoop ? 1 : 0));
 		msg.WriteDate(Port);
 		msg.WriteDate(Size);
 		msg.WriteDate(Padding);
 		msg.WriteDate(Stride);
 		msg.WriteDate(Distance);
 		msg.WriteDate(Radius);
-		CDSMessageData cDSMessageData3 = msg;
-		num = Scale;
-		cDSMessageData3.WriteDate((long)num);
+		msg.WriteDate((long)Scale);
 		msg.WriteDate(Bias);
 		msg.WriteDate(Offset);
 		msg.WriteDate(Weight);
 		msg.WriteDate(Increment);
-		CDSMessageData cDSMessageData4 = msg;
-		num = Ceiling;
-		cDSMessageData4.WriteDate((long)num);
+		msg.WriteDate((long)Ceiling);
 		msg.WriteDate(Floor);
 		msg.WriteDate(Margin);
 	}

@@ -41,26 +41,26 @@ public class InventorySyncReply : CDSMessageBody
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
     {
         msg.WriteDate((byte)(IsHidden ? 1 : 0));
-        msg.WriteDate((long)Expiry);
+        msg.WriteDate(Expiry);
         msg.WriteDate((byte)(IsUnlocked ? 1 : 0));
-        msg.WriteDate((uint)Gems);
-        msg.WriteDate((uint)Coins);
-        msg.WriteDate((ushort)Chapter);
+        msg.WriteDate(Gems);
+        msg.WriteDate(Coins);
+        msg.WriteDate(Chapter);
         // A ulong goes out as the long with the same eight bytes. Guild, Clan, Pool, Cap and
         // Reserve all go this way.
         msg.WriteDate((long)Guild);
-        msg.WriteDate((uint)Kills);
-        msg.WriteDate((short)PlayerLevel);
-        msg.WriteDate((short)Country);
+        msg.WriteDate(Kills);
+        msg.WriteDate(PlayerLevel);
+        msg.WriteDate(Country);
         msg.WriteDate((long)Clan);
-        msg.WriteDate((ushort)HeroId);
-        msg.WriteDate((long)HeroUid);
-        msg.WriteDate((short)Hp);
-        msg.WriteDate((short)Mp);
-        msg.WriteDate((uint)Armor);
-        msg.WriteDate((short)Standing);
+        msg.WriteDate(HeroId);
+        msg.WriteDate(HeroUid);
+        msg.WriteDate(Hp);
+        msg.WriteDate(Mp);
+        msg.WriteDate(Armor);
+        msg.WriteDate(Standing);
         msg.WriteDate((long)Pool);
-        msg.WriteDate((uint)Stock);
+        msg.WriteDate(Stock);
         msg.WriteDate((long)Cap);
         msg.WriteDate((byte)(IsFlagged ? 1 : 0));
         msg.WriteDate((long)Reserve);

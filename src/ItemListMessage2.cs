@@ -44,27 +44,27 @@ public class ItemListMessage2 : CDSMessageBody
         // line for line, so any change here needs the same change there.
         msg.WriteDate((byte)(this.IsPinned ? 1 : 0));
         msg.WriteDate((byte)(this.IsLocked ? 1 : 0));
-        msg.WriteDate((Int16)this.Slot);
-        msg.WriteDate((UInt32)this.Count);
+        msg.WriteDate(this.Slot);
+        msg.WriteDate(this.Count);
         msg.WriteDate((byte)(this.IsHidden ? 1 : 0));
         // Price, ItemId, Expiry and TemplateId go out as the long with the same eight bytes.
         msg.WriteDate((long)this.Price);
         msg.WriteDate((byte)(this.IsNew ? 1 : 0));
-        msg.WriteDate((Int64)this.Discount);
-        msg.WriteDate((Int32)this.Durability);
-        msg.WriteDate((Int64)this.Bonus);
+        msg.WriteDate(this.Discount);
+        msg.WriteDate(this.Durability);
+        msg.WriteDate(this.Bonus);
         msg.WriteDate((long)this.ItemId);
-        msg.WriteDate((Int16)this.Quality);
-        msg.WriteDate((Int16)this.Stack);
+        msg.WriteDate(this.Quality);
+        msg.WriteDate(this.Stack);
         msg.WriteDate((long)this.Expiry);
-        msg.WriteDate((UInt32)this.Weight);
+        msg.WriteDate(this.Weight);
         msg.WriteDate((byte)(this.IsBound ? 1 : 0));
-        msg.WriteDate((Int16)this.Grade);
-        msg.WriteDate((UInt32)this.RequiredLevel);
-        msg.WriteDate((UInt16)this.Category);
+        msg.WriteDate(this.Grade);
+        msg.WriteDate(this.RequiredLevel);
+        msg.WriteDate(this.Category);
         msg.WriteDate((byte)(this.IsEquipped ? 1 : 0));
-        msg.WriteDate((Int32)this.Cooldown);
-        msg.WriteDate((UInt32)this.SellPrice);
+        msg.WriteDate(this.Cooldown);
+        msg.WriteDate(this.SellPrice);
         msg.WriteDate((long)this.TemplateId);
         // IsTradable is the last byte of the body.
         msg.WriteDate((byte)(this.IsTradable ? 1 : 0));
@@ -76,27 +76,27 @@ public class ItemListMessage2 : CDSMessageBody
         // writing 2 still reads as set.
         this.IsPinned = msg.ReadByte() == 0 ? false : true;
         this.IsLocked = msg.ReadByte() == 0 ? false : true;
-        this.Slot = (Int16)msg.ReadInt16();
-        this.Count = (UInt32)msg.ReadUInt32();
+        this.Slot = msg.ReadInt16();
+        this.Count = msg.ReadUInt32();
         this.IsHidden = msg.ReadByte() == 0 ? false : true;
-        this.Price = (UInt64)msg.ReadUInt64();
+        this.Price = msg.ReadUInt64();
         this.IsNew = msg.ReadByte() == 0 ? false : true;
-        this.Discount = (Int64)msg.ReadInt64();
-        this.Durability = (Int32)msg.ReadInt32();
-        this.Bonus = (Int64)msg.ReadInt64();
-        this.ItemId = (UInt64)msg.ReadUInt64();
-        this.Quality = (Int16)msg.ReadInt16();
-        this.Stack = (Int16)msg.ReadInt16();
-        this.Expiry = (UInt64)msg.ReadUInt64();
-        this.Weight = (UInt32)msg.ReadUInt32();
+        this.Discount = msg.ReadInt64();
+        this.Durability = msg.ReadInt32();
+        this.Bonus = msg.ReadInt64();
+        this.ItemId = msg.ReadUInt64();
+        this.Quality = msg.ReadInt16();
+        this.Stack = msg.ReadInt16();
+        this.Expiry = msg.ReadUInt64();
+        this.Weight = msg.ReadUInt32();
         this.IsBound = msg.ReadByte() == 0 ? false : true;
-        this.Grade = (Int16)msg.ReadInt16();
-        this.RequiredLevel = (UInt32)msg.ReadUInt32();
-        this.Category = (ushort)msg.ReadUInt16();
+        this.Grade = msg.ReadInt16();
+        this.RequiredLevel = msg.ReadUInt32();
+        this.Category = msg.ReadUInt16();
         this.IsEquipped = msg.ReadByte() == 0 ? false : true;
-        this.Cooldown = (Int32)msg.ReadInt32();
-        this.SellPrice = (UInt32)msg.ReadUInt32();
-        this.TemplateId = (UInt64)msg.ReadUInt64();
+        this.Cooldown = msg.ReadInt32();
+        this.SellPrice = msg.ReadUInt32();
+        this.TemplateId = msg.ReadUInt64();
         this.IsTradable = msg.ReadByte() == 0 ? false : true;
     }
 }

@@ -53,36 +53,36 @@ public class MatchResultReply : CDSMessageBody
         // Unsigned 64-bit values go out as the signed longs with the same eight bytes. This applies
         // to MatchId, Seed, Progress, Token, Window, Bucket and Quota.
         msg.WriteDate((long)MatchId);
-        msg.WriteDate((int)Round);
+        msg.WriteDate(Round);
         msg.WriteDate((long)Seed);
-        msg.WriteDate((int)Wave);
-        msg.WriteDate((ushort)Mode);
+        msg.WriteDate(Wave);
+        msg.WriteDate(Mode);
         _writeString(msg, Map);
-        msg.WriteDate((int)Difficulty);
+        msg.WriteDate(Difficulty);
         // IsRanked sits between Difficulty and Merit on the wire. It takes one byte, 1 or 0.
         msg.WriteDate((byte)(IsRanked ? 1 : 0));
-        msg.WriteDate((long)Merit);
+        msg.WriteDate(Merit);
         _writeString(msg, Host);
-        msg.WriteDate((uint)Version);
-        msg.WriteDate((int)Streak);
+        msg.WriteDate(Version);
+        msg.WriteDate(Streak);
         msg.WriteDate((long)Progress);
         msg.WriteDate((long)Token);
         msg.WriteDate((byte)(IsSpectator ? 1 : 0));
-        msg.WriteDate((long)Score);
-        msg.WriteDate((long)Reward);
-        msg.WriteDate((uint)TotalDamage);
+        msg.WriteDate(Score);
+        msg.WriteDate(Reward);
+        msg.WriteDate(TotalDamage);
         msg.WriteDate((byte)(IsPromoted ? 1 : 0));
-        msg.WriteDate((short)NameIndex);
-        msg.WriteDate((long)Bounty);
-        msg.WriteDate((uint)Rank);
-        msg.WriteDate((uint)Tier);
+        msg.WriteDate(NameIndex);
+        msg.WriteDate(Bounty);
+        msg.WriteDate(Rank);
+        msg.WriteDate(Tier);
         msg.WriteDate((long)Window);
         msg.WriteDate((byte)(IsAway ? 1 : 0));
-        msg.WriteDate((long)ComboId);
+        msg.WriteDate(ComboId);
         msg.WriteDate((long)Bucket);
-        msg.WriteDate((long)Limit);
+        msg.WriteDate(Limit);
         msg.WriteDate((long)Quota);
-        msg.WriteDate((int)Capacity);
+        msg.WriteDate(Capacity);
     }
 
     /// <summary>

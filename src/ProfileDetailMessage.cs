@@ -61,29 +61,27 @@ public class ProfileDetailMessage : CDSMessageBody
         msg.WriteDate(Grade);
         msg.WriteDate(Flags);
         _writeString(msg, Locale);
-        msg.WriteDate((IsEnabled) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((byte)(IsEnabled ? 1 : 0));
         msg.WriteDate(Cost);
         msg.WriteDate(Width);
         msg.WriteDate(Height);
-        msg.WriteDate((IsPremium) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((byte)(IsPremium ? 1 : 0));
         _writeString(msg, Nickname);
         _writeString(msg, Avatar);
-        msg.WriteDate((IsGuest) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((byte)(IsGuest ? 1 : 0));
         msg.WriteDate(Wins);
         msg.WriteDate(Losses);
         msg.WriteDate(Honor);
-        msg.WriteDate((IsVerified) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((byte)(IsVerified ? 1 : 0));
         msg.WriteDate(Kills);
         msg.WriteDate(Deaths);
         msg.WriteDate(Mana);
         msg.WriteDate(Energy);
         msg.WriteDate(Points);
         // CreatedAt and UpdatedAt go out as the long with the same eight bytes.
-        long createdAtValue = (long)CreatedAt;
-        msg.WriteDate(createdAtValue);
+        msg.WriteDate((long)CreatedAt);
         msg.WriteDate(Revision);
-        long updatedAtValue = (long)UpdatedAt;
-        msg.WriteDate(updatedAtValue);
+        msg.WriteDate((long)UpdatedAt);
     }
 
     /// <summary>

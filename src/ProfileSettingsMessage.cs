@@ -71,24 +71,18 @@ public class ProfileSettingsMessage : CDSMessageBody
 	protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
 		// Each flag is one byte, 1 for true and 0 for false.
-		msg.WriteDate(IsVisible ? ((byte)1) : ((byte)0));
-		msg.WriteDate(IsOpen ? ((byte)1) : ((byte)0));
+		msg.WriteDate((byte)(IsVisible ? 1 : 0));
+		msg.WriteDate((byte)(IsOpen ? 1 : 0));
 		msg.WriteDate(Code);
 		// Serial, Origin, Debit and Nonce go out as the long with the same eight bytes.
-		CDSMessageData cDSMessageData = msg;
-		ulong num = Serial;
-		cDSMessageData.WriteDate((long)num);
+		msg.WriteDate((long)Serial);
 		msg.WriteDate(Start);
 		msg.WriteDate(End);
-		CDSMessageData cDSMessageData2 = msg;
-		num = Origin;
-		cDSMessageData2.WriteDate((long)num);
+		msg.WriteDate((long)Origin);
 		msg.WriteDate(Phase);
-		msg.WriteDate(IsShared ? ((byte)1) : ((byte)0));
+		msg.WriteDate((byte)(IsShared ? 1 : 0));
 		msg.WriteDate(Credit);
-		CDSMessageData cDSMessageData3 = msg;
-		num = Debit;
-		cDSMessageData3.WriteDate((long)num);
+		msg.WriteDate((long)Debit);
 		msg.WriteDate(Balance);
 		msg.WriteDate(Lane);
 		msg.WriteDate(Sector);
@@ -99,10 +93,8 @@ public class ProfileSettingsMessage : CDSMessageBody
 		_writeString(msg, Comment);
 		msg.WriteDate(Limit);
 		msg.WriteDate(Span);
-		msg.WriteDate(IsSealed ? ((byte)1) : ((byte)0));
-		CDSMessageData cDSMessageData4 = msg;
-		num = Nonce;
-		cDSMessageData4.WriteDate((long)num);
+		msg.WriteDate((byte)(IsSealed ? 1 : 0));
+		msg.WriteDate((long)Nonce);
 		msg.WriteDate(Revision);
 		msg.WriteDate(Yaw);
 		msg.WriteDate(Pitch);

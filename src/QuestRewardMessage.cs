@@ -63,47 +63,31 @@ public class QuestRewardMessage : CDSMessageBody
 	protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
 	{
 		// Each ulong goes out as the long with the same eight bytes.
-		CDSMessageData cDSMessageData = msg;
-		ulong num = Serial;
-		cDSMessageData.WriteDate((long)num);
+		msg.WriteDate((long)Serial);
 		msg.WriteDate(Level);
 		msg.WriteDate(Count);
 		msg.WriteDate(Slot);
 		msg.WriteDate(Offset);
-		CDSMessageData cDSMessageData2 = msg;
-		num = Mask;
-		cDSMessageData2.WriteDate((long)num);
-		CDSMessageData cDSMessageData3 = msg;
-		num = Seed;
-		cDSMessageData3.WriteDate((long)num);
-		CDSMessageData cDSMessageData4 = msg;
-		num = Key;
-		cDSMessageData4.WriteDate((long)num);
+		msg.WriteDate((long)Mask);
+		msg.WriteDate((long)Seed);
+		msg.WriteDate((long)Key);
 		msg.WriteDate(Rank);
-		CDSMessageData cDSMessageData5 = msg;
-		num = Token;
-		cDSMessageData5.WriteDate((long)num);
+		msg.WriteDate((long)Token);
 		msg.WriteDate(Score);
 		_writeString(msg, Title);
 		msg.WriteDate(Quality);
 		// The flag takes one byte, 1 or 0, between Quality and Duration.
-		msg.WriteDate(Flag ? ((byte)1) : ((byte)0));
+		msg.WriteDate((byte)(Flag ? 1 : 0));
 		msg.WriteDate(Duration);
 		_writeString(msg, Description);
 		msg.WriteDate(Time);
-		CDSMessageData cDSMessageData6 = msg;
-		num = Reward;
-		cDSMessageData6.WriteDate((long)num);
+		msg.WriteDate((long)Reward);
 		msg.WriteDate(Kind);
-		CDSMessageData cDSMessageData7 = msg;
-		num = Owner;
-		cDSMessageData7.WriteDate((long)num);
+		msg.WriteDate((long)Owner);
 		msg.WriteDate(Delta);
 		msg.WriteDate(Tier);
 		msg.WriteDate(Region);
-		CDSMessageData cDSMessageData8 = msg;
-		num = Stamp;
-		cDSMessageData8.WriteDate((long)num);
+		msg.WriteDate((long)Stamp);
 	}
 
 	protected override void _decode(CDSMessageData msg)

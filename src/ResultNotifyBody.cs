@@ -1,5 +1,5 @@
 /// <summary>
-/// Message body for command 1009, sub-command 20. Three ulong fields share one scratch variable in
+/// Message body for command 1009, sub-command 20. Three ulong fields are cast to long directly in
 /// _encode.
 /// </summary>
 public class ResultNotifyBody : CDSMessageBody
@@ -41,10 +41,9 @@ public class ResultNotifyBody : CDSMessageBody
 
         protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
         {
-            // num is reused for TargetUID, NameSvrTime and Seed. Each goes out as the long with the
+            // TargetUID, NameSvrTime and Seed each go out as the long with the
             // same eight bytes.
-            ulong num = this.TargetUID;
-            msg.WriteDate((long)num);
+            msg.WriteDate((long)this.TargetUID);
             msg.WriteDate(this.Page);
             msg.WriteDate(this.Category);
             this._writeString(msg, this.Message);
@@ -54,8 +53,7 @@ public class ResultNotifyBody : CDSMessageBody
             msg.WriteDate(this.BestNetWorkTest);
             msg.WriteDate(this.RoleID);
             msg.WriteDate(this.Started);
-            num = this.NameSvrTime;
-            msg.WriteDate((long)num);
+            msg.WriteDate((long)this.NameSvrTime);
             msg.WriteDate(this.Elapsed);
             msg.WriteDate(this.Attempts);
             // UseID_Len is written as a plain Int16. Its value has no effect on how the strings
@@ -75,8 +73,7 @@ public class ResultNotifyBody : CDSMessageBody
             msg.WriteDate(this.Port);
             msg.WriteDate((byte)(this.IsPinned ? 1 : 0));
             this._writeString(msg, this.Note);
-            num = this.Seed;
-            msg.WriteDate((long)num);
+            msg.WriteDate((long)this.Seed);
             msg.WriteDate((byte)(this.IsDeleted ? 1 : 0));
         }
 

@@ -49,35 +49,35 @@ public class RoomStateReply : CDSMessageBody
     /// </summary>
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
     {
-        msg.WriteDate((ushort)Level);
-        msg.WriteDate((short)Rank);
-        msg.WriteDate((int)Experience);
-        msg.WriteDate((ushort)MapId);
+        msg.WriteDate(Level);
+        msg.WriteDate(Rank);
+        msg.WriteDate(Experience);
+        msg.WriteDate(MapId);
         _writeString(msg, Title);
         // An unsigned 64-bit id goes out as the signed long with the same eight bytes.
         msg.WriteDate((long)AccountId);
-        msg.WriteDate((short)ChannelType);
+        msg.WriteDate(ChannelType);
         // A bool takes one byte, 1 or 0.
         msg.WriteDate((byte)(IsReady ? 1 : 0));
-        msg.WriteDate((ushort)Slot);
-        msg.WriteDate((int)Gold);
-        msg.WriteDate((short)Penalty);
+        msg.WriteDate(Slot);
+        msg.WriteDate(Gold);
+        msg.WriteDate(Penalty);
         _writeString(msg, Nickname);
         msg.WriteDate((long)SessionId);
         msg.WriteDate((byte)(IsVisible ? 1 : 0));
         msg.WriteDate((byte)(IsMuted ? 1 : 0));
         msg.WriteDate((long)Timestamp);
-        msg.WriteDate((ushort)Region);
+        msg.WriteDate(Region);
         msg.WriteDate((byte)(IsPinned ? 1 : 0));
-        msg.WriteDate((short)Bonus);
-        msg.WriteDate((uint)Revision);
+        msg.WriteDate(Bonus);
+        msg.WriteDate(Revision);
         msg.WriteDate((long)OwnerId);
         msg.WriteDate((byte)(IsLocked ? 1 : 0));
         msg.WriteDate((byte)(IsActive ? 1 : 0));
         _writeString(msg, Tag);
-        msg.WriteDate((long)Duration);
-        msg.WriteDate((short)Faction);
-        msg.WriteDate((long)StartTime);
+        msg.WriteDate(Duration);
+        msg.WriteDate(Faction);
+        msg.WriteDate(StartTime);
     }
 
     /// <summary>

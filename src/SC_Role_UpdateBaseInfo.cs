@@ -44,13 +44,12 @@ public class SC_Role_UpdateBaseInfo : CDSMessageBody
         msg.WriteDate(Stamina);
         msg.WriteDate(Score);
         msg.WriteDate(Bonus);
-        msg.WriteDate((IsActive) ? (byte)('\x1') : (byte)('\0'));
-        msg.WriteDate((IsAvailable) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((byte)(IsActive ? 1 : 0));
+        msg.WriteDate((byte)(IsAvailable ? 1 : 0));
         // Timestamp goes out as the long with the same eight bytes.
-        long timestampValue = (long)Timestamp;
-        msg.WriteDate(timestampValue);
+        msg.WriteDate((long)Timestamp);
         msg.WriteDate(Stage);
-        msg.WriteDate((IsVisible) ? (byte)('\x1') : (byte)('\0'));
+        msg.WriteDate((byte)(IsVisible ? 1 : 0));
         msg.WriteDate(Reward);
     }
 

@@ -48,9 +48,7 @@ public class ScoreRecordMessage : CDSMessageBody
 		msg.WriteDate(Gain);
 		msg.WriteDate(Cost);
 		// Identifier and Epoch go out as the long with the same eight bytes.
-		CDSMessageData cDSMessageData = msg;
-		ulong num = Identifier;
-		cDSMessageData.WriteDate((long)num);
+		msg.WriteDate((long)Identifier);
 		msg.WriteDate(Count);
 		msg.WriteDate(Threshold);
 		msg.WriteDate(Grade);
@@ -59,13 +57,11 @@ public class ScoreRecordMessage : CDSMessageBody
 		msg.WriteDate(Frame);
 		msg.WriteDate(Width);
 		msg.WriteDate(Height);
-		CDSMessageData cDSMessageData2 = msg;
-		num = Epoch;
-		cDSMessageData2.WriteDate((long)num);
+		msg.WriteDate((long)Epoch);
 		msg.WriteDate(Hash);
 		// IsLocked is a single byte placed between Hash and Shift; moving it on one side only
 		// shifts every later field.
-		msg.WriteDate(IsLocked ? ((byte)1) : ((byte)0));
+		msg.WriteDate((byte)(IsLocked ? 1 : 0));
 		msg.WriteDate(Shift);
 		msg.WriteDate(Tag);
 		msg.WriteDate(Checksum);

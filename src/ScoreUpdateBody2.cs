@@ -53,10 +53,8 @@ public class ScoreUpdateBody2 : CDSMessageBody
             msg.WriteDate(this.Multiplier);
             // PlayerId, TeamId and Owner are sent as the signed longs with the same eight bytes.
             // Example: 251 is written as the long 251.
-            ulong num = this.PlayerId;
-            msg.WriteDate((long)num);
-            num = this.TeamId;
-            msg.WriteDate((long)num);
+            msg.WriteDate((long)this.PlayerId);
+            msg.WriteDate((long)this.TeamId);
             msg.WriteDate(this.Account);
             msg.WriteDate(this.Bits);
             this._writeString(msg, this.Label);
@@ -65,8 +63,7 @@ public class ScoreUpdateBody2 : CDSMessageBody
             // IsCharged sits between WorldID and LuckTimes on the wire, not with the other flags.
             msg.WriteDate((byte)(this.IsCharged ? 1 : 0));
             msg.WriteDate(this.LuckTimes);
-            num = this.Owner;
-            msg.WriteDate((long)num);
+            msg.WriteDate((long)this.Owner);
             msg.WriteDate(this.Lives);
             // LoginIP and Footer are back-to-back length-prefixed strings. Only the prefixes
             // separate them, so both must be written and read in this order.

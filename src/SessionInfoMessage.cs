@@ -34,53 +34,53 @@ public class SessionInfoMessage : CDSMessageBody
 
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
     {
-        msg.WriteDate((Int16)this.Version);
+        msg.WriteDate(this.Version);
         // AccountId, SessionId, ClientTicks and Nonce go out as the long with the same eight bytes.
         // _decode reads them back as unsigned 64-bit values.
         msg.WriteDate((long)this.AccountId);
         msg.WriteDate((long)this.SessionId);
-        msg.WriteDate((UInt16)this.Region);
-        msg.WriteDate((Int64)this.LockedUntil);
+        msg.WriteDate(this.Region);
+        msg.WriteDate(this.LockedUntil);
         // IsEnabled is written as a single byte, 1 or 0, between LockedUntil and Channel rather
         // than where the field is declared.
         msg.WriteDate((byte)(this.IsEnabled ? 1 : 0));
-        msg.WriteDate((UInt16)this.Channel);
-        msg.WriteDate((Int16)this.Quality);
-        msg.WriteDate((Int32)this.RetryCount);
+        msg.WriteDate(this.Channel);
+        msg.WriteDate(this.Quality);
+        msg.WriteDate(this.RetryCount);
         msg.WriteDate((long)this.ClientTicks);
-        msg.WriteDate((UInt32)this.Sequence);
+        msg.WriteDate(this.Sequence);
         msg.WriteDate((long)this.Nonce);
-        msg.WriteDate((Int16)this.Platform);
+        msg.WriteDate(this.Platform);
         // Each string uses the base class's string format. UserName sits between Platform and
         // ClientPort, and DeviceToken between ClientPort and Build, so these reads depend on
         // _readString consuming exactly what _writeString produced.
         this._writeString(msg, this.UserName);
-        msg.WriteDate((UInt16)this.ClientPort);
+        msg.WriteDate(this.ClientPort);
         this._writeString(msg, this.DeviceToken);
-        msg.WriteDate((UInt16)this.Build);
-        msg.WriteDate((Int32)this.Tier);
+        msg.WriteDate(this.Build);
+        msg.WriteDate(this.Tier);
     }
 
     protected override void _decode(CDSMessageData msg)
     {
-        this.Version = (Int16)msg.ReadInt16();
-        this.AccountId = (UInt64)msg.ReadUInt64();
-        this.SessionId = (UInt64)msg.ReadUInt64();
-        this.Region = (ushort)msg.ReadUInt16();
-        this.LockedUntil = (Int64)msg.ReadInt64();
+        this.Version = msg.ReadInt16();
+        this.AccountId = msg.ReadUInt64();
+        this.SessionId = msg.ReadUInt64();
+        this.Region = msg.ReadUInt16();
+        this.LockedUntil = msg.ReadInt64();
         // Any nonzero byte reads as true, not just 1.
         this.IsEnabled = msg.ReadByte() == 0 ? false : true;
-        this.Channel = (UInt16)msg.ReadUInt16();
-        this.Quality = (Int16)msg.ReadInt16();
-        this.RetryCount = (Int32)msg.ReadInt32();
-        this.ClientTicks = (UInt64)msg.ReadUInt64();
-        this.Sequence = (UInt32)msg.ReadUInt32();
-        this.Nonce = (UInt64)msg.ReadUInt64();
-        this.Platform = (Int16)msg.ReadInt16();
+        this.Channel = msg.ReadUInt16();
+        this.Quality = msg.ReadInt16();
+        this.RetryCount = msg.ReadInt32();
+        this.ClientTicks = msg.ReadUInt64();
+        this.Sequence = msg.ReadUInt32();
+        this.Nonce = msg.ReadUInt64();
+        this.Platform = msg.ReadInt16();
         this.UserName = this._readString(msg);
-        this.ClientPort = (ushort)msg.ReadUInt16();
+        this.ClientPort = msg.ReadUInt16();
         this.DeviceToken = this._readString(msg);
-        this.Build = (ushort)msg.ReadUInt16();
-        this.Tier = (Int32)msg.ReadInt32();
+        this.Build = msg.ReadUInt16();
+        this.Tier = msg.ReadInt32();
     }
 }

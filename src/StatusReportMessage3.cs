@@ -28,30 +28,30 @@ public class StatusReportMessage3 : CDSMessageBody
     {
         // Writes the fields in the exact order _decode reads them back. Reordering, adding or
         // dropping a field on one side only shifts every later read.
-        msg.WriteDate((Int16)this.Level);
-        msg.WriteDate((Int16)this.Rank);
+        msg.WriteDate(this.Level);
+        msg.WriteDate(this.Rank);
         this._writeString(msg, this.Title);
-        msg.WriteDate((UInt32)this.Gold);
-        msg.WriteDate((UInt32)this.Experience);
+        msg.WriteDate(this.Gold);
+        msg.WriteDate(this.Experience);
         // Timestamp goes out as the long with the same eight bytes.
         msg.WriteDate((long)this.Timestamp);
-        msg.WriteDate((UInt32)this.Energy);
-        msg.WriteDate((UInt16)this.Flags);
-        msg.WriteDate((UInt32)this.Points);
-        msg.WriteDate((Int32)this.Offset);
+        msg.WriteDate(this.Energy);
+        msg.WriteDate(this.Flags);
+        msg.WriteDate(this.Points);
+        msg.WriteDate(this.Offset);
     }
 
     protected override void _decode(CDSMessageData msg)
     {
-        this.Level = (Int16)msg.ReadInt16();
-        this.Rank = (Int16)msg.ReadInt16();
+        this.Level = msg.ReadInt16();
+        this.Rank = msg.ReadInt16();
         this.Title = this._readString(msg);
-        this.Gold = (UInt32)msg.ReadUInt32();
-        this.Experience = (UInt32)msg.ReadUInt32();
-        this.Timestamp = (ulong)msg.ReadUInt64();
-        this.Energy = (UInt32)msg.ReadUInt32();
-        this.Flags = (ushort)msg.ReadUInt16();
-        this.Points = (UInt32)msg.ReadUInt32();
-        this.Offset = (Int32)msg.ReadInt32();
+        this.Gold = msg.ReadUInt32();
+        this.Experience = msg.ReadUInt32();
+        this.Timestamp = msg.ReadUInt64();
+        this.Energy = msg.ReadUInt32();
+        this.Flags = msg.ReadUInt16();
+        this.Points = msg.ReadUInt32();
+        this.Offset = msg.ReadInt32();
     }
 }

@@ -37,14 +37,14 @@ public class TradeOrderMessage : CDSMessageBody
 
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
     {
-        msg.WriteDate((UInt32)this.TradeId);
-        msg.WriteDate((UInt32)this.Quota);
+        msg.WriteDate(this.TradeId);
+        msg.WriteDate(this.Quota);
         msg.WriteDate((byte)(this.IsConfirmed ? 1 : 0));
         this._writeString(msg, this.PartnerName);
         // TradeValue, SellerId, BuyerId, Escrow, Deadline and Checksum go out as the long with the
         // same eight bytes.
         msg.WriteDate((long)this.TradeValue);
-        msg.WriteDate((Int16)this.Fee);
+        msg.WriteDate(this.Fee);
         // IsCancelled and IsUrgent are two consecutive bytes. Swapping them here without swapping
         // them in _decode would exchange their meanings silently.
         msg.WriteDate((byte)(this.IsCancelled ? 1 : 0));
@@ -53,41 +53,41 @@ public class TradeOrderMessage : CDSMessageBody
         msg.WriteDate((long)this.BuyerId);
         msg.WriteDate((long)this.Escrow);
         msg.WriteDate((byte)(this.IsPublic ? 1 : 0));
-        msg.WriteDate((UInt16)this.Slots);
+        msg.WriteDate(this.Slots);
         msg.WriteDate((long)this.Deadline);
         this._writeString(msg, this.Note);
-        msg.WriteDate((UInt16)this.Zone);
-        msg.WriteDate((Int16)this.Status);
-        msg.WriteDate((UInt16)this.Stock);
+        msg.WriteDate(this.Zone);
+        msg.WriteDate(this.Status);
+        msg.WriteDate(this.Stock);
         msg.WriteDate((long)this.Checksum);
-        msg.WriteDate((Int64)this.Balance);
+        msg.WriteDate(this.Balance);
         msg.WriteDate((byte)(this.IsArchived ? 1 : 0));
     }
 
     protected override void _decode(CDSMessageData msg)
     {
-        this.TradeId = (UInt32)msg.ReadUInt32();
-        this.Quota = (UInt32)msg.ReadUInt32();
+        this.TradeId = msg.ReadUInt32();
+        this.Quota = msg.ReadUInt32();
         // Booleans decode as true for any nonzero byte. The reads must stay in _encode's order,
         // ending with IsArchived.
         this.IsConfirmed = msg.ReadByte() == 0 ? false : true;
         this.PartnerName = this._readString(msg);
-        this.TradeValue = (UInt64)msg.ReadUInt64();
-        this.Fee = (Int16)msg.ReadInt16();
+        this.TradeValue = msg.ReadUInt64();
+        this.Fee = msg.ReadInt16();
         this.IsCancelled = msg.ReadByte() == 0 ? false : true;
         this.IsUrgent = msg.ReadByte() == 0 ? false : true;
-        this.SellerId = (UInt64)msg.ReadUInt64();
-        this.BuyerId = (UInt64)msg.ReadUInt64();
-        this.Escrow = (UInt64)msg.ReadUInt64();
+        this.SellerId = msg.ReadUInt64();
+        this.BuyerId = msg.ReadUInt64();
+        this.Escrow = msg.ReadUInt64();
         this.IsPublic = msg.ReadByte() == 0 ? false : true;
-        this.Slots = (ushort)msg.ReadUInt16();
-        this.Deadline = (UInt64)msg.ReadUInt64();
+        this.Slots = msg.ReadUInt16();
+        this.Deadline = msg.ReadUInt64();
         this.Note = this._readString(msg);
-        this.Zone = (ushort)msg.ReadUInt16();
-        this.Status = (Int16)msg.ReadInt16();
-        this.Stock = (ushort)msg.ReadUInt16();
-        this.Checksum = (UInt64)msg.ReadUInt64();
-        this.Balance = (Int64)msg.ReadInt64();
+        this.Zone = msg.ReadUInt16();
+        this.Status = msg.ReadInt16();
+        this.Stock = msg.ReadUInt16();
+        this.Checksum = msg.ReadUInt64();
+        this.Balance = msg.ReadInt64();
         this.IsArchived = msg.ReadByte() == 0 ? false : true;
     }
 }

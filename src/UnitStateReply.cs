@@ -50,38 +50,38 @@ public class UnitStateReply : CDSMessageBody
     /// </summary>
     protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
     {
-        msg.WriteDate((short)Kind);
-        msg.WriteDate((ushort)Skin);
+        msg.WriteDate(Kind);
+        msg.WriteDate(Skin);
         _writeString(msg, DisplayName);
         // A ulong goes out as the long with the same eight bytes.
         msg.WriteDate((long)Serial);
-        msg.WriteDate((uint)Rate);
-        msg.WriteDate((uint)Volume);
+        msg.WriteDate(Rate);
+        msg.WriteDate(Volume);
         // UnitUid has no initializer, so it is sent as 0 unless it is set first.
-        msg.WriteDate((long)UnitUid);
+        msg.WriteDate(UnitUid);
         msg.WriteDate((long)OwnerUid);
         _writeString(msg, Notes);
-        msg.WriteDate((long)Bias);
-        msg.WriteDate((short)NextKind);
-        msg.WriteDate((uint)Radius);
-        msg.WriteDate((ushort)Mask);
-        msg.WriteDate((int)Offset);
-        msg.WriteDate((uint)Lifetime);
-        msg.WriteDate((uint)Stamp);
+        msg.WriteDate(Bias);
+        msg.WriteDate(NextKind);
+        msg.WriteDate(Radius);
+        msg.WriteDate(Mask);
+        msg.WriteDate(Offset);
+        msg.WriteDate(Lifetime);
+        msg.WriteDate(Stamp);
         msg.WriteDate((byte)(IsEnabled ? 1 : 0));
-        msg.WriteDate((long)Delta);
+        msg.WriteDate(Delta);
         msg.WriteDate((long)SourceUid);
         _writeString(msg, Caption);
-        msg.WriteDate((long)Margin);
+        msg.WriteDate(Margin);
         msg.WriteDate((long)Threshold);
-        msg.WriteDate((uint)MaxHp);
-        msg.WriteDate((uint)MaxTp);
+        msg.WriteDate(MaxHp);
+        msg.WriteDate(MaxTp);
         msg.WriteDate((long)Epoch);
-        msg.WriteDate((short)Tilt);
-        msg.WriteDate((int)Steps);
-        msg.WriteDate((ushort)Flags);
+        msg.WriteDate(Tilt);
+        msg.WriteDate(Steps);
+        msg.WriteDate(Flags);
         msg.WriteDate((long)Cooldown);
-        msg.WriteDate((int)Phase);
+        msg.WriteDate(Phase);
     }
 
     /// <summary>

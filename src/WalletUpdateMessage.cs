@@ -40,22 +40,16 @@ public class WalletUpdateMessage : CDSMessageBody
 	{
 		msg.WriteDate(Balance);
 		// Gold, Limit and Silver go out as the long with the same eight bytes.
-		CDSMessageData cDSMessageData = msg;
-		ulong num = Gold;
-		cDSMessageData.WriteDate((long)num);
+		msg.WriteDate((long)Gold);
 		msg.WriteDate(Amount);
 		// IsActive is one byte, 1 or 0.
-		msg.WriteDate(IsActive ? ((byte)1) : ((byte)0));
+		msg.WriteDate((byte)(IsActive ? 1 : 0));
 		_writeString(msg, Name);
 		msg.WriteDate(Points);
 		_writeString(msg, Note);
 		msg.WriteDate(Weight);
-		CDSMessageData cDSMessageData2 = msg;
-		num = Limit;
-		cDSMessageData2.WriteDate((long)num);
-		CDSMessageData cDSMessageData3 = msg;
-		num = Silver;
-		cDSMessageData3.WriteDate((long)num);
+		msg.WriteDate((long)Limit);
+		msg.WriteDate((long)Silver);
 		_writeString(msg, Label);
 		msg.WriteDate(Timestamp);
 	}
