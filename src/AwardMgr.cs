@@ -199,7 +199,7 @@ public static class Award
             switch (ret)
             {
                 case (int)GameConfig.enPrizeRetState.enSuccess:
-                    Desk.Players[0].m_Coin5 =(long)convertCoin;
+                    Desk.Players[0].m_Coin5 =convertCoin;
                     break;
                 case (int)(GameConfig.enPrizeRetState.enNoUserInfo):
                     break;

@@ -391,8 +391,7 @@ public class BaoXiangManager
     public BaoXiangJdConf getJdConfById(int id)
     {
         BaoXiangBoxInfo info = getBoxInfoCurRoom();
-        BaoXiangJdConf conf = getJdConfByIdAndGroup(id, info.group3);
-        return conf;
+        return getJdConfByIdAndGroup(id, info.group3);
     }
 
     public void MessageLogic_event_DecodeMsg_2_11(int ret, int opt, CurrRoomInfo roomInfo, string desc)

@@ -36,7 +36,7 @@ public class UIFrmCharteredRoom : UIFrmBase
     {
         base.Init();
         // Subscribed in Init and removed in OnDestroy, so the handler lives as long as the window.
-        MessageLogic.event_Desk += (Event_Desk)MessageLogic_event_Desk;
+        MessageLogic.event_Desk += new Event_Desk(MessageLogic_event_Desk);
     }
 
     #region MessageCenter Event
@@ -233,7 +233,7 @@ public class UIFrmCharteredRoom : UIFrmBase
 
     private void OnDestroy()
     {
-        MessageLogic.event_Desk -= (Event_Desk)MessageLogic_event_Desk;
+        MessageLogic.event_Desk -= new Event_Desk(MessageLogic_event_Desk);
     }
 
 }

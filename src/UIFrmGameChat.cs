@@ -172,7 +172,7 @@ public  class UIFrmGameChat : MonoBehaviour {
                 {
                     maskword = 3; //系统+管理屏蔽
                 }
-                MessageLogic.SendMsg_3_10(3, (byte)type2, (byte)range, maskword, str);//发送聊天包  
+                MessageLogic.SendMsg_3_10(3, type2, (byte)range, maskword, str);//发送聊天包  
                 Self.LastSendChatTime = MessageLogic.Time_Server;
 
             }

@@ -676,7 +676,7 @@ public class UIManage : MonoBehaviour
 
             if (Room.currRoomInfo.roomIndex > -1)
             {
-                MessageLogic.SendMsg_2_11((byte)BeginOper.Leave, Room.currRoomInfo.roomIndex, 0, (byte)0, (byte)0, 0);
+                MessageLogic.SendMsg_2_11((byte)BeginOper.Leave, Room.currRoomInfo.roomIndex, 0, 0, 0, 0);
             }
         }
 

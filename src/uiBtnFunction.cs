@@ -52,16 +52,14 @@ public class uiBtnFunction : MonoBehaviour
     public void ReShow()
     {
         Init();
-        int currdijin = GameRun.Self.currDeskData.DeskDijin;
-        txtCurrShow.text = currdijin.ToString();
+        txtCurrShow.text = GameRun.Self.currDeskData.DeskDijin.ToString();
         txtCurrShow.gameObject.SetActive(true);
         txtCurrShow.transform.localScale = new Vector3(1f, 1f, 1f);
     }
 
     public void ShowDijin()
     {
-        int currdijin = GameRun.Self.currDeskData.DeskDijin;
-        txtCurrShow.text = currdijin.ToString();
+        txtCurrShow.text = GameRun.Self.currDeskData.DeskDijin.ToString();
         txtCurrShow.gameObject.SetActive(false);
     }
 
@@ -75,8 +73,7 @@ public class uiBtnFunction : MonoBehaviour
 
         yield return new WaitForSeconds(0.1f);
         txtAni.gameObject.SetActive(false);
-        int currdijin = GameRun.Self.currDeskData.DeskDijin;
-        txtCurrShow.text = currdijin.ToString();
+        txtCurrShow.text = GameRun.Self.currDeskData.DeskDijin.ToString();
         txtCurrShow.gameObject.SetActive(true);
         // Starts almost invisible and grows to full size over 0.3 s.
         txtCurrShow.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
