@@ -61,9 +61,9 @@ public class Player
     }
 
     /// <summary>
-    /// 货币 cointype 加上 delta, 并以 flag(TaskVal)通知玩家数据变化
+    /// 货币 cointype 加上 delta, 并以 type(TaskVal)通知玩家数据变化
     /// </summary>
-    public void UpdatePlayerCoin(int cointype, long delta, int flag)
+    public void UpdatePlayerCoin(int cointype, long delta, int type)
     {
         switch (cointype)
         {
@@ -76,6 +76,6 @@ public class Player
             case 6: m_Coin6 += delta; break;
             case 7: m_Coin7 += delta; break;
         }
-        Desk.PlayerChange(this, flag);
+        Desk.PlayerChange(this, type);
     }
 }

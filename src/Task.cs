@@ -9,7 +9,7 @@ public class Task
     public enum State
     {
         None = 0,
-        InProgress = 1,
+        Finished = 1,
         Over = 2,
     }
 

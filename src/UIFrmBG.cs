@@ -8,9 +8,9 @@ public class UIFrmBG : UIFrmBase
     [SerializeField]
     private GameObject objLogin;
 
-    public void Show(bool flag)
+    public void Show(bool showLogin)
     {
-        objLogin.SetActive(flag);
+        objLogin.SetActive(showLogin);
         base.Show();
     }
 }

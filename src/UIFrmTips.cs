@@ -26,11 +26,11 @@ public class UIFrmTips : UIFrmBase
         Show(msg, time, false);
     }
 
-    public void Show(string msg, float time, bool flag)
+    public void Show(string msg, float time, bool showWait)
     {
         base.Show();
         lbMsg.text = msg;
-        waitIco.SetActive(flag);
+        waitIco.SetActive(showWait);
         // Each Show starts a new count, so an older timer does not hide a newer message.
         showCount++;
         if (time > 0)

@@ -1023,8 +1023,8 @@ public class UIManage : MonoBehaviour
         }
         else
         {
-            // Finishing a task shows its coin reward; finished or in-progress tasks refresh their
-            // row only while the task form is visible.
+            // Taking a task's prize shows its coins; a task with its prize taken or still to take
+            // refreshes its row only while the task form is visible.
             if (taskstate == (int)Task.State.Over)
             {
                 Task t = GameConfig.TaskConfig.GetTaskByID(taskid);
@@ -1039,7 +1039,7 @@ public class UIManage : MonoBehaviour
                     }
                 }
             }
-            else if (taskstate == (int)Task.State.InProgress)
+            else if (taskstate == (int)Task.State.Finished)
             {
                 Task t = GameConfig.TaskConfig.GetTaskByID(taskid);
                 if (t != null)

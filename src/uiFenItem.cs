@@ -23,22 +23,22 @@ public class uiFenItem : MonoBehaviour {
         this.lbTxt.text = (fen < 0 ? "-" : "+") + Mathf.Abs(fen);
         this.huXing.text = huxing;
         // Negative scores get a grey-blue gradient, positive ones a warm orange gradient.
-        Color top, bottom, gradientTop;
+        Color color, gradientTop, gradientBottom;
         if (fen < 0)
         {
-            bottom = new Color32(229, 229, 229, 255);
-            top = new Color32(255, 255, 255, 255);
-            gradientTop = new Color32(117, 145, 168, 255);
+            gradientTop = new Color32(229, 229, 229, 255);
+            color = new Color32(255, 255, 255, 255);
+            gradientBottom = new Color32(117, 145, 168, 255);
         }
         else
         {
-            bottom = new Color32(255, 227, 135, 255);
-            top =  new Color32(255, 255, 255, 255);
-            gradientTop = new Color32(255, 58, 0, 255);
+            gradientTop = new Color32(255, 227, 135, 255);
+            color =  new Color32(255, 255, 255, 255);
+            gradientBottom = new Color32(255, 58, 0, 255);
         }
-        this.lbTxt.color = top;
-        this.lbTxt.gradientTop = bottom;
-        this.lbTxt.gradientBottom = gradientTop;
+        this.lbTxt.color = color;
+        this.lbTxt.gradientTop = gradientTop;
+        this.lbTxt.gradientBottom = gradientBottom;
 
         this.lbTxt.transform.localScale = Vector3.zero;
         this.huXingBg.transform.localScale = Vector3.zero;
