@@ -3,12 +3,12 @@
 /// </summary>
 public class HiddenGiftJsonObj
 {
-	public string Cmd;
-	public string Sub;
+	public string arr0;
+	public string arr1;
 	public string result;
 	public string msg;
-	public string Extra;
-	public string Payload;
+	public string arr7;
+	public string arr8;
 	public string Sign; 
 	public string Token;
 }

@@ -3,10 +3,10 @@
 /// </summary>
 public class RecGiftJsonObj
 {
-	public string Cmd;
-	public string Sub;
+	public string arr0;
+	public string arr1;
 	public string result;
 	public string msg;
-	public string Extra;
-	public string Payload;
+	public string arr7;
+	public string arr8;
 }

@@ -1,14 +1,14 @@
 /// <summary>
-/// Gift list message; each GiftItems entry carries the tool id, count and type as strings.
+/// Gift list message; each arr8 entry carries the tool id, count and type as strings.
 /// </summary>
 public class RecGiftListJsonObj
 {
-	public string Cmd;
-	public string Sub;
+	public string arr0;
+	public string arr1;
 	public string result;
 	public string msg;
-	public string Extra;
-	public rec_giftitem[] GiftItems;
+	public string arr7;
+	public rec_giftitem[] arr8;
 }
 
 public class rec_giftitem

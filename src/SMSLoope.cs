@@ -152,12 +152,12 @@ public class giftinfo
 /// </summary>
 public class gift
 {
-    public string Reserved0;
-    public string Reserved1;
+    public string arr0;
+    public string arr1;
     public string result;
     public string msg;
-    public string Reserved7;
-    public giftinfo[] Items;
+    public string arr7;
+    public giftinfo[] arr8;
 }
 //用户信息相关类--start
 public class Uinfo
@@ -196,12 +196,12 @@ public class jsonarrUinfoType
 }
 public class jdUinfo
 {
-    public string Reserved0;
-    public string Reserved1;
+    public string arr0;
+    public string arr1;
     public string result;
     public string msg;
-    public string Reserved7;
-    public jsonarrUinfoType Payload;
+    public string arr7;
+    public jsonarrUinfoType arr8;
 }
 //用户信息相关类--end
 
@@ -228,12 +228,12 @@ public class jsonarrMsginfoType
 }
 public class jdMsginfo
 {
-    public string Reserved0;
-    public string Reserved1;
+    public string arr0;
+    public string arr1;
     public string result;
     public string msg;
-    public string Reserved7;
-    public jsonarrMsginfoType Payload;
+    public string arr7;
+    public jsonarrMsginfoType arr8;
 }
 //短信信息相关类--end
 
@@ -260,23 +260,23 @@ public class smstotime
 
 public class jdUidinfor
 {
-    public string Reserved0;
-    public string Reserved1;
+    public string arr0;
+    public string arr1;
     public string result;
     public string msg;
-    public string Reserved7;
-    public Uinfo[] Payload;
+    public string arr7;
+    public Uinfo[] arr8;
 }
 //根据多个uid取得多个用户信息 相关类--end
 //根据uid取得用户信息 相关类--start
 public class jdUserUnit
 {
-    public string Reserved0;
-    public string Reserved1;
+    public string arr0;
+    public string arr1;
     public string result;
     public string msg;
-    public string Reserved7;
-    public Uinfo Payload;
+    public string arr7;
+    public Uinfo arr8;
 }
 //根据uid取得用户信息 相关类--end
 
@@ -440,7 +440,7 @@ public class map
 public class BaseJsonObj
 {
     public string arr0;
-    public string Reserved1;
+    public string arr1;
     public string result;
     public string msg;
 }

@@ -1,14 +1,14 @@
 /// <summary>
-/// Message body for a sent gift, with the send record nested under Detail.
+/// Message body for a sent gift, with the send record nested under arr8.
 /// </summary>
 public class SendGiftJsonObj
 {
-	public string Cmd;
-	public string Sub;
+	public string arr0;
+	public string arr1;
 	public string result;
 	public string msg;
-	public string Extra;
-	public SendGiftArr8 Detail;
+	public string arr7;
+	public SendGiftArr8 arr8;
 }
 	
 public class SendGiftArr8
