@@ -9,7 +9,7 @@ public class DeskData
     /// <summary>
     /// 已胡牌的座位
     /// </summary>
-    public bool[] HaveHupai = new bool[2];
+    public bool[] HaveHupai = new bool[HallConfig.DESK_MAXNUM];
     /// <summary>
     /// 当前牌值
     /// </summary>

@@ -129,7 +129,7 @@ public class GameRun : MonoBehaviour
     void MessageLogic_event_DecodeMsg_3_14(SuanfenRet ret)
     {
         uiDaojishi.Self.Hide();
-        for (byte i = 0; i < 2; i++)
+        for (byte i = 0; i < HallConfig.DESK_MAXNUM; i++)
             uiUserinfo.Self.SetUserInfo(i);
         uiSuanfen.Self.ShowSuanfen(ret);
         if (BaoXiangManager.Self.IsInited)

@@ -821,8 +821,8 @@ public class MessageLogic : MonoBehaviour
                 break;
             case 3000 + SCMD_BEI:
                 {
-                    int[] bei = new int[2];
-                    for (byte i = 0; i < 2; i++)
+                    int[] bei = new int[HallConfig.DESK_MAXNUM];
+                    for (byte i = 0; i < HallConfig.DESK_MAXNUM; i++)
                         bei[Desk.GetPlayerIndexBySiteId(i)] = msg.ReadInt32();
                     if (event_DecodeMsg_3_4 != null)
                         event_DecodeMsg_3_4(bei);
@@ -830,8 +830,8 @@ public class MessageLogic : MonoBehaviour
                 break;
             case 3000 + SCMD_QUE:
                 {
-                    byte[] que = new byte[2];
-                    for (byte i = 0; i < 2; i++)
+                    byte[] que = new byte[HallConfig.DESK_MAXNUM];
+                    for (byte i = 0; i < HallConfig.DESK_MAXNUM; i++)
                         que[Desk.GetPlayerIndexBySiteId(i)] = msg.ReadByte();
                     if (event_DecodeMsg_3_5 != null)
                         event_DecodeMsg_3_5(que);
@@ -840,9 +840,9 @@ public class MessageLogic : MonoBehaviour
             case 3000 + SCMD_RESHOW:
                 {
                     IsInGameing = msg.ReadByte() == 1;
-                    int[] bei = new int[2];
-                    byte[] que = new byte[2];
-                    for (byte i = 0; i < 2; i++)
+                    int[] bei = new int[HallConfig.DESK_MAXNUM];
+                    byte[] que = new byte[HallConfig.DESK_MAXNUM];
+                    for (byte i = 0; i < HallConfig.DESK_MAXNUM; i++)
                     {
                         byte idx = Desk.GetPlayerIndexBySiteId(i);
                         bei[idx] = msg.ReadInt32();
@@ -968,7 +968,7 @@ public class MessageLogic : MonoBehaviour
             string name = ReadString(msg);
             ret.itemArr.Add(new SuanfenRet.FanItem(name, msg.ReadInt32()));
         }
-        for (byte i = 0; i < 2; i++)
+        for (byte i = 0; i < HallConfig.DESK_MAXNUM; i++)
         {
             byte idx = Desk.GetPlayerIndexBySiteId(i);
             string[] ani = new string[] { string.Empty, ReadString(msg), ReadString(msg) };

@@ -27,11 +27,11 @@ public class SuanfenRet
     /// <summary>
     /// 大飞, per seat.
     /// </summary>
-    public bool[] isdafei = new bool[2];
+    public bool[] isdafei = new bool[HallConfig.DESK_MAXNUM];
     /// <summary>
     /// 得分, per seat.
     /// </summary>
-    public long[] defenlong = new long[2];
+    public long[] defenlong = new long[HallConfig.DESK_MAXNUM];
 
     public class FanItem
     {

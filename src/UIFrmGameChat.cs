@@ -196,12 +196,12 @@ public  class UIFrmGameChat : MonoBehaviour {
                     string str = msg.Substring(index + 3, msg.Length - (index + 3));
 
                     //显示在聊天框
-                    if (siteIndex < 2 && frmid == 0)
+                    if (siteIndex < HallConfig.DESK_MAXNUM && frmid == 0)
                     {
                         chatBoxArr[siteIndex].ShowTxt(str);
                     }
                     //段语声音
-                    if (type2 == 3 && siteIndex < 2)
+                    if (type2 == 3 && siteIndex < HallConfig.DESK_MAXNUM)
                     {
                         // The clip plays only if the received text exactly matches a phrase in the
                         // loaded list, so edited or free text stays silent.

@@ -232,7 +232,7 @@ public class uiFenFrm : MonoBehaviour
         baopai[4].text = ret.ani0[2];
         baopai[5].text = ret.ani1[2];
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < HallConfig.DESK_MAXNUM; i++)
         {
             // Each of the two flags showing true calls ShowDafei again on the same item.
             if (ret.isdafei[i])

@@ -43,7 +43,7 @@ public class uiGameBegin : MonoBehaviour
 
             byte selfid = 0;
             // Only seat 1 is hidden and reset here; seat 0 is set up directly below.
-            for (byte i = 1; i < 2; i++)
+            for (byte i = 1; i < HallConfig.DESK_MAXNUM; i++)
             {
                 uiUserinfo.Self.HideUser(i, false);
 
@@ -79,7 +79,7 @@ public class uiGameBegin : MonoBehaviour
 	public void Show()
 	{
 		this.gameObject.SetActive(true);
-		for (int i = 1; i < 2; i++)
+		for (int i = 1; i < HallConfig.DESK_MAXNUM; i++)
 		{
 			userArr[i].SetUser(i);
 		}
@@ -96,7 +96,7 @@ public class uiGameBegin : MonoBehaviour
         uiBtnFunction.Self.ShowDijin();
 
 		// Only seat 1 gets its intro animation here; seat 0 was already shown in ShowReady.
-		for (int i = 1; i< 2; i++)
+		for (int i = 1; i< HallConfig.DESK_MAXNUM; i++)
 		{
 			bgArr[i].SetActive(false);
             userArr[i].ShowUser(i);
@@ -107,7 +107,7 @@ public class uiGameBegin : MonoBehaviour
 		List<tmpMoney> coins = new List<tmpMoney>();
 		yield return new WaitForSeconds(0.5f);
 
-		for (byte i = 0; i < 2; i++)
+		for (byte i = 0; i < HallConfig.DESK_MAXNUM; i++)
 		{
             coins.Add(new tmpMoney(i, Desk.Players[i].m_Coin0));
 		}
@@ -118,7 +118,7 @@ public class uiGameBegin : MonoBehaviour
             return b.coin.CompareTo(a.coin);
         }));
 
-        for (byte i = 0; i < 2; i++)
+        for (byte i = 0; i < HallConfig.DESK_MAXNUM; i++)
         {
             // index is the seat number, so the rank label appears over that player's seat; rank 1
             // uses a different format from the rest.
@@ -153,13 +153,13 @@ public class uiGameBegin : MonoBehaviour
 
 		// Seat panels start hiding at once; the info panels appear only after the backdrop fade
 		// has finished.
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < HallConfig.DESK_MAXNUM; i++)
 		{
 			userArr[i].Hide(true);
 		}
 
 		yield return new WaitForSeconds(time);
-		for (byte i = 0; i < 2; i++)
+		for (byte i = 0; i < HallConfig.DESK_MAXNUM; i++)
 		{
 			uiUserinfo.Self.ShowUserInfo(i);
 		}

@@ -58,7 +58,7 @@ public class uiUserinfo : MonoBehaviour {
     /// </summary>
     public void Reconnect(){
         // Loops assume exactly two seats; userArr must hold at least two items.
-        for (int i = 0; i < 2; i++){
+        for (int i = 0; i < HallConfig.DESK_MAXNUM; i++){
             userArr[i].ShowUser(i);
         }
     }
@@ -111,7 +111,7 @@ public class uiUserinfo : MonoBehaviour {
     /// </summary>
     /// <param name="bei"></param>
     public void ReShowUserBei(int[] bei){
-        for (int i = 0; i < 2; i++){
+        for (int i = 0; i < HallConfig.DESK_MAXNUM; i++){
             jiabeiArr[i].text = bei[i] + GameString.cnString.Sf_bei;
             jiabeiArr[i].gameObject.SetActive(bei[i] > 1);
         }
@@ -127,7 +127,7 @@ public class uiUserinfo : MonoBehaviour {
     /// </summary>
     private IEnumerator showQueani(byte[] arr) {
         string ret = string.Empty;
-        for (int i = 0; i < 2; i++){
+        for (int i = 0; i < HallConfig.DESK_MAXNUM; i++){
             queTAni[i].gameObject.SetActive(true);
             if (arr[i] == 2){
                 quePai[i].PaiVal = 10;
@@ -144,12 +144,12 @@ public class uiUserinfo : MonoBehaviour {
         // it.
         yield return new WaitForSeconds(2f);
 
-        for (int i = 0; i < 2; i++){
+        for (int i = 0; i < HallConfig.DESK_MAXNUM; i++){
             queTAni[i].PlayReverse();
         }
         yield return new WaitForSeconds(0.3f);
         
-        for (int i = 0; i < 2; i++){
+        for (int i = 0; i < HallConfig.DESK_MAXNUM; i++){
             queTAni[i].gameObject.SetActive(false);
             if (arr[i] == 2){
                 ret = GameString.cnString.Que_tiao;
@@ -171,7 +171,7 @@ public class uiUserinfo : MonoBehaviour {
     /// </summary>
     public void ReShowDingque(byte[] arr){
         string ret = string.Empty;
-        for (int i = 0; i < 2; i++){
+        for (int i = 0; i < HallConfig.DESK_MAXNUM; i++){
             queTAni[i].gameObject.SetActive(false);
             if (arr[i] == 2){
                 ret = GameString.cnString.Que_tiao;
@@ -250,7 +250,7 @@ public class uiUserinfo : MonoBehaviour {
                     passiveSiteId = 5;
                 }
                 if(passiveSiteId == 5){//三方付
-                    for (int i = 0; i < 2; i++){
+                    for (int i = 0; i < HallConfig.DESK_MAXNUM; i++){
                         // Seats that already won pay nothing, so the winner's total counts only
                         // the seats that paid.
                         if (i != playerIndex && !dd.HaveHupai[i]) {
