@@ -141,7 +141,7 @@ public class GameRun : MonoBehaviour
     /// </summary>
     void MessageLogic_event_DecodeMsg_2_72(string nick, string msg)
     {
-        if (UIManage.Self.CurrScene == 1)
+        if (UIManage.Self.CurrScene == (int)RoomCutScene.inGame)
             uiGameLaba.Self.AddMessage(nick + "：" + msg);
     }
 

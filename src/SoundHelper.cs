@@ -145,8 +145,8 @@ public class SoundHelper : MonoBehaviour {
         }
 
         int scene = UIManage.Self.CurrScene;
-        // Scene 0 uses "back", any other scene "back2".
-        string name = scene == 0 ? "back" : "back2";
+        // The hall uses "back", any other scene "back2".
+        string name = scene == (int)RoomCutScene.inHall ? "back" : "back2";
         if(backSound == null) {
             AudioSource source = PlaySound(name, true);
             if(source == null) {

@@ -55,7 +55,7 @@ public class UIFrmPlayerinfo : UIFrmBase
     public void sm_close_click()
     {
         Hide();
-        if (UIManage.Self.CurrScene == 0)
+        if (UIManage.Self.CurrScene == (int)RoomCutScene.inHall)
         {
             UIManage.Self.ShowRoom();
         }

@@ -50,19 +50,19 @@ public class UIManage : MonoBehaviour
         string key = typeof(T).ToString();
         if (!dicFrmArr.ContainsKey(key))
         {
-            return -1;
+            return (int)UIFrmHide.None;
         }
         else if (dicFrmArr[key] == null)
         {
-            return -1;
+            return (int)UIFrmHide.None;
         }
         else if (dicFrmArr[key].Visible)
         {
-            return 1;
+            return (int)UIFrmHide.Visible;
         }
         else
         {
-            return 0;
+            return (int)UIFrmHide.Hide;
         }
     }
     [SerializeField]
@@ -131,7 +131,7 @@ public class UIManage : MonoBehaviour
 
         MessageLogic.event_DecodeMsg_2_77 += new Event_DecodeMsg_2_77(MessageLogic_event_DecodeMsg_2_77);
 
-        currScene = 0;
+        currScene = (int)RoomCutScene.inHall;
     }
 
     /// <summary>
@@ -211,9 +211,9 @@ public class UIManage : MonoBehaviour
                 case 23:
                     if (p.VipInfo != null && p.VipInfo.VipLevel > 0)
                     {
-                        DoTask2Server(14, 1);
+                        DoTask2Server((int)TaskType.SelVip, (int)Task.State.Finished);
                     }
-                    DoTask2Server(9, 1);
+                    DoTask2Server((int)TaskType.BuyKingHu, (int)Task.State.Finished);
                     break;
                 case (int)TaskVal.pBuyItem:
                 case (int)TaskVal.pChongZhi:
@@ -289,11 +289,11 @@ public class UIManage : MonoBehaviour
         {
             if (itemid == 5)
             {
-                DoTask2Server((int)TaskType.GetBaoXue, 1);
+                DoTask2Server((int)TaskType.GetBaoXue, (int)Task.State.Finished);
             }
             else if (itemid == 1)
             {
-                DoTask2Server((int)TaskType.GetJiuYi, 1);
+                DoTask2Server((int)TaskType.GetJiuYi, (int)Task.State.Finished);
             }
         }
         if (ret == 2)
@@ -467,7 +467,7 @@ public class UIManage : MonoBehaviour
             }
             else
             {
-                if (currScene == 0)
+                if (currScene == (int)RoomCutScene.inHall)
                 {
                     GetFrm<UIFrmExit>().Show();
                 }
@@ -604,7 +604,7 @@ public class UIManage : MonoBehaviour
             
             // In the lobby, a successful login loads pay info and asks for the login prize. In a
             // game, it returns to the lobby unless the player is reconnecting.
-            if (currScene == 0)
+            if (currScene == (int)RoomCutScene.inHall)
             {//在大厅
                 LoadPayInfo();
 
@@ -663,7 +663,7 @@ public class UIManage : MonoBehaviour
 
         ShowRoom();
 
-        currScene = 0;
+        currScene = (int)RoomCutScene.inHall;
         SoundHelper.Self.PlayBackSound();
         if (MessageLogic.m_LoginState == 3)
         {
@@ -854,7 +854,7 @@ public class UIManage : MonoBehaviour
 
                 sm_Android_Events(0);
 
-                currScene = 1; //0  在大厅， 1  游戏中
+                currScene = (int)RoomCutScene.inGame; //0  在大厅， 1  游戏中
                 SoundHelper.Self.PlayBackSound();
 
                 MessageLogic.SendMsg_2_11((byte)BeginOper.Begin, room.RoomIndex, room.RoomId, 0, 0, 0, dijingBeiLv, pwd);
@@ -889,7 +889,7 @@ public class UIManage : MonoBehaviour
 
             sm_Android_Events(0);
 
-            currScene = 1; //0  在大厅， 1  游戏中
+            currScene = (int)RoomCutScene.inGame; //0  在大厅， 1  游戏中
             SoundHelper.Self.PlayBackSound();
         }
         if (room != null)
@@ -957,14 +957,14 @@ public class UIManage : MonoBehaviour
                 break;
             case (int)TaskType.GoFirstCharge:
                 Self.ShowChongzhi();
-                DoTask2Server(taskid, 1);
+                DoTask2Server(taskid, (int)Task.State.Finished);
                 break;
             case (int)TaskType.GoToStore:
                 ShowShop();
-                DoTask2Server(taskid, 1);
+                DoTask2Server(taskid, (int)Task.State.Finished);
                 break;
             case (int)TaskType.GoPay:
-                DoTask2Server(taskid, 1);
+                DoTask2Server(taskid, (int)Task.State.Finished);
                 break;
             case (int)TaskType.BuyKingHu:
                 Self.ShowChongzhi();
@@ -976,11 +976,11 @@ public class UIManage : MonoBehaviour
                 GetFrm<UIfrmSendLaba>().Show();
                 break;
             case (int)TaskType.GoGaoJi:
-                DoTask2Server(taskid, 1);
+                DoTask2Server(taskid, (int)Task.State.Finished);
                 Self.ShowRoomInfo(1);
                 break;
             case (int)TaskType.SetMiMa:
-                DoTask2Server(taskid, 1);
+                DoTask2Server(taskid, (int)Task.State.Finished);
                 Self.ShowUIFrmCharteredRoom();
                 break;
            case (int)TaskType.SelVip:
@@ -998,7 +998,7 @@ public class UIManage : MonoBehaviour
 
     void UIManage_eventshopShow()
     {
-        DoTask2Server(7, 1);
+        DoTask2Server((int)TaskType.GoToStore, (int)Task.State.Finished);
     }
 
     /// <summary>
@@ -1084,15 +1084,15 @@ public class UIManage : MonoBehaviour
             // info and task forms are then redrawn.
             if (edittype == 1)
             {
-                DoTask2Server((int)TaskType.WritePW, 1);
+                DoTask2Server((int)TaskType.WritePW, (int)Task.State.Finished);
             }
             else if (edittype == 2)
             {
-                Self.DoTask2Server((int)TaskType.WriteNick, 1);
+                Self.DoTask2Server((int)TaskType.WriteNick, (int)Task.State.Finished);
             }
             else if (edittype == 3)
             {
-                Self.DoTask2Server((int)TaskType.WriteHead, 1);
+                Self.DoTask2Server((int)TaskType.WriteHead, (int)Task.State.Finished);
             }
 
             GetFrm<UIFrmTips>().Hide();
@@ -1217,7 +1217,7 @@ public class UIManage : MonoBehaviour
         Self.GetFrm<UIFrmTips>().Hide();
         if (result == 0)
         {
-            Self.DoTask2Server((int)TaskType.WriteHead, 1);
+            Self.DoTask2Server((int)TaskType.WriteHead, (int)Task.State.Finished);
             UIFrmPlayerinfo tmp = Self.GetFrm<UIFrmPlayerinfo>();
             if (tmp.Visible)
             {
@@ -1355,7 +1355,7 @@ public class UIManage : MonoBehaviour
         if (ret == 0)
         {
             Self.GetFrm<UIFrmAds>().SetAds(Tex, arg.ToString());
-            if (currScene == 0)
+            if (currScene == (int)RoomCutScene.inHall)
             {
                 Self.GetFrm<UIFrmAds>().Show();
             }

@@ -58,7 +58,7 @@ public class UITaskItem : MonoBehaviour
         // CoinName.
         lbTaskPrizeVal.text = ConstString.Constring.strJiangLi + ":" + task.CoinVal.ToString() + ConstString.CoinName[task.CoinType];
         //第一步检测是否完成任务，0（未完成）、1（已经完成任务，但是没领取奖励）、2（已经完成任务，已经领取奖励）
-        if (sate == 2)
+        if (sate == (int)Task.State.Over)
         {
             //显示已经完成任务提示
             lbTaskFinish.enabled = true;
@@ -66,14 +66,14 @@ public class UITaskItem : MonoBehaviour
             btnPrize.gameObject.SetActive(false);
             
         }
-        else if (sate == 1)
+        else if (sate == (int)Task.State.Finished)
         {
             //显示领取奖励按钮
             lbTaskFinish.enabled = false;
             btnDoTask.gameObject.SetActive(false);
             btnPrize.gameObject.SetActive(true);
         }
-        else if (sate == 0)
+        else if (sate == (int)Task.State.None)
         {
             //显示动作按钮
             lbTaskFinish.enabled = false;
@@ -120,7 +120,7 @@ public class UITaskItem : MonoBehaviour
     /// </summary>
     public void btnPrizeOnClick()
     {
-        UIManage.Self.DoTask2Server(mTask.TaskID, 2);
+        UIManage.Self.DoTask2Server(mTask.TaskID, (int)Task.State.Over);
     }
     
 }

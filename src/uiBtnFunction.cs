@@ -125,7 +125,7 @@ public class uiBtnFunction : MonoBehaviour
         else
         {
             Hide();
-            if (Desk.Players[0].State == 0)
+            if (Desk.Players[0].State == (int)PlayerState.psNormal)
             {
                 UIManage.Self.LeaveGame();
             }

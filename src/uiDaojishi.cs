@@ -129,16 +129,16 @@ public class uiDaojishi : MonoBehaviour
                     PaiArr.ReColor();
 					break;
 				case 3:
-					// Case 3 sends 3_1(2, 0, 0) only for a player whose state is not 0. At desk
+					// Case 3 sends 3_1(csPlayerOffline, 0, 0) only for a player not in psNormal. At desk
 					// type 1 it is sent only for a player who is not the desk owner.
-					if(Desk.Players[0].State!=0){
+					if(Desk.Players[0].State!=(int)PlayerState.psNormal){
 						if(Desk.DeskType == 0)
 						{
-							MessageLogic.SendMsg_3_1(2, 0, 0);
+							MessageLogic.SendMsg_3_1((byte)PlayerCommState.csPlayerOffline, 0, 0);
 						}
 						else if(Desk.DeskType == 1 && Desk.Owner != Desk.Players[0].Uid)
 						{
-							MessageLogic.SendMsg_3_1(2, 0, 0);
+							MessageLogic.SendMsg_3_1((byte)PlayerCommState.csPlayerOffline, 0, 0);
 						}
 					}
 					//观战
