@@ -5,8 +5,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The first commit's web managers in the hall as the program starts it (UIManage present and logged
-// in), against the server stand-in; each test then acts as its own player.
+// The web managers in the hall as the program starts it (UIManage present and logged in),
+// against the server stand-in; each test then acts as its own player.
 public class ManagerTests : IDisposable
 {
     public void Dispose()

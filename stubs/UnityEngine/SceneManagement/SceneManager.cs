@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.SceneManagement: the namespace that message bodies of the first commit import
+// Stands in for UnityEngine.SceneManagement: the namespace that some message bodies import
 // (nothing of it is called; the code loads scenes through Application).
 namespace UnityEngine.SceneManagement
 {

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The ui2 screens that stand alone, opened as UIManage opens them: loaded by name, put under the root, shown.
-public class Ui2Tests
+// The tip and notice screens that stand alone, opened as UIManage opens them: loaded by name, put under the root, shown.
+public class TipScreenTests
 {
     static T Open<T>() where T : UIFrmBase
     {

@@ -2,10 +2,10 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The src/ jobs that need only the engine, NGUI and DOTween stand-ins.
-public class EngineJobsTests
+// The src/ scripts that need only the engine, NGUI and DOTween stand-ins.
+public class StandaloneScriptTests
 {
-    public EngineJobsTests()
+    public StandaloneScriptTests()
     {
         Engine.Reset();
     }
