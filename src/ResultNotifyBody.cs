@@ -1,6 +1,5 @@
 /// <summary>
-/// Message body for command 1009, sub-command 20. Three ulong fields are cast to long directly in
-/// _encode.
+/// Message body for command 1009, sub-command 20.
 /// </summary>
 public class ResultNotifyBody : CDSMessageBody
     {
@@ -41,8 +40,7 @@ public class ResultNotifyBody : CDSMessageBody
 
         protected override void _encode(CDSMessageData msg, int uid = 0, int token = 0)
         {
-            // TargetUID, NameSvrTime and Seed each go out as the long with the
-            // same eight bytes.
+            // TargetUID, NameSvrTime and Seed each go out as the long with the same eight bytes.
             msg.WriteDate((long)this.TargetUID);
             msg.WriteDate(this.Page);
             msg.WriteDate(this.Category);
